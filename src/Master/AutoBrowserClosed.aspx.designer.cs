@@ -1,0 +1,8 @@
+namespace TELRELOR.Admin.Master
+{
+    public partial class AutoBrowserClosed
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,597 @@
+using System;
+using System.Data;
+using System.Configuration;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Collections.Generic;
+
+namespace TELRELOR.Admin.Master
+{
+    public class office : System.Web.UI.Page
+    {
+        protected System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected System.Web.UI.HtmlControls.HtmlForm form1;
+        protected Telerik.Web.UI.RadScriptManager RadScriptManager1;
+        protected System.Web.UI.WebControls.Label IdType;
+        protected System.Web.UI.HtmlControls.HtmlButton btnReset;
+        protected System.Web.UI.HtmlControls.HtmlInputText txtName;
+        protected System.Web.UI.WebControls.Label lblNameCount;
+        protected System.Web.UI.HtmlControls.HtmlInputText txtOfficeCode;
+        protected System.Web.UI.WebControls.Label lblOfficeCodeCount;
+        protected System.Web.UI.WebControls.Label IdDep;
+        protected System.Web.UI.HtmlControls.HtmlSelect cboParentDepartment;
+        protected System.Web.UI.HtmlControls.HtmlSelect cboCategory;
+        protected System.Web.UI.HtmlControls.HtmlSelect cboParentCategory;
+        protected System.Web.UI.WebControls.Label IdParent;
+        protected System.Web.UI.HtmlControls.HtmlSelect cboParentOffice;
+        protected System.Web.UI.HtmlControls.HtmlButton btnActivate;
+        protected System.Web.UI.HtmlControls.HtmlButton btnDeactivate;
+        protected System.Web.UI.WebControls.Label lblLocationList;
+        protected System.Web.UI.WebControls.HiddenField hidSelectedDeptID;
+        protected System.Web.UI.WebControls.HiddenField hidStateID;
+        protected System.Web.UI.WebControls.HiddenField hidDistrictID;
+        protected System.Web.UI.WebControls.HiddenField hidTalukaID;
+        protected System.Web.UI.WebControls.HiddenField hidVillageID;
+        protected System.Web.UI.WebControls.HiddenField hidSelectedID;
+        protected System.Web.UI.WebControls.HiddenField hidSelectedPOffice;
+        protected System.Web.UI.WebControls.HiddenField hidCategoryType;
+        protected System.Web.UI.WebControls.HiddenField hidSelectedCategory;
+        protected System.Web.UI.WebControls.HiddenField hidPageFrom;
+        protected Telerik.Web.UI.RadAjaxManager TelerikAjaxManager1;
+        protected Telerik.Web.UI.RadWindowManager RadWindowManager1;
+
+        enum enPageFrom
+        {
+            Office,
+            Location
+        }
+
+        private enPageFrom PageFrom
+        {
+            get
+            {
+                if (ViewState[this.ClientID + "-PageFrom"] == null)
+                {
+                    if (Request.QueryString["PageFrom"] == null)
+                        ViewState[this.ClientID + "-PageFrom"] = (int)enPageFrom.Location;
+                    else
+                        ViewState[this.ClientID + "-PageFrom"] = Convert.ToInt16(Request.QueryString["PageFrom"]);
+                }
+
+                return (enPageFrom)Convert.ToInt16(ViewState[this.ClientID + "-PageFrom"]);
+            }
+            set { ViewState[this.ClientID + "-PageFrom"] = (int)value; }
+        }
+
+
+        private FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE GroupType
+        {
+            get
+            {
+                if (ViewState[this.ClientID + "-GroupType"] == null)
+                    ViewState[this.ClientID + "-GroupType"] = FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.NULL;
+
+                return (FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE)ViewState[this.ClientID + "-GroupType"];
+            }
+            set { ViewState[this.ClientID + "-GroupType"] = value; }
+        }
+
+        int iOrgID;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            iOrgID = Convert.ToInt32(Session["OrgID"].ToString());
+            if (!IsPostBack)
+            {
+                BindHeader();
+
+                if (Convert.ToInt32(Request.QueryString["iID"]) > 0)
+                    FillDetails(Convert.ToInt32(Request.QueryString["iID"]));
+
+                TelerikAjaxManager1.ResponseScripts.Add("javascript:SetHeightWidth();");
+            }
+        }
+
+        protected void TelerikAjaxManager1_AjaxRequest(object sender, Telerik.Web.UI.AjaxRequestEventArgs e)
+        {
+            switch (e.Argument)
+            {
+                case "cboParentDepartment":
+                    FillCategory();
+                    break;
+
+                case "cboCategory":
+                    {
+                        FenleFen.TELRELOR.Setup.BLL.ObjectCategory bllObjectCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+                        int iParentDeptId = Convert.ToInt32(cboParentDepartment.Value); if (iParentDeptId <= 0) iParentDeptId = -1;
+                        List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 0, 0, 0, 0, "", "", iParentDeptId);
+                        FillParentCategory(objListObjectCategoryEL);
+                        break;
+                    }
+                case "cboCategoryLoc":
+                    {
+                        FenleFen.TELRELOR.Setup.BLL.ObjectCategory bllObjectCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+                        int iParentDeptId = Convert.ToInt32(cboParentDepartment.Value); if (iParentDeptId <= 0) iParentDeptId = -1;
+                        List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 0, 0, 0, 0, "", "", iParentDeptId);
+                        FillParentCategory(objListObjectCategoryEL);
+                    }
+                    break;
+
+                case "cboParentCategory":
+                    FillParentOffice();
+                    break;
+
+                case "Loc_FillCat":
+                    FillCategory();
+                    break;
+
+                case "SaveData":
+                    SaveAll();
+                    break;
+
+                case "FillParentOffice":
+                    FillParentCategoryandLocation();
+                    break;
+
+                case "DeActivate":
+                    SetDeActivate();
+                    break;
+
+                case "Activate":
+                    SetActivate();
+                    break;
+            }
+        }
+
+
+        private void FillParentCategoryandLocation()
+        {
+            FenleFen.TELRELOR.Setup.BLL.ObjectCategory bllObjectCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+            try
+            {
+                //Fill Category
+                List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.SHOW_IN.Document, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_TYPE.Location, "", "", 0);
+                FillParentCategory(objListObjectCategoryEL);
+
+                //Fill Parent Location
+                FillParentOffice();
+
+                cboParentCategory.Disabled = true;
+
+            }
+            finally
+            {
+                bllObjectCategory = null;
+            }
+        }
+
+        private void BindHeader()
+        {
+            switch (this.PageFrom)
+            {
+                case enPageFrom.Location:
+                    IdType.Text = "Location Details";
+                    lblLocationList.Text = "Location List";
+                    hidPageFrom.Value = enPageFrom.Location.ToString();
+
+                    GroupType = FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.LOCATION;
+                    IdParent.Text = "Parent Location";
+
+                    FillCategory();
+                    HideDepartment();
+                    break;
+
+                case enPageFrom.Office:
+                    IdType.Text = "Office Details";
+                    lblLocationList.Text = "Office List";
+                    hidPageFrom.Value = enPageFrom.Office.ToString();
+
+                    GroupType = FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE;
+
+                    cboParentCategory.Disabled =true;   //Setting this combo to disabled mode. Parent category and Child category are same in department type.
+
+
+                    FillDepartment();
+                    FillCategory();
+                    break;
+            }
+
+
+            hidCategoryType.Value = Convert.ToString(this.GroupType.GetHashCode());
+        }
+
+        private void HideDepartment()
+        {
+            IdDep.Visible = false;
+            cboParentDepartment.Visible = false;
+        }
+
+        private void FillDepartment()
+        {
+            FenleFen.TELRELOR.Setup.BLL.Department bllDepartment;
+            List<FenleFen.TELRELOR.Setup.EL.Department> objListDepartmentEL;
+
+            int y = 0;
+            string deptId = "";
+
+            if (Session["clsID"].ToString() != "5") if (!string.IsNullOrEmpty(Session["DepartmentID"].ToString())) deptId = Session["DepartmentID"].ToString();
+
+            cboParentDepartment.Items.Clear();
+
+            try
+            {
+
+
+                bllDepartment = new FenleFen.TELRELOR.Setup.BLL.Department();
+                objListDepartmentEL = bllDepartment.GetDepartments(iOrgID, deptId, "", "", "", "", "", "", "", "DeptName", true, "");
+
+                foreach (FenleFen.TELRELOR.Setup.EL.Department cd in objListDepartmentEL)
+                {
+                    cboParentDepartment.Items.Add(Convert.ToString(cd.DepartmentName));
+                    cboParentDepartment.Items[y].Value = Convert.ToString(cd.DepartmentID);
+                    y += 1;
+                }
+                if (deptId == "")
+                {
+                    cboParentDepartment.Items.Insert(0, "---Department---");
+                    cboParentDepartment.Items[0].Value = "0";
+                }
+                else
+                {
+                    cboParentDepartment.SelectedIndex = cboParentDepartment.Items.IndexOf(cboParentDepartment.Items.FindByValue(deptId));
+                }
+            }
+            catch (Exception ex)
+            {
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+            }
+            finally
+            {
+                objListDepartmentEL = null;
+                bllDepartment = null;
+            }
+        }
+
+        private void FillDetails(int IID)
+        {
+            FenleFen.TELRELOR.Setup.BLL.VRecordLocation bllVRecordLocation;
+            FenleFen.TELRELOR.Setup.EL.VRecordLocation objVRecordLocation;
+            DataSet dsLoc = null;
+
+            FenleFen.TELRELOR.Setup.BLL.ObjectCategory bllObjectCategory;
+            FenleFen.TELRELOR.Setup.EL.ObjectCategory objObjectCategory;
+
+            try
+            {
+                bllVRecordLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                objVRecordLocation = new FenleFen.TELRELOR.Setup.EL.VRecordLocation();
+                bllObjectCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+                objObjectCategory = new FenleFen.TELRELOR.Setup.EL.ObjectCategory();
+                objVRecordLocation = bllVRecordLocation.GetLocationById(IID, "");
+
+                dsLoc = bllVRecordLocation.GetLocationsOfMappingID(objVRecordLocation.LocationMappingID);
+                cboCategory.Value = Convert.ToString(objVRecordLocation.LocationType);
+                cboParentCategory.Value = Convert.ToString(Request.QueryString["ival"]);
+                objObjectCategory = bllObjectCategory.GetObjectCategoryByID(objVRecordLocation.LocationType);
+                if (objObjectCategory.ParentID > 0) cboParentCategory.Value = Convert.ToString(objObjectCategory.ParentID);
+                FillParentOffice();
+                cboParentOffice.Value = Convert.ToString(objVRecordLocation.ParentLocationID);
+
+                txtName.Value = objVRecordLocation.LocationName;
+
+                txtOfficeCode.Value = objVRecordLocation.OfficeCode;
+            }
+            catch (Exception ex)
+            {
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+            }
+            finally
+            {
+                bllObjectCategory = null;
+                objObjectCategory = null;
+                objVRecordLocation = null;
+                bllVRecordLocation = null;
+            }
+        }
+        private void FillCategory()
+        {
+            cboCategory.Items.Clear();
+
+            FenleFen.TELRELOR.Setup.BLL.ObjectCategory bllObjectCategory;
+            List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objListObjectCategoryEL;
+            int y = 0;
+
+            try
+            {
+                bllObjectCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+                if (this.GroupType.GetHashCode() == FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE.GetHashCode())
+                {
+                    int iParentDeptId = Convert.ToInt32(cboParentDepartment.Value); if (iParentDeptId <= 0) iParentDeptId = -1;
+                    objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_FORMAT.All, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.SHOW_IN.Both, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_TYPE.Organization, "", "", iParentDeptId);
+                }
+                else
+                    objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.SHOW_IN.Document, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_TYPE.Location, "", "", 0);
+
+
+                bool Flag = false;
+
+                if (this.GroupType.GetHashCode() == FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE.GetHashCode())
+                {
+                    foreach (FenleFen.TELRELOR.Setup.EL.ObjectCategory cd in objListObjectCategoryEL)
+                    {
+                        if (cboParentDepartment.Value.Equals(Convert.ToString(cd.DeptID)))
+                        {
+                            cboCategory.Items.Add(cd.CategoryName);
+                            cboCategory.Items[y].Value = Convert.ToString(cd.CategoryID);
+                            y += 1;
+                            Flag = true;
+                        }
+                    }
+                }
+                else
+                {
+                    foreach (FenleFen.TELRELOR.Setup.EL.ObjectCategory cd in objListObjectCategoryEL)
+                    {
+                        cboCategory.Items.Add(cd.CategoryName);
+                        cboCategory.Items[y].Value = Convert.ToString(cd.CategoryID);
+                        y += 1;
+                        Flag = true;
+                    }
+                }
+                cboCategory.Items.Insert(0, "---Select Category---");
+                cboCategory.Items[0].Value = "0";
+
+                if (hidSelectedCategory.Value != "0") cboCategory.SelectedIndex = cboCategory.Items.IndexOf(cboCategory.Items.FindByValue(hidSelectedCategory.Value));
+
+                if (Flag == true) FillParentCategory(objListObjectCategoryEL);
+                else cboParentCategory.Items.Insert(0, "----");
+
+            }
+            catch (Exception ex)
+            {
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+            }
+            finally
+            {
+                bllObjectCategory = null;
+                objListObjectCategoryEL = null;
+            }
+        }
+
+        private void FillParentCategory(List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objListObjectCategoryEL)
+        {
+            int i = 0;
+
+            cboParentCategory.Items.Clear();
+            i = 0;
+            int iSelectedCategoryId = 0;
+            int iSelectedParentId = Convert.ToInt32(cboCategory.Value);
+
+            try
+            {
+                foreach (FenleFen.TELRELOR.Setup.EL.ObjectCategory cd in objListObjectCategoryEL)
+                {
+                    cboParentCategory.Items.Add(cd.CategoryName);
+                    cboParentCategory.Items[i].Value = Convert.ToString(cd.CategoryID);
+
+                    if (iSelectedParentId == cd.CategoryID)
+                    {
+                        iSelectedCategoryId = iSelectedParentId;
+                        if (cd.ParentID > 0)
+                        {
+                            iSelectedCategoryId = cd.ParentID;
+                        }
+                    }
+
+                    i += 1;
+                }
+
+                if (iSelectedCategoryId > 0)
+                {
+                    cboParentCategory.SelectedIndex = cboParentCategory.Items.IndexOf(cboParentCategory.Items.FindByValue(iSelectedCategoryId.ToString()));
+                }
+
+                FillParentOffice();
+            }
+            catch (Exception ex)
+            {
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+            }
+        }
+
+        private void FillParentOffice()
+        {
+            cboParentOffice.Items.Clear();
+
+            FenleFen.TELRELOR.Setup.BLL.VRecordLocation bllVRecordLocation;
+            List<FenleFen.TELRELOR.Setup.EL.VRecordLocation> objListVRecordLocationEL;
+            int y = 0;
+
+            try
+            {
+                bllVRecordLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                objListVRecordLocationEL = new List<FenleFen.TELRELOR.Setup.EL.VRecordLocation>();
+                if (this.GroupType.GetHashCode() == FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE.GetHashCode())
+                    objListVRecordLocationEL = bllVRecordLocation.GetLocations(iOrgID, "", cboParentCategory.Value, FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE, "", "", false, "", "", "Loc.LocationType", true, "", false, "", -1, 0);
+                else
+                    objListVRecordLocationEL = bllVRecordLocation.GetLocations(iOrgID, "", cboParentCategory.Value, FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.LOCATION, "", "", false, "", "", "Loc.LocationType", true, "", false, "", -1, 0);
+
+                foreach (FenleFen.TELRELOR.Setup.EL.VRecordLocation cd in objListVRecordLocationEL)
+                {
+                            cboParentOffice.Items.Add(Convert.ToString(cd.LocationName));
+                            cboParentOffice.Items[y].Value = Convert.ToString(cd.LocationID);
+                            y += 1;
+                }
+
+                cboParentOffice.Items.Insert(0, "---Select---");
+                cboParentOffice.Items[0].Value = "0";
+
+                if (hidSelectedPOffice.Value != "0")
+                {
+                    cboParentOffice.Value = Convert.ToString(hidSelectedPOffice.Value);
+                }
+            }
+            catch (Exception ex)
+            {
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+            }
+            finally
+            {
+                bllVRecordLocation = null;
+                objListVRecordLocationEL = null;
+            }
+        }
+
+        private void SaveAll()
+        {
+            FenleFen.TELRELOR.Setup.BLL.VRecordLocation bllVRecordLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+            FenleFen.TELRELOR.Setup.EL.VRecordLocation objVRecordLocation = null;
+
+            hidStateID.Value = "0,";
+            hidDistrictID.Value = "0,";
+            hidTalukaID.Value = "0,";
+            hidVillageID.Value = "0,";
+
+            string strExists = null;
+            string strCreateMessage = null;
+            try
+            {
+                bllVRecordLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                objVRecordLocation = null;
+                objVRecordLocation = bllVRecordLocation.GetLocationById(Convert.ToInt32(hidSelectedID.Value), "");
+                objVRecordLocation.LocationName = txtName.Value.Trim(' ');
+
+                if (!string.IsNullOrEmpty(Convert.ToString(cboParentOffice.Value).Trim(' ')))
+                    objVRecordLocation.ParentLocationID = Convert.ToInt32(cboParentOffice.Value);
+
+                objVRecordLocation.OfficeCode = txtOfficeCode.Value;
+                objVRecordLocation.ModifiedOn = DateTime.Now;
+                objVRecordLocation.LocationMappingID = bllVRecordLocation.GetLocationMappingID(hidStateID.Value, hidDistrictID.Value, hidTalukaID.Value, "0,", hidVillageID.Value, "0,", "0,", "0,", "0,", "","", "");
+                objVRecordLocation.LocationType = Convert.ToByte(cboCategory.Value);
+                objVRecordLocation.GroupType = Convert.ToByte(hidCategoryType.Value);
+                objVRecordLocation.OrgID = iOrgID;
+                objVRecordLocation.CreatedOfficeId = Convert.ToInt32(FenleFen.TELRELOR.Global.Config.GetSession(FenleFen.TELRELOR.Global.Config.enConfigKeys.LoginOfficeID));
+                objVRecordLocation.Status = 1;
+
+                if (cboParentDepartment.Value != "")
+                    objVRecordLocation.DeptID = Convert.ToInt32(cboParentDepartment.Value);
+                else
+                    objVRecordLocation.DeptID = Convert.ToInt32(0);
+
+
+
+                if (objVRecordLocation.LocationID > 0)
+                {
+                    objVRecordLocation.Status = (byte)FenleFen.TELRELOR.Setup.EL.VRecordLocation.RECORD_STATUS.Update;
+                    bllVRecordLocation.UpdateLocation(objVRecordLocation);
+                    if (Convert.ToString(this.GroupType.GetHashCode()).Equals("1"))
+                        strCreateMessage = "Office has been Updated.";
+                    else
+                        strCreateMessage = " Location has been Updated.";
+                }
+                else
+                {
+                    objVRecordLocation.CreatedOn = DateTime.Now;
+                    bllVRecordLocation.CreateLocation(objVRecordLocation);
+                    if (Convert.ToString(this.GroupType.GetHashCode()).Equals("1"))
+                        strCreateMessage = " Office has been Created."; else strCreateMessage = " Location has been Created.";
+                }
+
+                if (objVRecordLocation.VErr != null)
+                    strExists = strExists + objVRecordLocation.LocationName + ",";
+
+                if (!string.IsNullOrEmpty(strExists))
+                    strCreateMessage = objVRecordLocation.VErr.Description;
+
+
+                FillParentOffice();
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + strCreateMessage + "\", 330, 100, \"Message\", null, null); RefreshList();");
+            }
+            catch (Exception ex)
+            {
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+            }
+            finally
+            {
+                bllVRecordLocation = null;
+                objVRecordLocation = null;
+            }
+        }
+
+
+        private void SetDeActivate()
+        {
+            FenleFen.TELRELOR.Setup.BLL.VRecordLocation bllSetupLocation;
+            FenleFen.TELRELOR.Setup.EL.VRecordLocation objVRecordLocationEL;
+            string StrMessage = string.Empty;
+            bool Flag = false;
+
+            try
+            {
+
+                bllSetupLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                objVRecordLocationEL = null;
+                objVRecordLocationEL = new FenleFen.TELRELOR.Setup.EL.VRecordLocation();
+                objVRecordLocationEL.StatusFlag = false;
+                bllSetupLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                Flag = bllSetupLocation.SetStatus(objVRecordLocationEL, hidSelectedDeptID.Value);
+
+                if (Flag)
+                    StrMessage = "Selected department(s) are deactivated successfully.!";
+                else
+                {
+                    StrMessage = "Constraints check ";
+                }
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + StrMessage + "\", 330, 100, \"Message\", null, null); RefreshList();");
+            }
+            catch (Exception ex)
+            {
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+            }
+            finally
+            {
+                objVRecordLocationEL = null;
+                bllSetupLocation = null;
+            }
+        }
+
+        private void SetActivate()
+        {
+            FenleFen.TELRELOR.Setup.BLL.VRecordLocation bllSetupLocation;
+            FenleFen.TELRELOR.Setup.EL.VRecordLocation objVRecordLocationEL;
+            string StrMessage = string.Empty;
+            bool Flag = false;
+
+            try
+            {
+
+                bllSetupLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                objVRecordLocationEL = null;
+                objVRecordLocationEL = new FenleFen.TELRELOR.Setup.EL.VRecordLocation();
+                objVRecordLocationEL.StatusFlag = true;
+                bllSetupLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                Flag = bllSetupLocation.SetStatus(objVRecordLocationEL, hidSelectedDeptID.Value);
+
+                if (Flag)
+                    StrMessage = "Selected department(s) are activated successfully.!";
+                else
+                {
+                    StrMessage = "Constraints check ";
+                }
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + StrMessage + "\", 330, 100, \"Message\", null, null); RefreshList();");
+            }
+            catch (Exception ex)
+            {
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+            }
+            finally
+            {
+                bllSetupLocation = null;
+                objVRecordLocationEL = null;
+            }
+        }
+    }
+}

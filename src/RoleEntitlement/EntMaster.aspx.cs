@@ -1,0 +1,21 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using TELRELOR.Admin;
+using TELRELOR.Admin.CommonPages;
+
+namespace TELRELOR.Admin.RoleEntitlement
+{
+    public partial class EntMaster : System.Web.UI.Page
+    {
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}
