@@ -5,7 +5,7 @@ using System.Web.Security;
 using System.Web.SessionState;
 using System.Globalization;
 using System.Threading;
-using FenleFen.SWC.Global;
+using AutoDCR.SWC.Global;
 
 namespace TELRELOR.Admin
 {

@@ -2,9 +2,9 @@ using System;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using FenleFen.SWC.Setup.BLL;
-using FenleFen.SWC.Global;
-using DocumentMasterEL = FenleFen.SWC.Setup.EL.NT_DocumentMaster;
+using AutoDCR.SWC.Setup.BLL;
+using AutoDCR.SWC.Global;
+using DocumentMasterEL = AutoDCR.SWC.Setup.EL.NT_DocumentMaster;
 
     // Namespace
     namespace TELRELOR.Admin.CommonPages

@@ -2,11 +2,11 @@ using System;
 using System.Web;
 using System.Xml;
 using AjaxControlToolkit;
-using FenleFen.SWC.BLL;
-using FenleFen.SWC.EL;
+using AutoDCR.SWC.BLL;
+using AutoDCR.SWC.EL;
 using System.IO;
 using System.Text.RegularExpressions;
-using FenleFen.SWC.Global;
+using AutoDCR.SWC.Global;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -204,9 +204,9 @@ namespace TELRELOR.Admin.CommonPages
             int iTotalPrevAttachments = 0;
             try
             {
-                iTotalPrevAttachments = FenleFen.SWC.BLL.Record_Attachments.GetTotalAttachmentCount(iProposalID,
+                iTotalPrevAttachments = AutoDCR.SWC.BLL.Record_Attachments.GetTotalAttachmentCount(iProposalID,
                     Convert.ToInt64(iReferenceId), RecordType, RecordSubType, Convert.ToInt64(iFlowId), string.Empty,-1,
-                    FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.UserId).ToString());
+                    AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.UserId).ToString());
             }
             catch 
             {
@@ -275,7 +275,7 @@ namespace TELRELOR.Admin.CommonPages
             catch (Exception ex)
             {
 
-                FenleFen.SWC.Global.clsFunctions.ErrorLog(DateTime.Now, "SWC.Admin.CommonPages", "Attachment", "AjaxFileUploadEvent", ex.Message);
+                AutoDCR.SWC.Global.clsFunctions.ErrorLog(DateTime.Now, "SWC.Admin.CommonPages", "Attachment", "AjaxFileUploadEvent", ex.Message);
             }
         }
 
@@ -321,7 +321,7 @@ namespace TELRELOR.Admin.CommonPages
 
         private void UploadFileOnRecordFile(string sFileName, string sFilePath, string sExt, string sProposalPath, double dSize)
         {
-            string sPhysicalPath = FenleFen.SWC.Global.Config.UploadedFilePhysicalPath();
+            string sPhysicalPath = AutoDCR.SWC.Global.Config.UploadedFilePhysicalPath();
             string sFileGUID = "";
             string sPhysicalProposalPath = sPhysicalPath + sProposalPath; ;
             if (!System.IO.Directory.Exists(sPhysicalProposalPath)) System.IO.Directory.CreateDirectory(sPhysicalProposalPath);
@@ -353,26 +353,26 @@ namespace TELRELOR.Admin.CommonPages
         private void SaveRecordAttachment(string sAttachedFileName, string sAttachmentPath, string sAttachmentSize, string sExtension)
         {
 
-            FenleFen.SWC.EL.Record_Attachments objCommonPageAttachment = new FenleFen.SWC.EL.Record_Attachments();
+            AutoDCR.SWC.EL.Record_Attachments objCommonPageAttachment = new AutoDCR.SWC.EL.Record_Attachments();
             objCommonPageAttachment.AttachedFileName = sAttachedFileName;
             objCommonPageAttachment.AttachedOn = Convert.ToDateTime(DateTime.Now.ToString("MM/dd/yyyy h:mm:ss"));
             objCommonPageAttachment.Attachment = sAttachmentPath;
             objCommonPageAttachment.AttachmentSize = sAttachmentSize;
             objCommonPageAttachment.ReferenceId = iReferenceId;
             objCommonPageAttachment.FlowId = iMessageId;
-            objCommonPageAttachment.AttachedBy = FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.UserId);
+            objCommonPageAttachment.AttachedBy = AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.UserId);
             objCommonPageAttachment.Extension = sExtension;
             objCommonPageAttachment.ProposalId = iProposalID;
             objCommonPageAttachment.RecordSubType = RecordSubType;
             objCommonPageAttachment.VirtualPath = "";
             objCommonPageAttachment.RecordType = RecordType;
-            FenleFen.SWC.BLL.Record_Attachments.Create(objCommonPageAttachment);
+            AutoDCR.SWC.BLL.Record_Attachments.Create(objCommonPageAttachment);
             Session["hdnAttach"] = sAttachedFileName;
         }
 
         private void UploadFile(string sFileName, string sFilePath, string sExt, string sProposalPath, double dSize)
         {
-            string sPhysicalPath = FenleFen.SWC.Global.Config.UploadedFilePhysicalPath();
+            string sPhysicalPath = AutoDCR.SWC.Global.Config.UploadedFilePhysicalPath();
             string sFileGUID = "";
             string sPhysicalProposalPath = sPhysicalPath + sProposalPath; ;
             if (!System.IO.Directory.Exists(sPhysicalProposalPath)) System.IO.Directory.CreateDirectory(sPhysicalProposalPath);
@@ -402,8 +402,8 @@ namespace TELRELOR.Admin.CommonPages
 
         private void SaveDocuments(string sAttachedFileName, string sAttachmentPath, string sAttachmentSize, string sExtension)
         {
-            FenleFen.SWC.EL.NT_DocumentAttachment AttachmentEntities = new FenleFen.SWC.EL.NT_DocumentAttachment();
-            FenleFen.SWC.BLL.NT_DocumentAttachment BAL = new FenleFen.SWC.BLL.NT_DocumentAttachment();
+            AutoDCR.SWC.EL.NT_DocumentAttachment AttachmentEntities = new AutoDCR.SWC.EL.NT_DocumentAttachment();
+            AutoDCR.SWC.BLL.NT_DocumentAttachment BAL = new AutoDCR.SWC.BLL.NT_DocumentAttachment();
             AttachmentEntities.AttachedFileName = sAttachedFileName;
             AttachmentEntities.AttachedOn = DateTime.Now;
             AttachmentEntities.AttachmentPath = sAttachmentPath;
@@ -466,9 +466,9 @@ namespace TELRELOR.Admin.CommonPages
             string sfinalPath = "";
             string hrefPath = "";
             spath = hidPath.Value.Replace("##", "\\");
-            string sUploadRoot = FenleFen.SWC.Global.Config.UploadedFilePhysicalPath();
+            string sUploadRoot = AutoDCR.SWC.Global.Config.UploadedFilePhysicalPath();
             sfinalPath = sUploadRoot + spath;
-            hrefPath = FenleFen.SWC.Global.Config.UploadedFilePath(true) + spath.Replace("\\", "/");
+            hrefPath = AutoDCR.SWC.Global.Config.UploadedFilePath(true) + spath.Replace("\\", "/");
 
             if (IsUnderUploadFolder(sUploadRoot, sfinalPath) && System.IO.File.Exists(sfinalPath))
             {
@@ -493,7 +493,7 @@ namespace TELRELOR.Admin.CommonPages
             if (hisRemove.Value != "")
             {
                 spath = hisRemove.Value.Replace("##", "\\");
-                string sUploadRoot = FenleFen.SWC.Global.Config.UploadedFilePhysicalPath();
+                string sUploadRoot = AutoDCR.SWC.Global.Config.UploadedFilePhysicalPath();
                 sfinalPath = sUploadRoot + spath;
                 if (IsUnderUploadFolder(sUploadRoot, sfinalPath) && System.IO.File.Exists(sfinalPath))
                 {
@@ -513,7 +513,7 @@ namespace TELRELOR.Admin.CommonPages
                     RecAttID = Convert.ToInt32(hidRemoveIndex.Value);
                     if (RecAttID > 0)
                     {
-                        FenleFen.SWC.BLL.Record_Attachments objAttach = new FenleFen.SWC.BLL.Record_Attachments();
+                        AutoDCR.SWC.BLL.Record_Attachments objAttach = new AutoDCR.SWC.BLL.Record_Attachments();
                         objAttach.DeleteByRecordAttachID(RecAttID);
                     }
                 }

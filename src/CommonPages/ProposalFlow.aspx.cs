@@ -57,7 +57,7 @@ namespace TELRELOR.Admin.CommonPages
 
             if (!IsPostBack)
             {
-                string sImagePath = FenleFen.SWC.Global.Config.ImagePath() + "Flow_Images";
+                string sImagePath = AutoDCR.SWC.Global.Config.ImagePath() + "Flow_Images";
 
                 if (iMessageId > 0)
                 {
@@ -79,7 +79,7 @@ namespace TELRELOR.Admin.CommonPages
             if (iMsgSubTypId > -1)
                 sQuery += " and MsgSubTypId = " + iMsgSubTypId;
 
-            dtMessageData = FenleFen.SWC.Setup.BLL.clsSetupCommon.GetCommonSql(sQuery);
+            dtMessageData = AutoDCR.SWC.Setup.BLL.clsSetupCommon.GetCommonSql(sQuery);
 
 
             string out_Flow = "";
@@ -100,7 +100,7 @@ namespace TELRELOR.Admin.CommonPages
                     out_SubFlow = "";
                     System.Data.DataTable dtFlowCount = new System.Data.DataTable();
                     string sFlowCount = "select distinct FlowGroup  from Message_Flow where MsgId = " + iMessageId + "";
-                    dtFlowCount = FenleFen.SWC.Setup.BLL.clsSetupCommon.GetCommonSql(sFlowCount);
+                    dtFlowCount = AutoDCR.SWC.Setup.BLL.clsSetupCommon.GetCommonSql(sFlowCount);
                     int TotalFlowCount = dtFlowCount.Rows.Count;
                     int TotalCurFlowCount = 0;
                     if (TotalFlowCount > 0)
@@ -118,7 +118,7 @@ namespace TELRELOR.Admin.CommonPages
                             sbCommand = sbCommand.Append(" where MF.MsgId = " + Convert.ToInt64(drMes["MsgId"]));
                             sbCommand = sbCommand.Append(" and FlowGroup = " + Convert.ToInt32(drCount["FlowGroup"]));
                             sbCommand = sbCommand.Append(" Order by MF.FlowId");
-                            dtFlowData = FenleFen.SWC.Setup.BLL.clsSetupCommon.GetCommonSql(sbCommand.ToString());
+                            dtFlowData = AutoDCR.SWC.Setup.BLL.clsSetupCommon.GetCommonSql(sbCommand.ToString());
                             int FlowCount = dtFlowData.Rows.Count;
                             int CurFlowCount = 0;
                             if (FlowCount > 0)
@@ -268,7 +268,7 @@ namespace TELRELOR.Admin.CommonPages
         /// </summary>
         private string GetImageName(string sStatus, int iTotalSubCount, int iCurSubCount, int iTotalMainCount, int iCurMainCount)
         {
-            FenleFen.SWC.EL.clsMsgFlow.Flow_Status Status = (FenleFen.SWC.EL.clsMsgFlow.Flow_Status)Convert.ToInt16(sStatus);
+            AutoDCR.SWC.EL.clsMsgFlow.Flow_Status Status = (AutoDCR.SWC.EL.clsMsgFlow.Flow_Status)Convert.ToInt16(sStatus);
 
             if (iTotalSubCount == iCurSubCount && iTotalMainCount == iCurMainCount)
             {
@@ -282,17 +282,17 @@ namespace TELRELOR.Admin.CommonPages
             {
                 switch (Status)
                 {
-                    case FenleFen.SWC.EL.clsMsgFlow.Flow_Status.SentBack:
+                    case AutoDCR.SWC.EL.clsMsgFlow.Flow_Status.SentBack:
                         return "Icon3.png";
-                    case FenleFen.SWC.EL.clsMsgFlow.Flow_Status.Forwarded:
+                    case AutoDCR.SWC.EL.clsMsgFlow.Flow_Status.Forwarded:
                         return "Icon1.png";
-                    case FenleFen.SWC.EL.clsMsgFlow.Flow_Status.Sent:
+                    case AutoDCR.SWC.EL.clsMsgFlow.Flow_Status.Sent:
                         return "Icon1.png";
-                    case FenleFen.SWC.EL.clsMsgFlow.Flow_Status.Completed:
+                    case AutoDCR.SWC.EL.clsMsgFlow.Flow_Status.Completed:
                         return "Icon2.png";
-                    case FenleFen.SWC.EL.clsMsgFlow.Flow_Status.ReSubmission:
+                    case AutoDCR.SWC.EL.clsMsgFlow.Flow_Status.ReSubmission:
                         return "Icon1.png";
-                    case FenleFen.SWC.EL.clsMsgFlow.Flow_Status.Resent:
+                    case AutoDCR.SWC.EL.clsMsgFlow.Flow_Status.Resent:
                         return "Icon1.png";
                     default:
                         return "Icon1.png";

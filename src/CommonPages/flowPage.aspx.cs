@@ -7,9 +7,9 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using AutoDCR.TELRELOR.Global;
-using AutoDCR.TELRELOR.BLL;
-using AutoDCR.TELRELOR.EL;
+using AutoDCR.SWC.Global;
+using AutoDCR.SWC.BLL;
+using AutoDCR.SWC.EL;
 using System.Data.OleDb;
 
 namespace TELRELOR.Admin.CommonPages

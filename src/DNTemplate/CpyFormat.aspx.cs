@@ -6,12 +6,12 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using AutoDCR.TELRELOR.Setup.BLL;
-using AutoDCR.TELRELOR.Setup.EL;
-using AutoDCR.TELRELOR.Global;
+using AutoDCR.SWC.Setup.BLL;
+using AutoDCR.SWC.Setup.EL;
+using AutoDCR.SWC.Global;
 
-using clsCnfgDocumentNumber = AutoDCR.TELRELOR.Setup.BLL.CnfgDocumentNumber;
-using CnfgDocumentNumber = AutoDCR.TELRELOR.Setup.EL.CnfgDocumentNumber;
+using clsCnfgDocumentNumber = AutoDCR.SWC.Setup.BLL.CnfgDocumentNumber;
+using CnfgDocumentNumber = AutoDCR.SWC.Setup.EL.CnfgDocumentNumber;
 
 namespace TELRELOR.Admin.DNTemplate
 {
@@ -94,8 +94,8 @@ namespace TELRELOR.Admin.DNTemplate
         {
             try
             {
-                AutoDCR.TELRELOR.Setup.BLL.ProductClassification objbpa = new AutoDCR.TELRELOR.Setup.BLL.ProductClassification();
-                System.Collections.Generic.List<AutoDCR.TELRELOR.Setup.EL.ProductClassification> lst = new System.Collections.Generic.List<AutoDCR.TELRELOR.Setup.EL.ProductClassification>();
+                AutoDCR.SWC.Setup.BLL.ProductClassification objbpa = new AutoDCR.SWC.Setup.BLL.ProductClassification();
+                System.Collections.Generic.List<AutoDCR.SWC.Setup.EL.ProductClassification> lst = new System.Collections.Generic.List<AutoDCR.SWC.Setup.EL.ProductClassification>();
                 Int32 intBPAClassID = Convert.ToInt32(ProductClassificationEnums.enPClassification.BPA.GetHashCode());
                 lst = objbpa.GetNodesByParentId(DocumentID, true, false, false, intBPAClassID);
                 if (lst.Count > 0)

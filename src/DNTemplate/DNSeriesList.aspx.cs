@@ -10,12 +10,12 @@ using System.Xml;
 using Telerik.Web.UI;
 using Telerik.WebControls;
 
-using AutoDCR.TELRELOR.Setup.BLL;
-using AutoDCR.TELRELOR.Setup.EL;
-using AutoDCR.TELRELOR.Global;
+using AutoDCR.SWC.Setup.BLL;
+using AutoDCR.SWC.Setup.EL;
+using AutoDCR.SWC.Global;
 
-using clsCnfgDocumentNumber = AutoDCR.TELRELOR.Setup.BLL.CnfgDocumentNumber;
-using CnfgDocumentNumber = AutoDCR.TELRELOR.Setup.EL.CnfgDocumentNumber;
+using clsCnfgDocumentNumber = AutoDCR.SWC.Setup.BLL.CnfgDocumentNumber;
+using CnfgDocumentNumber = AutoDCR.SWC.Setup.EL.CnfgDocumentNumber;
 
 namespace TELRELOR.Admin.DNTemplate
 {

@@ -3,9 +3,9 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Collections.Generic;
-using FenleFen.SWC.Setup.BLL;
-using FenleFen.SWC.Setup.EL;
-using FenleFen.SWC.Global;
+using AutoDCR.SWC.Setup.BLL;
+using AutoDCR.SWC.Setup.EL;
+using AutoDCR.SWC.Global;
 using Telerik.Web.UI;
 
 namespace TELRELOR.Admin.DNTemplate
@@ -32,20 +32,20 @@ namespace TELRELOR.Admin.DNTemplate
             RadTreeACL.Nodes.Clear();
             hidParent.Value = "0";
 
-            FenleFen.SWC.Setup.BLL.ProductClassification objProductClassificationBLL = new FenleFen.SWC.Setup.BLL.ProductClassification();
+            AutoDCR.SWC.Setup.BLL.ProductClassification objProductClassificationBLL = new AutoDCR.SWC.Setup.BLL.ProductClassification();
 
             string strProdID = null;
 
             strProdID = "8";
-            List<FenleFen.SWC.Setup.EL.ProductClassification> lstRecords = objProductClassificationBLL.GetNodesByCode(strProdID, true);
+            List<AutoDCR.SWC.Setup.EL.ProductClassification> lstRecords = objProductClassificationBLL.GetNodesByCode(strProdID, true);
             if (lstRecords.Count > 0)
                 FillTree(lstRecords);
         }
-        private void FillTree(List<FenleFen.SWC.Setup.EL.ProductClassification> LstProductClassification)
+        private void FillTree(List<AutoDCR.SWC.Setup.EL.ProductClassification> LstProductClassification)
         {
             RadTreeNode trnode = null;
             RadTreeNode parentNode;
-            foreach (FenleFen.SWC.Setup.EL.ProductClassification objProductClassification in LstProductClassification)
+            foreach (AutoDCR.SWC.Setup.EL.ProductClassification objProductClassification in LstProductClassification)
             {
                 parentNode = RadTreeACL.FindNodeByValue(Convert.ToString(objProductClassification.ParentId));
                 trnode = new RadTreeNode();
@@ -107,9 +107,9 @@ namespace TELRELOR.Admin.DNTemplate
         }
         private void Copy(int DocumentID)
         {
-            FenleFen.SWC.Setup.BLL.CnfgDocumentNumber objCnfgDNBLL = new FenleFen.SWC.Setup.BLL.CnfgDocumentNumber();
-            FenleFen.SWC.Setup.EL.CnfgDocumentNumber objCnfgDNBLLSrc = new FenleFen.SWC.Setup.EL.CnfgDocumentNumber();
-            FenleFen.SWC.Setup.EL.CnfgDocumentNumber objCnfgDNBLLDest = new FenleFen.SWC.Setup.EL.CnfgDocumentNumber();
+            AutoDCR.SWC.Setup.BLL.CnfgDocumentNumber objCnfgDNBLL = new AutoDCR.SWC.Setup.BLL.CnfgDocumentNumber();
+            AutoDCR.SWC.Setup.EL.CnfgDocumentNumber objCnfgDNBLLSrc = new AutoDCR.SWC.Setup.EL.CnfgDocumentNumber();
+            AutoDCR.SWC.Setup.EL.CnfgDocumentNumber objCnfgDNBLLDest = new AutoDCR.SWC.Setup.EL.CnfgDocumentNumber();
             objCnfgDNBLLSrc = objCnfgDNBLL.GetDocumentByDocumentTypeId(DocumentID, Convert.ToInt32(hidDocTypeId.Value), "", -1);
             objCnfgDNBLLDest.DocID = objCnfgDNBLLSrc.DocID;
             objCnfgDNBLLDest.DocName = objCnfgDNBLLSrc.DocName;
@@ -140,7 +140,7 @@ namespace TELRELOR.Admin.DNTemplate
         }
         private void UpdateDocStatus()
         {
-            FenleFen.SWC.Setup.BLL.CnfgDocumentNumber objCnfgDNBLL = new FenleFen.SWC.Setup.BLL.CnfgDocumentNumber();
+            AutoDCR.SWC.Setup.BLL.CnfgDocumentNumber objCnfgDNBLL = new AutoDCR.SWC.Setup.BLL.CnfgDocumentNumber();
             if (Convert.ToInt32(hidStatus.Value) == (int)Enums.enDocStatus.Draft)
             {
                 Copy(Convert.ToInt32(RadTreeACL.SelectedValue));

@@ -3,9 +3,9 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using FenleFen.SWC.Setup.EL;
-using FenleFen.SWC.Global;
-using FenleFen.SWC.Setup.BLL;
+using AutoDCR.SWC.Setup.EL;
+using AutoDCR.SWC.Global;
+using AutoDCR.SWC.Setup.BLL;
 using Telerik.Web.UI;
 
 namespace TELRELOR.Admin.Department
@@ -51,7 +51,7 @@ namespace TELRELOR.Admin.Department
                     if (!String.IsNullOrEmpty(Session["DepartmentID"].ToString()))
                         strDeptId = Session["DepartmentID"].ToString();
 
-                FenleFen.SWC.Global.clsFunctions.FillEnumtoCbo(this.cboDepartmentType,
+                AutoDCR.SWC.Global.clsFunctions.FillEnumtoCbo(this.cboDepartmentType,
                          typeof(Enums.enDepartmentEnum));
 
                 if (strDeptId == "")
@@ -76,12 +76,12 @@ namespace TELRELOR.Admin.Department
 
         private void SaveDepartment()
         {
-            FenleFen.SWC.Setup.BLL.Department objBLL;
-            FenleFen.SWC.Setup.EL.Department objEL;
+            AutoDCR.SWC.Setup.BLL.Department objBLL;
+            AutoDCR.SWC.Setup.EL.Department objEL;
             string strResMsg = string.Empty;
             try
             {
-                objEL = new FenleFen.SWC.Setup.EL.Department();
+                objEL = new AutoDCR.SWC.Setup.EL.Department();
                 if (this.cboDepartmentType.SelectedValue != "0")
                     objEL.ParentID = Convert.ToInt32(this.cboDepartmentType.SelectedValue);
                 else
@@ -89,14 +89,14 @@ namespace TELRELOR.Admin.Department
 
                 objEL.DepartmentName = txtDepartmentName.Value;
                 objEL.DepartmentCode = txtCodeNo.Value;
-                objEL.DepartmentType = Convert.ToByte(FenleFen.SWC.Setup.EL.Lookup.HierarchyType.Department);
+                objEL.DepartmentType = Convert.ToByte(AutoDCR.SWC.Setup.EL.Lookup.HierarchyType.Department);
                 objEL.OrgID = Convert.ToInt32(Session["OrgID"].ToString());
                 objEL.CreatedOn = DateTime.Now;
-                objEL.Status = Convert.ToByte(FenleFen.SWC.Setup.EL.StatusFlag.ACTIVE);
-                objEL.CreatedOfficeID = Convert.ToInt32(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginOffice));
-                objEL.CreatedByClsID = Convert.ToByte(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginClassID));
-                objEL.CreatedByID = Convert.ToInt32(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginPersonID));
-                objBLL = new FenleFen.SWC.Setup.BLL.Department();
+                objEL.Status = Convert.ToByte(AutoDCR.SWC.Setup.EL.StatusFlag.ACTIVE);
+                objEL.CreatedOfficeID = Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginOffice));
+                objEL.CreatedByClsID = Convert.ToByte(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginClassID));
+                objEL.CreatedByID = Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginPersonID));
+                objBLL = new AutoDCR.SWC.Setup.BLL.Department();
 
                 if (this.hidSelectedDeptID.Value == "0")
                 {
@@ -128,17 +128,17 @@ namespace TELRELOR.Admin.Department
         }
         private void SetDeActivate()
         {
-            FenleFen.SWC.Setup.BLL.Department objBLL;
-            FenleFen.SWC.Setup.EL.Department objEL;
+            AutoDCR.SWC.Setup.BLL.Department objBLL;
+            AutoDCR.SWC.Setup.EL.Department objEL;
             string strResMsg = string.Empty;
             bool bResult = false;
             try
             {
-                objEL = new FenleFen.SWC.Setup.EL.Department();
+                objEL = new AutoDCR.SWC.Setup.EL.Department();
                 objEL.StatusFlag = false;
-                objEL.ModifiedByID = Convert.ToInt32(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginPersonID));
-                objEL.ModifiedByClsID = Convert.ToByte(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginClassID));
-                objBLL = new FenleFen.SWC.Setup.BLL.Department();
+                objEL.ModifiedByID = Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginPersonID));
+                objEL.ModifiedByClsID = Convert.ToByte(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginClassID));
+                objBLL = new AutoDCR.SWC.Setup.BLL.Department();
                 bResult = objBLL.SetStatus(objEL, hidSelectedDeptID.Value);
                 if (!bResult)
                     strResMsg = "Error Occurred while Database access ";
@@ -159,17 +159,17 @@ namespace TELRELOR.Admin.Department
         }
         private void SetActivate()
         {
-            FenleFen.SWC.Setup.BLL.Department objBLL;
-            FenleFen.SWC.Setup.EL.Department objEL;
+            AutoDCR.SWC.Setup.BLL.Department objBLL;
+            AutoDCR.SWC.Setup.EL.Department objEL;
             string strResMsg = string.Empty;
             bool bResult = false;
             try
             {
-                objEL = new FenleFen.SWC.Setup.EL.Department();
+                objEL = new AutoDCR.SWC.Setup.EL.Department();
                 objEL.StatusFlag = true;
-                objEL.ModifiedByID = Convert.ToInt32(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginPersonID));
-                objEL.ModifiedByClsID = Convert.ToByte(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginClassID));
-                objBLL = new FenleFen.SWC.Setup.BLL.Department();
+                objEL.ModifiedByID = Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginPersonID));
+                objEL.ModifiedByClsID = Convert.ToByte(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginClassID));
+                objBLL = new AutoDCR.SWC.Setup.BLL.Department();
                 bResult = objBLL.SetStatus(objEL, hidSelectedDeptID.Value);
                 if (objEL.VErr!=null)
                     strResMsg = objEL.VErr.Description ;

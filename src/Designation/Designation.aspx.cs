@@ -6,10 +6,10 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using FenleFen.TELRELOR.Global;
-using FenleFen.TELRELOR.BLL;
-using FenleFen.TELRELOR.Setup.EL;
-using FenleFen.TELRELOR.Setup.BLL;
+using AutoDCR.SWC.Global;
+using AutoDCR.SWC.BLL;
+using AutoDCR.SWC.Setup.EL;
+using AutoDCR.SWC.Setup.BLL;
 using System.Collections.Generic;
 
 using Telerik.Web.UI;
@@ -73,8 +73,8 @@ namespace TELRELOR.Admin.Designation
 
         private void FillDepartment()
         {
-            List<FenleFen.TELRELOR.Setup.EL.Department> objGetManageDep = null;
-            FenleFen.TELRELOR.Setup.BLL.Department objGetManage = null;
+            List<AutoDCR.SWC.Setup.EL.Department> objGetManageDep = null;
+            AutoDCR.SWC.Setup.BLL.Department objGetManage = null;
             string DeptID = "";
 
             int result = 0;
@@ -86,9 +86,9 @@ namespace TELRELOR.Admin.Designation
                         DeptID = Session["DepartmentID"].ToString();
 
                 cboParentDepartment.Items.Clear();
-                objGetManage = new FenleFen.TELRELOR.Setup.BLL.Department();
+                objGetManage = new AutoDCR.SWC.Setup.BLL.Department();
                 objGetManageDep = objGetManage.GetDepartments(Convert.ToInt32(Session["OrgID"].ToString()), DeptID, "", "", "", "", "", "", "", "DeptName", true,"");
-                foreach (FenleFen.TELRELOR.Setup.EL.Department objDept in objGetManageDep)
+                foreach (AutoDCR.SWC.Setup.EL.Department objDept in objGetManageDep)
                 {
                     cboParentDepartment.Items.Add(Convert.ToString(objDept.DepartmentName));
                     cboParentDepartment.Items[result].Value = Convert.ToString(objDept.DepartmentID);
@@ -117,8 +117,8 @@ namespace TELRELOR.Admin.Designation
 
         private void FillDesignation()
         {
-            List<FenleFen.TELRELOR.Setup.EL.Designation> objGetManageDep;
-            FenleFen.TELRELOR.Setup.BLL.Designation objGetManage;
+            List<AutoDCR.SWC.Setup.EL.Designation> objGetManageDep;
+            AutoDCR.SWC.Setup.BLL.Designation objGetManage;
             string DeptID = "";
 
             int result = 0;
@@ -131,9 +131,9 @@ namespace TELRELOR.Admin.Designation
                         DeptID = Session["DepartmentID"].ToString();
 
                 cboParentDesignation.Items.Clear();
-                objGetManage = new FenleFen.TELRELOR.Setup.BLL.Designation();
+                objGetManage = new AutoDCR.SWC.Setup.BLL.Designation();
                 objGetManageDep = objGetManage.GetDesignations(Convert.ToInt32(Session["OrgID"].ToString()), DeptID, "", "", "", "", "", "", "", "", "Des.DesignationName", true, 0, -1);
-                foreach (FenleFen.TELRELOR.Setup.EL.Designation objDept in objGetManageDep)
+                foreach (AutoDCR.SWC.Setup.EL.Designation objDept in objGetManageDep)
                 {
                     if ((cboParentDepartment.Value.Equals(Convert.ToString(objDept.DeptID))))
                     {
@@ -163,8 +163,8 @@ namespace TELRELOR.Admin.Designation
 
         private void FillDesignationByID()
         {
-            List<FenleFen.TELRELOR.Setup.EL.Designation> objGetManageDep;
-            FenleFen.TELRELOR.Setup.BLL.Designation objGetManage;
+            List<AutoDCR.SWC.Setup.EL.Designation> objGetManageDep;
+            AutoDCR.SWC.Setup.BLL.Designation objGetManage;
             string DeptID = "";
 
             int result = 0;
@@ -179,9 +179,9 @@ namespace TELRELOR.Admin.Designation
                         DeptID = Session["DepartmentID"].ToString();
 
                 cboParentDesignation.Items.Clear();
-                objGetManage = new FenleFen.TELRELOR.Setup.BLL.Designation();
+                objGetManage = new AutoDCR.SWC.Setup.BLL.Designation();
                 objGetManageDep = objGetManage.GetDesignations(Convert.ToInt32(Session["OrgID"].ToString()), DeptID, "", "", "", "", "", "", "", "", "Des.DesignationName", true, 0, -1);
-                foreach (FenleFen.TELRELOR.Setup.EL.Designation objDept in objGetManageDep)
+                foreach (AutoDCR.SWC.Setup.EL.Designation objDept in objGetManageDep)
                 {
                     cboParentDesignation.Items.Add(objDept.DesignationName);
                     cboParentDesignation.Items[result].Value = Convert.ToString(objDept.DesignationID);
@@ -205,12 +205,12 @@ namespace TELRELOR.Admin.Designation
         private string SaveDesignation()
         {
             string retVal = "";
-            FenleFen.TELRELOR.Setup.BLL.Designation objDesignation;
-            FenleFen.TELRELOR.Setup.EL.Designation objData;
+            AutoDCR.SWC.Setup.BLL.Designation objDesignation;
+            AutoDCR.SWC.Setup.EL.Designation objData;
 
             try
             {
-                objData = new FenleFen.TELRELOR.Setup.EL.Designation();
+                objData = new AutoDCR.SWC.Setup.EL.Designation();
                 if (cboParentDesignation.Value != "0")
                     objData.ParentID = Convert.ToInt32(cboParentDesignation.Value);
                 else
@@ -224,7 +224,7 @@ namespace TELRELOR.Admin.Designation
                 objData.CadreID = 0;
                 objData.SysCode = txtSystemCode.Value;
                 
-                objDesignation = new FenleFen.TELRELOR.Setup.BLL.Designation();
+                objDesignation = new AutoDCR.SWC.Setup.BLL.Designation();
                 if (hidSelectedDeptID.Value == "0")
                 {
                     objDesignation.CreateDesignation(objData);
@@ -256,14 +256,14 @@ namespace TELRELOR.Admin.Designation
 
         public string SetDeActivate(bool StatusFlag)
         {
-            FenleFen.TELRELOR.Setup.BLL.Designation objDesignation;
-            FenleFen.TELRELOR.Setup.EL.Designation objData;
+            AutoDCR.SWC.Setup.BLL.Designation objDesignation;
+            AutoDCR.SWC.Setup.EL.Designation objData;
             string retVal = "";
             try
             {
-                objData = new FenleFen.TELRELOR.Setup.EL.Designation();
+                objData = new AutoDCR.SWC.Setup.EL.Designation();
                 objData.StatusFlag  = StatusFlag;
-                objDesignation = new FenleFen.TELRELOR.Setup.BLL.Designation();
+                objDesignation = new AutoDCR.SWC.Setup.BLL.Designation();
                 bool result = objDesignation.SetStatus(objData, hidSelectedDeptID.Value);
                 if (objData.VErr != null)
                     retVal = objData.VErr.Description;
@@ -287,14 +287,14 @@ namespace TELRELOR.Admin.Designation
 
         public string SetActivate(bool StatusFlag)
         {
-            FenleFen.TELRELOR.Setup.BLL.Designation objDesignation;
-            FenleFen.TELRELOR.Setup.EL.Designation objData;
+            AutoDCR.SWC.Setup.BLL.Designation objDesignation;
+            AutoDCR.SWC.Setup.EL.Designation objData;
             string retVal = "";
 
             try
             {
-                objDesignation = new FenleFen.TELRELOR.Setup.BLL.Designation();
-                objData = new FenleFen.TELRELOR.Setup.EL.Designation();
+                objDesignation = new AutoDCR.SWC.Setup.BLL.Designation();
+                objData = new AutoDCR.SWC.Setup.EL.Designation();
                 objData.StatusFlag = StatusFlag;
                  bool result = objDesignation.SetStatus(objData, hidSelectedDeptID.Value);
                 if (objData.VErr != null)

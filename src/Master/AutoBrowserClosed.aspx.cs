@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using FenleFen.SWC.Setup.BLL;
+using AutoDCR.SWC.Setup.BLL;
 
 namespace TELRELOR.Admin.Master
 {
@@ -19,7 +19,7 @@ namespace TELRELOR.Admin.Master
                 this.Response.Cache.AppendCacheExtension("must-revalidate, proxy-revalidate");
                 Session["logout"] = System.DateTime.Now.ToShortTimeString();
                 SWCLogin swlsave = new SWCLogin();
-                FenleFen.SWC.Setup.EL.SWCLogin swlG = new FenleFen.SWC.Setup.EL.SWCLogin();
+                AutoDCR.SWC.Setup.EL.SWCLogin swlG = new AutoDCR.SWC.Setup.EL.SWCLogin();
                 swlG.slno = "0";
                 swlG.User_id = Session["userid"].ToString();
                 swlG.IP = Session["IP"].ToString();

@@ -5,10 +5,10 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Collections.Generic;
-using FenleFen.SWC.Global;
+using AutoDCR.SWC.Global;
 
 using Telerik.Web.UI;
-using FenleFen.SWC.Setup.EL;
+using AutoDCR.SWC.Setup.EL;
 using System.Web.UI.HtmlControls;
 
 namespace TELRELOR.Admin.Master
@@ -57,9 +57,9 @@ namespace TELRELOR.Admin.Master
         int iOrgID;
         protected void Page_Init(object sender, EventArgs e)
         {
-            List<FenleFen.SWC.Setup.EL.VRecordLocation> lstVRL;
-            FenleFen.SWC.Setup.BLL.OfficeLocationMapping objBLL;
-            FenleFen.SWC.Setup.BLL.VRecordLocation objVrLBLL;
+            List<AutoDCR.SWC.Setup.EL.VRecordLocation> lstVRL;
+            AutoDCR.SWC.Setup.BLL.OfficeLocationMapping objBLL;
+            AutoDCR.SWC.Setup.BLL.VRecordLocation objVrLBLL;
             HtmlTableRow tr, tr_empty;
             HtmlTableCell tc1, tc2, tc3, tc4;
             Label lbl;
@@ -68,7 +68,7 @@ namespace TELRELOR.Admin.Master
             int OrgId = Convert.ToInt32(Session["OrgID"].ToString());
             try
             {
-                objBLL = new FenleFen.SWC.Setup.BLL.OfficeLocationMapping();
+                objBLL = new AutoDCR.SWC.Setup.BLL.OfficeLocationMapping();
                 dtRecords = objBLL.GetMappedLocationType(OrgId);
 
                 if (dtRecords!=null && dtRecords.Rows.Count > 0)
@@ -97,11 +97,11 @@ namespace TELRELOR.Admin.Master
                         lb.ID = "lb" + Convert.ToString(dr["CategoryName"]).Replace(" ", "_");
                         lb.SelectionMode = ListSelectionMode.Multiple;
                         lb.Attributes.Add("style", "width: 95%;");
-                        objVrLBLL = new FenleFen.SWC.Setup.BLL.VRecordLocation();
+                        objVrLBLL = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
                         lstVRL = objVrLBLL.GetLocations(OrgId,"", Convert.ToString(dr["CategoryId"]), 0, "", "", false, "", "", "R$LOPT.OptLevel,Loc.LocationName", true, "", false, "", -1, Enums.enObjectCategory.ALL);
                         if (lstVRL != null && lstVRL.Count > 0)
                         {
-                            foreach (FenleFen.SWC.Setup.EL.VRecordLocation objdata in lstVRL)
+                            foreach (AutoDCR.SWC.Setup.EL.VRecordLocation objdata in lstVRL)
                             {
                                 lb.Items.Add(new ListItem(Convert.ToString(objdata.LocationName), Convert.ToString(objdata.LocationID)));
                             }
@@ -181,16 +181,16 @@ namespace TELRELOR.Admin.Master
 
         private void FillOfficeLocationMapping()
         {
-            FenleFen.SWC.Setup.BLL.VRecordLocation objVrLBLL;
-            FenleFen.SWC.Setup.EL.VRecordLocation objVrL;
-            FenleFen.SWC.Setup.BLL.OfficeLocationMapping objBLL;
+            AutoDCR.SWC.Setup.BLL.VRecordLocation objVrLBLL;
+            AutoDCR.SWC.Setup.EL.VRecordLocation objVrL;
+            AutoDCR.SWC.Setup.BLL.OfficeLocationMapping objBLL;
             
             ListBox lb;
             DataTable dtRecords;
             DataTable dtmappedrec;
             try
             {
-                objVrLBLL = new FenleFen.SWC.Setup.BLL.VRecordLocation();
+                objVrLBLL = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
                 objVrL = objVrLBLL.GetLocationById(ProcessID, "");
                 if (objVrL != null) lblName.Text = objVrL.OfficeCode  + " : " + objVrL.LocationName;
                 objVrLBLL = null;
@@ -199,7 +199,7 @@ namespace TELRELOR.Admin.Master
                 dtRecords = GetMappedType();
                 if (dtRecords != null && dtRecords.Rows.Count > 0)
                 {
-                    objBLL = new FenleFen.SWC.Setup.BLL.OfficeLocationMapping();
+                    objBLL = new AutoDCR.SWC.Setup.BLL.OfficeLocationMapping();
                     dtmappedrec = objBLL.GetMappedLocations(ProcessID);
                     foreach (DataRow dr in dtRecords.Rows)
                     {
@@ -224,18 +224,18 @@ namespace TELRELOR.Admin.Master
 
         private void FillPostLocationMapping()
         {
-            FenleFen.SWC.Setup.BLL.MstPost objPostDetBLL;
-            FenleFen.SWC.Setup.EL.MstPost objPost;
+            AutoDCR.SWC.Setup.BLL.MstPost objPostDetBLL;
+            AutoDCR.SWC.Setup.EL.MstPost objPost;
 
             ListBox lb;
             DataTable dtRecords;
             DataTable dtmappedrec;
 
-            FenleFen.SWC.BLL.Mst_PostOfficeMapping objBLL;
+            AutoDCR.SWC.BLL.Mst_PostOfficeMapping objBLL;
 
             try
             {
-                objPostDetBLL = new FenleFen.SWC.Setup.BLL.MstPost();
+                objPostDetBLL = new AutoDCR.SWC.Setup.BLL.MstPost();
                 objPost = objPostDetBLL.GetmyDetails(ProcessID);
                 if (objPost != null) lblName.Text = objPost.PostShortName + " : " + objPost.PostName;
                 objPostDetBLL = null;
@@ -243,7 +243,7 @@ namespace TELRELOR.Admin.Master
                 dtRecords = GetMappedType();
                 if (dtRecords != null && dtRecords.Rows.Count > 0)
                 {
-                    objBLL = new FenleFen.SWC.BLL.Mst_PostOfficeMapping();
+                    objBLL = new AutoDCR.SWC.BLL.Mst_PostOfficeMapping();
                     dtmappedrec = objBLL.GetMappedLocations(ProcessID);
                     foreach (DataRow dr in dtRecords.Rows)
                     {
@@ -267,11 +267,11 @@ namespace TELRELOR.Admin.Master
         }
         private DataTable GetMappedType()
         {
-            FenleFen.SWC.Setup.BLL.OfficeLocationMapping objBLL;
+            AutoDCR.SWC.Setup.BLL.OfficeLocationMapping objBLL;
             DataTable lst = null;
             try
             {
-                objBLL = new FenleFen.SWC.Setup.BLL.OfficeLocationMapping();
+                objBLL = new AutoDCR.SWC.Setup.BLL.OfficeLocationMapping();
                 lst = objBLL.GetMappedLocationType(iOrgID);
                 return lst;
             }
@@ -301,16 +301,16 @@ namespace TELRELOR.Admin.Master
         }
         private void SaveOfficeLocationMapping()
         {
-            List<FenleFen.SWC.Setup.EL.OfficeLocationMapping> lstOLM;
-            FenleFen.SWC.Setup.BLL.OfficeLocationMapping objBLL;
-            FenleFen.SWC.Setup.EL.OfficeLocationMapping objOLM;
+            List<AutoDCR.SWC.Setup.EL.OfficeLocationMapping> lstOLM;
+            AutoDCR.SWC.Setup.BLL.OfficeLocationMapping objBLL;
+            AutoDCR.SWC.Setup.EL.OfficeLocationMapping objOLM;
             DataTable dtlocalLevel;
             ListBox lb;
             bool isRetVal = false;
             try
             {
                 dtlocalLevel = GetMappedType();
-                lstOLM = new List<FenleFen.SWC.Setup.EL.OfficeLocationMapping>();
+                lstOLM = new List<AutoDCR.SWC.Setup.EL.OfficeLocationMapping>();
                 foreach (DataRow dr in dtlocalLevel.Rows)
                 {
                     lb = (ListBox)this.Page.FindControl("lb" + Convert.ToString(dr["CategoryName"]).Replace(" ", "_"));
@@ -320,7 +320,7 @@ namespace TELRELOR.Admin.Master
                         {
                             if (lb.Items[i].Selected)
                             {
-                                objOLM = new FenleFen.SWC.Setup.EL.OfficeLocationMapping();
+                                objOLM = new AutoDCR.SWC.Setup.EL.OfficeLocationMapping();
                                 objOLM.OfficeID = ProcessID;
                                 objOLM.LocationTypeID = Convert.ToInt32(dr["CategoryID"]);
                                 objOLM.LocationID = Convert.ToInt32(lb.Items[i].Value);
@@ -333,7 +333,7 @@ namespace TELRELOR.Admin.Master
 
                 if(lstOLM.Count > 0)
                 {
-                    objBLL = new FenleFen.SWC.Setup.BLL.OfficeLocationMapping();
+                    objBLL = new AutoDCR.SWC.Setup.BLL.OfficeLocationMapping();
                     isRetVal = objBLL.SaveData(lstOLM);
 
                     if (isRetVal)
@@ -356,16 +356,16 @@ namespace TELRELOR.Admin.Master
         }
         private void SavePostLocationMapping()
         {
-            List<FenleFen.SWC.EL.Mst_PostOfficeMapping> lstOLM;
-            FenleFen.SWC.BLL.Mst_PostOfficeMapping objBLL;
-            FenleFen.SWC.EL.Mst_PostOfficeMapping objOLM;
+            List<AutoDCR.SWC.EL.Mst_PostOfficeMapping> lstOLM;
+            AutoDCR.SWC.BLL.Mst_PostOfficeMapping objBLL;
+            AutoDCR.SWC.EL.Mst_PostOfficeMapping objOLM;
             DataTable dtlocalLevel;
             ListBox lb;
             bool isRetVal = false;
             try
             {
                 dtlocalLevel = GetMappedType();
-                lstOLM = new List<FenleFen.SWC.EL.Mst_PostOfficeMapping>();
+                lstOLM = new List<AutoDCR.SWC.EL.Mst_PostOfficeMapping>();
                 foreach (DataRow dr in dtlocalLevel.Rows)
                 {
                     lb = (ListBox)this.Page.FindControl("lb" + Convert.ToString(dr["CategoryName"]).Replace(" ", "_"));
@@ -375,7 +375,7 @@ namespace TELRELOR.Admin.Master
                         {
                             if (lb.Items[i].Selected)
                             {
-                                objOLM = new FenleFen.SWC.EL.Mst_PostOfficeMapping();
+                                objOLM = new AutoDCR.SWC.EL.Mst_PostOfficeMapping();
                                 objOLM.PostId = ProcessID;
                                 objOLM.DesignId = DesgID;
                                 objOLM.DeptId = DeptID;
@@ -390,7 +390,7 @@ namespace TELRELOR.Admin.Master
 
                 if (lstOLM.Count > 0)
                 {
-                    objBLL = new FenleFen.SWC.BLL.Mst_PostOfficeMapping();
+                    objBLL = new AutoDCR.SWC.BLL.Mst_PostOfficeMapping();
                     isRetVal = objBLL.SaveData(lstOLM);
 
                     if (isRetVal)

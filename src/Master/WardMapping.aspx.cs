@@ -7,12 +7,12 @@ using System.Web.UI.HtmlControls;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Web.Services;
-using AutoDCR.TELRELOR.Setup.BLL;
-using AutoDCR.TELRELOR.Setup.EL;
-using SWCBLL = AutoDCR.TELRELOR.BLL;
-using SWCEL = AutoDCR.TELRELOR.EL;
-using AutoDCR.TELRELOR.Global;
-using AutoDCR.TELRELOR.BLL;
+using AutoDCR.SWC.Setup.BLL;
+using AutoDCR.SWC.Setup.EL;
+using SWCBLL = AutoDCR.SWC.BLL;
+using SWCEL = AutoDCR.SWC.EL;
+using AutoDCR.SWC.Global;
+using AutoDCR.SWC.BLL;
 
 namespace TELRELOR.Admin.Master
 {

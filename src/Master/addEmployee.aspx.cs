@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using System.Security;
-using AutoDCR.TELRELOR.Setup.BLL;
+using AutoDCR.SWC.Setup.BLL;
 using Telerik.Web.UI;
 
 namespace TELRELOR.Admin.Master
@@ -45,8 +45,8 @@ namespace TELRELOR.Admin.Master
                 cboPost.Items.Add("---Post---");
                 cboPost.Items[0].Value = "0";
 
-                Array arrInitials = Enum.GetValues(typeof(AutoDCR.TELRELOR.Global.Enums.enPersonInitials));
-                String[] arrInitialsName = Enum.GetNames(typeof(AutoDCR.TELRELOR.Global.Enums.enPersonInitials));
+                Array arrInitials = Enum.GetValues(typeof(AutoDCR.SWC.Global.Enums.enPersonInitials));
+                String[] arrInitialsName = Enum.GetNames(typeof(AutoDCR.SWC.Global.Enums.enPersonInitials));
 
                 for (int i = 0; i <= arrInitialsName.Length - 1; i++)
                 {
@@ -119,10 +119,10 @@ namespace TELRELOR.Admin.Master
         {
             cboParentDepartment.Items.Clear();
             int i = 0;
-            List<AutoDCR.TELRELOR.Setup.EL.Department> lstDepartment;
-            AutoDCR.TELRELOR.Setup.BLL.Department objDepartmentBL = new AutoDCR.TELRELOR.Setup.BLL.Department();
+            List<AutoDCR.SWC.Setup.EL.Department> lstDepartment;
+            AutoDCR.SWC.Setup.BLL.Department objDepartmentBL = new AutoDCR.SWC.Setup.BLL.Department();
             lstDepartment = objDepartmentBL.GetDepartments(iOrgID, "", "", "", "", "", "", "", "", "DeptName", true, "");
-            foreach (AutoDCR.TELRELOR.Setup.EL.Department objdepartmentEL in lstDepartment)
+            foreach (AutoDCR.SWC.Setup.EL.Department objdepartmentEL in lstDepartment)
             {
                 cboParentDepartment.Items.Add(Convert.ToString(objdepartmentEL.DepartmentName));
                 cboParentDepartment.Items[i].Value = Convert.ToString(objdepartmentEL.DepartmentID);
@@ -137,10 +137,10 @@ namespace TELRELOR.Admin.Master
         {
             cboParentDesignation.Items.Clear();
             int i = 0;
-            List<AutoDCR.TELRELOR.Setup.EL.Designation> lstDesignation;
-            AutoDCR.TELRELOR.Setup.BLL.Designation objDesignationBL = new AutoDCR.TELRELOR.Setup.BLL.Designation();
+            List<AutoDCR.SWC.Setup.EL.Designation> lstDesignation;
+            AutoDCR.SWC.Setup.BLL.Designation objDesignationBL = new AutoDCR.SWC.Setup.BLL.Designation();
             lstDesignation = objDesignationBL.GetDesignations(iOrgID, "", "", "", "", "", "", "", "", "", "Des.DesignationName", true, 0, -1);
-            foreach (AutoDCR.TELRELOR.Setup.EL.Designation objDesignationEL in lstDesignation)
+            foreach (AutoDCR.SWC.Setup.EL.Designation objDesignationEL in lstDesignation)
             {
                 cboParentDesignation.Items.Add(objDesignationEL.DesignationName);
                 cboParentDesignation.Items[i].Value = Convert.ToString(objDesignationEL.DesignationID);
@@ -155,13 +155,13 @@ namespace TELRELOR.Admin.Master
         private void FillRoleList()
         {
             cboConsole.Items.Clear();
-            AutoDCR.TELRELOR.Setup.BLL.Role objRoleBAL = new AutoDCR.TELRELOR.Setup.BLL.Role();
-            List<AutoDCR.TELRELOR.Setup.EL.Role> lstRole = new List<AutoDCR.TELRELOR.Setup.EL.Role>();
+            AutoDCR.SWC.Setup.BLL.Role objRoleBAL = new AutoDCR.SWC.Setup.BLL.Role();
+            List<AutoDCR.SWC.Setup.EL.Role> lstRole = new List<AutoDCR.SWC.Setup.EL.Role>();
             lstRole = objRoleBAL.GetAllRoles(iOrgID);
 
 
             int i = 0;
-            foreach (AutoDCR.TELRELOR.Setup.EL.Role objRoleEL in lstRole)
+            foreach (AutoDCR.SWC.Setup.EL.Role objRoleEL in lstRole)
             {
                 cboConsole.Items.Add(Convert.ToString(objRoleEL.RoleName));
                 cboConsole.Items[i].Value = Convert.ToString(objRoleEL.RoleID);
@@ -177,8 +177,8 @@ namespace TELRELOR.Admin.Master
         private void fillEmployee()
         {
 
-            AutoDCR.TELRELOR.Setup.BLL.Person objPersonBAL = new AutoDCR.TELRELOR.Setup.BLL.Person();
-            AutoDCR.TELRELOR.Setup.EL.Person objPersonEL = new AutoDCR.TELRELOR.Setup.EL.Person();
+            AutoDCR.SWC.Setup.BLL.Person objPersonBAL = new AutoDCR.SWC.Setup.BLL.Person();
+            AutoDCR.SWC.Setup.EL.Person objPersonEL = new AutoDCR.SWC.Setup.EL.Person();
             objPersonEL = objPersonBAL.GetExpertByID(iPersonID, -1);
             string[] arrName = null;
             string[] arrAddress = null;
@@ -233,10 +233,10 @@ namespace TELRELOR.Admin.Master
         {
             cboOfficeLocation.Items.Clear();
             int i = 0;
-            AutoDCR.TELRELOR.Setup.BLL.VRecordLocation objLocationBL = new AutoDCR.TELRELOR.Setup.BLL.VRecordLocation();
-            List<AutoDCR.TELRELOR.Setup.EL.VRecordLocation> lstLocation = new List<AutoDCR.TELRELOR.Setup.EL.VRecordLocation>();
-            lstLocation = objLocationBL.GetLocations(iOrgID, "", "", AutoDCR.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE, "", "", false, "", "", "R$LOPT.OptLevel,Loc.LocationName", true, "", false, "", Convert.ToInt32(cboParentDepartment.Value), AutoDCR.TELRELOR.Global.Enums.enObjectCategory.NONE);
-            foreach (AutoDCR.TELRELOR.Setup.EL.VRecordLocation objLocationEL in lstLocation)
+            AutoDCR.SWC.Setup.BLL.VRecordLocation objLocationBL = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
+            List<AutoDCR.SWC.Setup.EL.VRecordLocation> lstLocation = new List<AutoDCR.SWC.Setup.EL.VRecordLocation>();
+            lstLocation = objLocationBL.GetLocations(iOrgID, "", "", AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE, "", "", false, "", "", "R$LOPT.OptLevel,Loc.LocationName", true, "", false, "", Convert.ToInt32(cboParentDepartment.Value), AutoDCR.SWC.Global.Enums.enObjectCategory.NONE);
+            foreach (AutoDCR.SWC.Setup.EL.VRecordLocation objLocationEL in lstLocation)
             {
                 cboOfficeLocation.Items.Add(objLocationEL.LocationName);
                 cboOfficeLocation.Items[i].Value = Convert.ToString(objLocationEL.LocationID);
@@ -251,7 +251,7 @@ namespace TELRELOR.Admin.Master
         {
             cboPost.Items.Clear();
             int i = 0;
-            AutoDCR.TELRELOR.Setup.BLL.MstPost objPostBL = new AutoDCR.TELRELOR.Setup.BLL.MstPost();
+            AutoDCR.SWC.Setup.BLL.MstPost objPostBL = new AutoDCR.SWC.Setup.BLL.MstPost();
             DataSet lstPost = null;
             cboPost.Items.Add("---Post---");
             cboPost.Items[0].Value = "0";
@@ -300,7 +300,7 @@ namespace TELRELOR.Admin.Master
             if (boolIsValid)
             {
                 bool isValidUser = true;
-                AutoDCR.TELRELOR.Global.Security objSecurity = new AutoDCR.TELRELOR.Global.Security();
+                AutoDCR.SWC.Global.Security objSecurity = new AutoDCR.SWC.Global.Security();
                 string mUID = objSecurity.sqlinjection(Convert.ToString(txtUserID.Value));
                 bool UIDcheck = objSecurity.UID(mUID);
                 string mPWD = objSecurity.sqlinjection(Convert.ToString(hidPassword.Value));
@@ -322,8 +322,8 @@ namespace TELRELOR.Admin.Master
 
                 if (isValidUser)
                 {
-                    AutoDCR.TELRELOR.Setup.BLL.Person objPersonBAL = new AutoDCR.TELRELOR.Setup.BLL.Person();
-                    AutoDCR.TELRELOR.Setup.EL.Person objPersonEL = objPersonBAL.GetExpertByID(iPersonID, -1);
+                    AutoDCR.SWC.Setup.BLL.Person objPersonBAL = new AutoDCR.SWC.Setup.BLL.Person();
+                    AutoDCR.SWC.Setup.EL.Person objPersonEL = objPersonBAL.GetExpertByID(iPersonID, -1);
                     objPersonEL.Initials = cboTitle.SelectedValue;
                     objPersonEL.Name = (txtFirstName.Value + "$" + txtMiddleName.Value + "$" + txtLastName.Value).Trim();
                     objPersonEL.ShortName = txtSName.Value.Trim();
@@ -339,15 +339,15 @@ namespace TELRELOR.Admin.Master
                     objPersonEL.OrgId = iOrgID;
                     objPersonEL.ClassID = 5;
                     objPersonEL.DesignationID = Convert.ToInt32(cboParentDesignation.Value);
-                    objPersonEL.SubClassID = AutoDCR.TELRELOR.Setup.EL.Person.SubClassType.ADMIN;
-                    objPersonEL.PersonTypeID = AutoDCR.TELRELOR.Setup.EL.Person.PersonType.EMPLOYEE;
+                    objPersonEL.SubClassID = AutoDCR.SWC.Setup.EL.Person.SubClassType.ADMIN;
+                    objPersonEL.PersonTypeID = AutoDCR.SWC.Setup.EL.Person.PersonType.EMPLOYEE;
 
                     if (objPersonEL.PersonID > 0)
                     {
                         objPersonEL.Status = 2;
 
-                        objPersonEL.ModifiedByClsID = Convert.ToByte(AutoDCR.TELRELOR.Global.Config.GetSession(AutoDCR.TELRELOR.Global.Config.enConfigKeys.USER_CLASS_ID));
-                        objPersonEL.ModifiedByID = Convert.ToInt32(AutoDCR.TELRELOR.Global.Config.GetSession(AutoDCR.TELRELOR.Global.Config.enConfigKeys.PERSON_ID));
+                        objPersonEL.ModifiedByClsID = Convert.ToByte(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.USER_CLASS_ID));
+                        objPersonEL.ModifiedByID = Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.PERSON_ID));
                         objPersonEL.ModifiedOn = System.DateTime.Now;
                         objPersonBAL.UpdatePerson(objPersonEL);
 
@@ -359,9 +359,9 @@ namespace TELRELOR.Admin.Master
 
                         objPersonEL.Status = 1;
 
-                        objPersonEL.CreatedByClsID = Convert.ToByte(AutoDCR.TELRELOR.Global.Config.GetSession(AutoDCR.TELRELOR.Global.Config.enConfigKeys.USER_CLASS_ID));
-                        objPersonEL.CreatedByID = Convert.ToInt32(AutoDCR.TELRELOR.Global.Config.GetSession(AutoDCR.TELRELOR.Global.Config.enConfigKeys.PERSON_ID));
-                        objPersonEL.CreatedOfficeID = Convert.ToInt32(AutoDCR.TELRELOR.Global.Config.GetSession(AutoDCR.TELRELOR.Global.Config.enConfigKeys.OFFICE_ID));
+                        objPersonEL.CreatedByClsID = Convert.ToByte(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.USER_CLASS_ID));
+                        objPersonEL.CreatedByID = Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.PERSON_ID));
+                        objPersonEL.CreatedOfficeID = Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.OFFICE_ID));
                         objPersonEL.CreatedOn = System.DateTime.Now;
                         objPersonEL.CreationDate = System.DateTime.Now;
                         objPersonEL.RegistrationYear = System.DateTime.Now.Year.ToString();
@@ -390,7 +390,7 @@ namespace TELRELOR.Admin.Master
 
         }
 
-        private void SaveExp_ServiceDetails(AutoDCR.TELRELOR.Setup.EL.Person objPersonEL, int iLeafeID)
+        private void SaveExp_ServiceDetails(AutoDCR.SWC.Setup.EL.Person objPersonEL, int iLeafeID)
         {
         }
 

@@ -31,16 +31,16 @@ namespace TELRELOR.Admin.Master
                     int i = System.Convert.ToInt32(NextSecureIndex(36));
                     randomStr += (myIntArray[i].ToString());
                 }
-                if (FenleFen.SWC.Global.Config.GetConfigAPPValue("captchacode") != null)
+                if (AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode") != null)
                 {
-                    if (FenleFen.SWC.Global.Config.GetConfigAPPValue("captchacode").ToString().ToLower() != "")
+                    if (AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode").ToString().ToLower() != "")
                     {
-                        randomStr = FenleFen.SWC.Global.Config.GetConfigAPPValue("captchacode").ToString().ToLower();
+                        randomStr = AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode").ToString().ToLower();
                     }
                 }
 
 
-                FenleFen.SWC.Global.Config.SetSession("captchacode", randomStr);
+                AutoDCR.SWC.Global.Config.SetSession("captchacode", randomStr);
                 Session.Add("captchacode", randomStr);
                 objGraphics.DrawString(randomStr, objFont, Brushes.White, 3, 3);
 

@@ -68,14 +68,14 @@ namespace TELRELOR.Admin.Master
         }
 
 
-        private FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE GroupType
+        private AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE GroupType
         {
             get
             {
                 if (ViewState[this.ClientID + "-GroupType"] == null)
-                    ViewState[this.ClientID + "-GroupType"] = FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.NULL;
+                    ViewState[this.ClientID + "-GroupType"] = AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE.NULL;
 
-                return (FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE)ViewState[this.ClientID + "-GroupType"];
+                return (AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE)ViewState[this.ClientID + "-GroupType"];
             }
             set { ViewState[this.ClientID + "-GroupType"] = value; }
         }
@@ -105,17 +105,17 @@ namespace TELRELOR.Admin.Master
 
                 case "cboCategory":
                     {
-                        FenleFen.TELRELOR.Setup.BLL.ObjectCategory bllObjectCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+                        AutoDCR.SWC.Setup.BLL.ObjectCategory bllObjectCategory = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
                         int iParentDeptId = Convert.ToInt32(cboParentDepartment.Value); if (iParentDeptId <= 0) iParentDeptId = -1;
-                        List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 0, 0, 0, 0, "", "", iParentDeptId);
+                        List<AutoDCR.SWC.Setup.EL.ObjectCategory> objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 0, 0, 0, 0, "", "", iParentDeptId);
                         FillParentCategory(objListObjectCategoryEL);
                         break;
                     }
                 case "cboCategoryLoc":
                     {
-                        FenleFen.TELRELOR.Setup.BLL.ObjectCategory bllObjectCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+                        AutoDCR.SWC.Setup.BLL.ObjectCategory bllObjectCategory = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
                         int iParentDeptId = Convert.ToInt32(cboParentDepartment.Value); if (iParentDeptId <= 0) iParentDeptId = -1;
-                        List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 0, 0, 0, 0, "", "", iParentDeptId);
+                        List<AutoDCR.SWC.Setup.EL.ObjectCategory> objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 0, 0, 0, 0, "", "", iParentDeptId);
                         FillParentCategory(objListObjectCategoryEL);
                     }
                     break;
@@ -149,11 +149,11 @@ namespace TELRELOR.Admin.Master
 
         private void FillParentCategoryandLocation()
         {
-            FenleFen.TELRELOR.Setup.BLL.ObjectCategory bllObjectCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+            AutoDCR.SWC.Setup.BLL.ObjectCategory bllObjectCategory = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
             try
             {
                 //Fill Category
-                List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.SHOW_IN.Document, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_TYPE.Location, "", "", 0);
+                List<AutoDCR.SWC.Setup.EL.ObjectCategory> objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.SHOW_IN.Document, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_TYPE.Location, "", "", 0);
                 FillParentCategory(objListObjectCategoryEL);
 
                 //Fill Parent Location
@@ -177,7 +177,7 @@ namespace TELRELOR.Admin.Master
                     lblLocationList.Text = "Location List";
                     hidPageFrom.Value = enPageFrom.Location.ToString();
 
-                    GroupType = FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.LOCATION;
+                    GroupType = AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE.LOCATION;
                     IdParent.Text = "Parent Location";
 
                     FillCategory();
@@ -189,7 +189,7 @@ namespace TELRELOR.Admin.Master
                     lblLocationList.Text = "Office List";
                     hidPageFrom.Value = enPageFrom.Office.ToString();
 
-                    GroupType = FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE;
+                    GroupType = AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE;
 
                     cboParentCategory.Disabled =true;   //Setting this combo to disabled mode. Parent category and Child category are same in department type.
 
@@ -211,8 +211,8 @@ namespace TELRELOR.Admin.Master
 
         private void FillDepartment()
         {
-            FenleFen.TELRELOR.Setup.BLL.Department bllDepartment;
-            List<FenleFen.TELRELOR.Setup.EL.Department> objListDepartmentEL;
+            AutoDCR.SWC.Setup.BLL.Department bllDepartment;
+            List<AutoDCR.SWC.Setup.EL.Department> objListDepartmentEL;
 
             int y = 0;
             string deptId = "";
@@ -225,10 +225,10 @@ namespace TELRELOR.Admin.Master
             {
 
 
-                bllDepartment = new FenleFen.TELRELOR.Setup.BLL.Department();
+                bllDepartment = new AutoDCR.SWC.Setup.BLL.Department();
                 objListDepartmentEL = bllDepartment.GetDepartments(iOrgID, deptId, "", "", "", "", "", "", "", "DeptName", true, "");
 
-                foreach (FenleFen.TELRELOR.Setup.EL.Department cd in objListDepartmentEL)
+                foreach (AutoDCR.SWC.Setup.EL.Department cd in objListDepartmentEL)
                 {
                     cboParentDepartment.Items.Add(Convert.ToString(cd.DepartmentName));
                     cboParentDepartment.Items[y].Value = Convert.ToString(cd.DepartmentID);
@@ -246,7 +246,7 @@ namespace TELRELOR.Admin.Master
             }
             catch (Exception ex)
             {
-                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + AutoDCR.SWC.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
             finally
             {
@@ -257,19 +257,19 @@ namespace TELRELOR.Admin.Master
 
         private void FillDetails(int IID)
         {
-            FenleFen.TELRELOR.Setup.BLL.VRecordLocation bllVRecordLocation;
-            FenleFen.TELRELOR.Setup.EL.VRecordLocation objVRecordLocation;
+            AutoDCR.SWC.Setup.BLL.VRecordLocation bllVRecordLocation;
+            AutoDCR.SWC.Setup.EL.VRecordLocation objVRecordLocation;
             DataSet dsLoc = null;
 
-            FenleFen.TELRELOR.Setup.BLL.ObjectCategory bllObjectCategory;
-            FenleFen.TELRELOR.Setup.EL.ObjectCategory objObjectCategory;
+            AutoDCR.SWC.Setup.BLL.ObjectCategory bllObjectCategory;
+            AutoDCR.SWC.Setup.EL.ObjectCategory objObjectCategory;
 
             try
             {
-                bllVRecordLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
-                objVRecordLocation = new FenleFen.TELRELOR.Setup.EL.VRecordLocation();
-                bllObjectCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
-                objObjectCategory = new FenleFen.TELRELOR.Setup.EL.ObjectCategory();
+                bllVRecordLocation = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
+                objVRecordLocation = new AutoDCR.SWC.Setup.EL.VRecordLocation();
+                bllObjectCategory = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
+                objObjectCategory = new AutoDCR.SWC.Setup.EL.ObjectCategory();
                 objVRecordLocation = bllVRecordLocation.GetLocationById(IID, "");
 
                 dsLoc = bllVRecordLocation.GetLocationsOfMappingID(objVRecordLocation.LocationMappingID);
@@ -286,7 +286,7 @@ namespace TELRELOR.Admin.Master
             }
             catch (Exception ex)
             {
-                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + AutoDCR.SWC.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
             finally
             {
@@ -300,27 +300,27 @@ namespace TELRELOR.Admin.Master
         {
             cboCategory.Items.Clear();
 
-            FenleFen.TELRELOR.Setup.BLL.ObjectCategory bllObjectCategory;
-            List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objListObjectCategoryEL;
+            AutoDCR.SWC.Setup.BLL.ObjectCategory bllObjectCategory;
+            List<AutoDCR.SWC.Setup.EL.ObjectCategory> objListObjectCategoryEL;
             int y = 0;
 
             try
             {
-                bllObjectCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
-                if (this.GroupType.GetHashCode() == FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE.GetHashCode())
+                bllObjectCategory = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
+                if (this.GroupType.GetHashCode() == AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE.GetHashCode())
                 {
                     int iParentDeptId = Convert.ToInt32(cboParentDepartment.Value); if (iParentDeptId <= 0) iParentDeptId = -1;
-                    objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_FORMAT.All, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.SHOW_IN.Both, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_TYPE.Organization, "", "", iParentDeptId);
+                    objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_FORMAT.All, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.SHOW_IN.Both, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_TYPE.Organization, "", "", iParentDeptId);
                 }
                 else
-                    objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.SHOW_IN.Document, (byte)FenleFen.TELRELOR.Setup.EL.ObjectCategory.CATEGORY_TYPE.Location, "", "", 0);
+                    objListObjectCategoryEL = bllObjectCategory.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.SHOW_IN.Document, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_TYPE.Location, "", "", 0);
 
 
                 bool Flag = false;
 
-                if (this.GroupType.GetHashCode() == FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE.GetHashCode())
+                if (this.GroupType.GetHashCode() == AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE.GetHashCode())
                 {
-                    foreach (FenleFen.TELRELOR.Setup.EL.ObjectCategory cd in objListObjectCategoryEL)
+                    foreach (AutoDCR.SWC.Setup.EL.ObjectCategory cd in objListObjectCategoryEL)
                     {
                         if (cboParentDepartment.Value.Equals(Convert.ToString(cd.DeptID)))
                         {
@@ -333,7 +333,7 @@ namespace TELRELOR.Admin.Master
                 }
                 else
                 {
-                    foreach (FenleFen.TELRELOR.Setup.EL.ObjectCategory cd in objListObjectCategoryEL)
+                    foreach (AutoDCR.SWC.Setup.EL.ObjectCategory cd in objListObjectCategoryEL)
                     {
                         cboCategory.Items.Add(cd.CategoryName);
                         cboCategory.Items[y].Value = Convert.ToString(cd.CategoryID);
@@ -352,7 +352,7 @@ namespace TELRELOR.Admin.Master
             }
             catch (Exception ex)
             {
-                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + AutoDCR.SWC.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
             finally
             {
@@ -361,7 +361,7 @@ namespace TELRELOR.Admin.Master
             }
         }
 
-        private void FillParentCategory(List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objListObjectCategoryEL)
+        private void FillParentCategory(List<AutoDCR.SWC.Setup.EL.ObjectCategory> objListObjectCategoryEL)
         {
             int i = 0;
 
@@ -372,7 +372,7 @@ namespace TELRELOR.Admin.Master
 
             try
             {
-                foreach (FenleFen.TELRELOR.Setup.EL.ObjectCategory cd in objListObjectCategoryEL)
+                foreach (AutoDCR.SWC.Setup.EL.ObjectCategory cd in objListObjectCategoryEL)
                 {
                     cboParentCategory.Items.Add(cd.CategoryName);
                     cboParentCategory.Items[i].Value = Convert.ToString(cd.CategoryID);
@@ -398,7 +398,7 @@ namespace TELRELOR.Admin.Master
             }
             catch (Exception ex)
             {
-                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + AutoDCR.SWC.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
         }
 
@@ -406,20 +406,20 @@ namespace TELRELOR.Admin.Master
         {
             cboParentOffice.Items.Clear();
 
-            FenleFen.TELRELOR.Setup.BLL.VRecordLocation bllVRecordLocation;
-            List<FenleFen.TELRELOR.Setup.EL.VRecordLocation> objListVRecordLocationEL;
+            AutoDCR.SWC.Setup.BLL.VRecordLocation bllVRecordLocation;
+            List<AutoDCR.SWC.Setup.EL.VRecordLocation> objListVRecordLocationEL;
             int y = 0;
 
             try
             {
-                bllVRecordLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
-                objListVRecordLocationEL = new List<FenleFen.TELRELOR.Setup.EL.VRecordLocation>();
-                if (this.GroupType.GetHashCode() == FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE.GetHashCode())
-                    objListVRecordLocationEL = bllVRecordLocation.GetLocations(iOrgID, "", cboParentCategory.Value, FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE, "", "", false, "", "", "Loc.LocationType", true, "", false, "", -1, 0);
+                bllVRecordLocation = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
+                objListVRecordLocationEL = new List<AutoDCR.SWC.Setup.EL.VRecordLocation>();
+                if (this.GroupType.GetHashCode() == AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE.GetHashCode())
+                    objListVRecordLocationEL = bllVRecordLocation.GetLocations(iOrgID, "", cboParentCategory.Value, AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE.OFFICE, "", "", false, "", "", "Loc.LocationType", true, "", false, "", -1, 0);
                 else
-                    objListVRecordLocationEL = bllVRecordLocation.GetLocations(iOrgID, "", cboParentCategory.Value, FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.LOCATION, "", "", false, "", "", "Loc.LocationType", true, "", false, "", -1, 0);
+                    objListVRecordLocationEL = bllVRecordLocation.GetLocations(iOrgID, "", cboParentCategory.Value, AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE.LOCATION, "", "", false, "", "", "Loc.LocationType", true, "", false, "", -1, 0);
 
-                foreach (FenleFen.TELRELOR.Setup.EL.VRecordLocation cd in objListVRecordLocationEL)
+                foreach (AutoDCR.SWC.Setup.EL.VRecordLocation cd in objListVRecordLocationEL)
                 {
                             cboParentOffice.Items.Add(Convert.ToString(cd.LocationName));
                             cboParentOffice.Items[y].Value = Convert.ToString(cd.LocationID);
@@ -436,7 +436,7 @@ namespace TELRELOR.Admin.Master
             }
             catch (Exception ex)
             {
-                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + AutoDCR.SWC.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
             finally
             {
@@ -447,8 +447,8 @@ namespace TELRELOR.Admin.Master
 
         private void SaveAll()
         {
-            FenleFen.TELRELOR.Setup.BLL.VRecordLocation bllVRecordLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
-            FenleFen.TELRELOR.Setup.EL.VRecordLocation objVRecordLocation = null;
+            AutoDCR.SWC.Setup.BLL.VRecordLocation bllVRecordLocation = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
+            AutoDCR.SWC.Setup.EL.VRecordLocation objVRecordLocation = null;
 
             hidStateID.Value = "0,";
             hidDistrictID.Value = "0,";
@@ -459,7 +459,7 @@ namespace TELRELOR.Admin.Master
             string strCreateMessage = null;
             try
             {
-                bllVRecordLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                bllVRecordLocation = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
                 objVRecordLocation = null;
                 objVRecordLocation = bllVRecordLocation.GetLocationById(Convert.ToInt32(hidSelectedID.Value), "");
                 objVRecordLocation.LocationName = txtName.Value.Trim(' ');
@@ -473,7 +473,7 @@ namespace TELRELOR.Admin.Master
                 objVRecordLocation.LocationType = Convert.ToByte(cboCategory.Value);
                 objVRecordLocation.GroupType = Convert.ToByte(hidCategoryType.Value);
                 objVRecordLocation.OrgID = iOrgID;
-                objVRecordLocation.CreatedOfficeId = Convert.ToInt32(FenleFen.TELRELOR.Global.Config.GetSession(FenleFen.TELRELOR.Global.Config.enConfigKeys.LoginOfficeID));
+                objVRecordLocation.CreatedOfficeId = Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.LoginOfficeID));
                 objVRecordLocation.Status = 1;
 
                 if (cboParentDepartment.Value != "")
@@ -485,7 +485,7 @@ namespace TELRELOR.Admin.Master
 
                 if (objVRecordLocation.LocationID > 0)
                 {
-                    objVRecordLocation.Status = (byte)FenleFen.TELRELOR.Setup.EL.VRecordLocation.RECORD_STATUS.Update;
+                    objVRecordLocation.Status = (byte)AutoDCR.SWC.Setup.EL.VRecordLocation.RECORD_STATUS.Update;
                     bllVRecordLocation.UpdateLocation(objVRecordLocation);
                     if (Convert.ToString(this.GroupType.GetHashCode()).Equals("1"))
                         strCreateMessage = "Office has been Updated.";
@@ -512,7 +512,7 @@ namespace TELRELOR.Admin.Master
             }
             catch (Exception ex)
             {
-                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + AutoDCR.SWC.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
             finally
             {
@@ -524,19 +524,19 @@ namespace TELRELOR.Admin.Master
 
         private void SetDeActivate()
         {
-            FenleFen.TELRELOR.Setup.BLL.VRecordLocation bllSetupLocation;
-            FenleFen.TELRELOR.Setup.EL.VRecordLocation objVRecordLocationEL;
+            AutoDCR.SWC.Setup.BLL.VRecordLocation bllSetupLocation;
+            AutoDCR.SWC.Setup.EL.VRecordLocation objVRecordLocationEL;
             string StrMessage = string.Empty;
             bool Flag = false;
 
             try
             {
 
-                bllSetupLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                bllSetupLocation = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
                 objVRecordLocationEL = null;
-                objVRecordLocationEL = new FenleFen.TELRELOR.Setup.EL.VRecordLocation();
+                objVRecordLocationEL = new AutoDCR.SWC.Setup.EL.VRecordLocation();
                 objVRecordLocationEL.StatusFlag = false;
-                bllSetupLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                bllSetupLocation = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
                 Flag = bllSetupLocation.SetStatus(objVRecordLocationEL, hidSelectedDeptID.Value);
 
                 if (Flag)
@@ -549,7 +549,7 @@ namespace TELRELOR.Admin.Master
             }
             catch (Exception ex)
             {
-                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + AutoDCR.SWC.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
             finally
             {
@@ -560,19 +560,19 @@ namespace TELRELOR.Admin.Master
 
         private void SetActivate()
         {
-            FenleFen.TELRELOR.Setup.BLL.VRecordLocation bllSetupLocation;
-            FenleFen.TELRELOR.Setup.EL.VRecordLocation objVRecordLocationEL;
+            AutoDCR.SWC.Setup.BLL.VRecordLocation bllSetupLocation;
+            AutoDCR.SWC.Setup.EL.VRecordLocation objVRecordLocationEL;
             string StrMessage = string.Empty;
             bool Flag = false;
 
             try
             {
 
-                bllSetupLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                bllSetupLocation = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
                 objVRecordLocationEL = null;
-                objVRecordLocationEL = new FenleFen.TELRELOR.Setup.EL.VRecordLocation();
+                objVRecordLocationEL = new AutoDCR.SWC.Setup.EL.VRecordLocation();
                 objVRecordLocationEL.StatusFlag = true;
-                bllSetupLocation = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
+                bllSetupLocation = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
                 Flag = bllSetupLocation.SetStatus(objVRecordLocationEL, hidSelectedDeptID.Value);
 
                 if (Flag)
@@ -585,7 +585,7 @@ namespace TELRELOR.Admin.Master
             }
             catch (Exception ex)
             {
-                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + FenleFen.TELRELOR.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
+                TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + AutoDCR.SWC.Global.HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
             finally
             {

@@ -4,10 +4,10 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using FenleFen.TELRELOR.Global;
-using FenleFen.TELRELOR.BLL;
-using FenleFen.TELRELOR.Setup.BLL;
-using FenleFen.TELRELOR.Setup.EL;
+using AutoDCR.SWC.Global;
+using AutoDCR.SWC.BLL;
+using AutoDCR.SWC.Setup.BLL;
+using AutoDCR.SWC.Setup.EL;
 
 using System.Collections.Generic;
 using Telerik.Web.UI;
@@ -143,8 +143,8 @@ namespace TELRELOR.Admin.Master
 
         private void FillDepartment()
         {
-            List<FenleFen.TELRELOR.Setup.EL.Department> objGetManageDep = null;
-            FenleFen.TELRELOR.Setup.BLL.Department objGetManage = null;
+            List<AutoDCR.SWC.Setup.EL.Department> objGetManageDep = null;
+            AutoDCR.SWC.Setup.BLL.Department objGetManage = null;
 
             int result = 0;
             string DeptID = "";
@@ -159,9 +159,9 @@ namespace TELRELOR.Admin.Master
                         DeptID = Session["DepartmentID"].ToString();
 
                 cboParentDepartment.Items.Clear();
-                objGetManage = new FenleFen.TELRELOR.Setup.BLL.Department();
+                objGetManage = new AutoDCR.SWC.Setup.BLL.Department();
                 objGetManageDep = objGetManage.GetDepartments(iOrgID, DeptID, "", "", "", "", "", "", "", "DeptName", true,"");
-                foreach (FenleFen.TELRELOR.Setup.EL.Department objDept in objGetManageDep)
+                foreach (AutoDCR.SWC.Setup.EL.Department objDept in objGetManageDep)
                 {
                     cboParentDepartment.Items.Add(Convert.ToString(objDept.DepartmentName));
                     cboParentDepartment.Items[result].Value = Convert.ToString(objDept.DepartmentID);
@@ -196,12 +196,12 @@ namespace TELRELOR.Admin.Master
         private void FillObjectCategory()
         {
             cboParentCategory.Items.Clear();
-            List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objGetObjectCategory = null;
-            FenleFen.TELRELOR.Setup.BLL.ObjectCategory objGetObject = null;
+            List<AutoDCR.SWC.Setup.EL.ObjectCategory> objGetObjectCategory = null;
+            AutoDCR.SWC.Setup.BLL.ObjectCategory objGetObject = null;
             int result = 0;
             try
             {
-                objGetObject = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+                objGetObject = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
                 if (PageFrom == enPageFrom.Office)
                 {
                     int DeptID = Convert.ToInt32(cboParentDepartment.SelectedValue);
@@ -215,7 +215,7 @@ namespace TELRELOR.Admin.Master
                     //Retrieve Location Category (Class ID = 6; Sub Class ID = 9; TypeID = 8; Sub Type ID = 2)
                     objGetObjectCategory = objGetObject.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 6, 9, 8, 2, "", "", 0, Enums.enObjectCategory.All);
                 
-                foreach (FenleFen.TELRELOR.Setup.EL.ObjectCategory objCategory in objGetObjectCategory)
+                foreach (AutoDCR.SWC.Setup.EL.ObjectCategory objCategory in objGetObjectCategory)
                 {
                     cboParentCategory.Items.Add(objCategory.CategoryName);
                     cboParentCategory.Items[result].Value = Convert.ToString(objCategory.CategoryID);
@@ -243,11 +243,11 @@ namespace TELRELOR.Admin.Master
             int result = 0;
 
             cboParentCategory.Items.Clear();
-            List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objGetObjectCategory = null;
-            FenleFen.TELRELOR.Setup.BLL.ObjectCategory objGetObject = null;
+            List<AutoDCR.SWC.Setup.EL.ObjectCategory> objGetObjectCategory = null;
+            AutoDCR.SWC.Setup.BLL.ObjectCategory objGetObject = null;
             try
             {
-                objGetObject = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+                objGetObject = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
                 if (PageFrom == enPageFrom.Office)
                 {
                     int DeptID = Convert.ToInt32(cboParentDepartment.SelectedValue);
@@ -260,7 +260,7 @@ namespace TELRELOR.Admin.Master
                     //Retrieve Location Category (Class ID = 6; Sub Class ID = 9; TypeID = 8; Sub Type ID = 2)
                     objGetObjectCategory = objGetObject.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 6, 9, 8, 2, "", "", -1, Enums.enObjectCategory.All);
                 
-                foreach (FenleFen.TELRELOR.Setup.EL.ObjectCategory objCategory in objGetObjectCategory)
+                foreach (AutoDCR.SWC.Setup.EL.ObjectCategory objCategory in objGetObjectCategory)
                 {
                     cboParentCategory.Items.Add(objCategory.CategoryName);
                     cboParentCategory.Items[result].Value = Convert.ToString(objCategory.CategoryID);
@@ -284,12 +284,12 @@ namespace TELRELOR.Admin.Master
 
         private void SaveObjectCategory()
         {
-            FenleFen.TELRELOR.Setup.BLL.ObjectCategory objOfficeCategory;
-            FenleFen.TELRELOR.Setup.EL.ObjectCategory objData;
+            AutoDCR.SWC.Setup.BLL.ObjectCategory objOfficeCategory;
+            AutoDCR.SWC.Setup.EL.ObjectCategory objData;
             string strMessage=string.Empty ;
             try
             {
-                objData = new FenleFen.TELRELOR.Setup.EL.ObjectCategory();
+                objData = new AutoDCR.SWC.Setup.EL.ObjectCategory();
                 if (cboParentCategory.SelectedIndex != 0)
                     objData.ParentID = Convert.ToInt32(cboParentCategory.Value);
                 else
@@ -330,9 +330,9 @@ namespace TELRELOR.Admin.Master
 
                 }
 
-                objOfficeCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+                objOfficeCategory = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
 
-                FenleFen.TELRELOR.Setup.EL.ObjectCategory  objCategory=new FenleFen.TELRELOR.Setup.EL.ObjectCategory ();
+                AutoDCR.SWC.Setup.EL.ObjectCategory  objCategory=new AutoDCR.SWC.Setup.EL.ObjectCategory ();
                 
                 if (hidSelectedID.Value == "0")
                 {
@@ -401,15 +401,15 @@ namespace TELRELOR.Admin.Master
         private void SetDeActivate()
         {
             string strMessage=string.Empty;
-            FenleFen.TELRELOR.Setup.BLL.ObjectCategory objCategoryActivate;
-            FenleFen.TELRELOR.Setup.EL.ObjectCategory objRecord;
+            AutoDCR.SWC.Setup.BLL.ObjectCategory objCategoryActivate;
+            AutoDCR.SWC.Setup.EL.ObjectCategory objRecord;
             bool Result = false;
             
             try
             {
-                objRecord = new FenleFen.TELRELOR.Setup.EL.ObjectCategory();
+                objRecord = new AutoDCR.SWC.Setup.EL.ObjectCategory();
                 objRecord.StatusFlag  = false;
-                objCategoryActivate = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+                objCategoryActivate = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
                 Result = objCategoryActivate.SetStatus(objRecord, hidSelectedID.Value);
                 if (objRecord.VErr != null)
                     strMessage = objRecord.VErr.Description;
@@ -435,15 +435,15 @@ namespace TELRELOR.Admin.Master
 
         private void SetActivate()
         {
-            FenleFen.TELRELOR.Setup.BLL.ObjectCategory objOfficeCategory;
-            FenleFen.TELRELOR.Setup.EL.ObjectCategory objRecord;
+            AutoDCR.SWC.Setup.BLL.ObjectCategory objOfficeCategory;
+            AutoDCR.SWC.Setup.EL.ObjectCategory objRecord;
             bool result = false;
             string strMessage = string.Empty;
             try
             {
-                objRecord = new FenleFen.TELRELOR.Setup.EL.ObjectCategory();
+                objRecord = new AutoDCR.SWC.Setup.EL.ObjectCategory();
                 objRecord.StatusFlag=true ;
-                objOfficeCategory = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+                objOfficeCategory = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
                 result = objOfficeCategory.SetStatus(objRecord, hidSelectedID.Value);
 
                 if (objRecord.VErr != null)

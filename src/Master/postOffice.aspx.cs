@@ -9,8 +9,8 @@ using System.Xml;
 using System.Collections.Generic;
 using Telerik.Web.UI;
 
-using FenleFen.TELRELOR.Global;
-using FenleFen.TELRELOR.Setup.BLL;
+using AutoDCR.SWC.Global;
+using AutoDCR.SWC.Setup.BLL;
 
 namespace TELRELOR.Admin.Master
 {
@@ -95,11 +95,11 @@ namespace TELRELOR.Admin.Master
             cboOfficeCategory.Items.Clear();
 
             int i = 0;
-            List<FenleFen.TELRELOR.Setup.EL.ObjectCategory> objCategory;
-            FenleFen.TELRELOR.Setup.BLL.ObjectCategory objCategory1 = new FenleFen.TELRELOR.Setup.BLL.ObjectCategory();
+            List<AutoDCR.SWC.Setup.EL.ObjectCategory> objCategory;
+            AutoDCR.SWC.Setup.BLL.ObjectCategory objCategory1 = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
             objCategory = objCategory1.GetObjectCategory(iOrgID, "", "", "",
-                                                                         "", "ObjCat.CategoryID", true, 6, 9, 8, 1, "", "", deptid, FenleFen.TELRELOR.Global.Enums.enObjectCategory.None);
-            foreach (FenleFen.TELRELOR.Setup.EL.ObjectCategory objArea in objCategory)
+                                                                         "", "ObjCat.CategoryID", true, 6, 9, 8, 1, "", "", deptid, AutoDCR.SWC.Global.Enums.enObjectCategory.None);
+            foreach (AutoDCR.SWC.Setup.EL.ObjectCategory objArea in objCategory)
             {
                 cboOfficeCategory.Items.Add(objArea.CategoryName);
                 cboOfficeCategory.Items[i].Value = Convert.ToString(objArea.CategoryID);
@@ -121,11 +121,11 @@ namespace TELRELOR.Admin.Master
             string strKey = null;
 
             int i = 0;
-            List<FenleFen.TELRELOR.Setup.EL.Department> objDept;
-            FenleFen.TELRELOR.Setup.BLL.Department obj = new FenleFen.TELRELOR.Setup.BLL.Department();
+            List<AutoDCR.SWC.Setup.EL.Department> objDept;
+            AutoDCR.SWC.Setup.BLL.Department obj = new AutoDCR.SWC.Setup.BLL.Department();
             objDept = obj.GetDepartments(iOrgID, DeptID, "",
                                                "", "", "", "", "", "", "DeptName", true, "");
-            foreach (FenleFen.TELRELOR.Setup.EL.Department objArea in objDept)
+            foreach (AutoDCR.SWC.Setup.EL.Department objArea in objDept)
             {
                 strVal = strVal + "|" + Convert.ToString(objArea.DepartmentName);
                 strKey = strKey + "|" + Convert.ToString(objArea.DepartmentID);
@@ -140,13 +140,13 @@ namespace TELRELOR.Admin.Master
             cboOffice.Items.Clear();
             cboDesignation.Items.Clear();
             int i = 0;
-            FenleFen.TELRELOR.Setup.BLL.VRecordLocation objPostArea = new FenleFen.TELRELOR.Setup.BLL.VRecordLocation();
-            List<FenleFen.TELRELOR.Setup.EL.VRecordLocation> objListVRecordLocationEL = new List<FenleFen.TELRELOR.Setup.EL.VRecordLocation>();
+            AutoDCR.SWC.Setup.BLL.VRecordLocation objPostArea = new AutoDCR.SWC.Setup.BLL.VRecordLocation();
+            List<AutoDCR.SWC.Setup.EL.VRecordLocation> objListVRecordLocationEL = new List<AutoDCR.SWC.Setup.EL.VRecordLocation>();
             objListVRecordLocationEL = objPostArea.GetLocations(iOrgID,
-                "", cboOfficeCategory.Value, FenleFen.TELRELOR.Setup.EL.VRecordLocation.GROUP_TYPE.Organisation,
+                "", cboOfficeCategory.Value, AutoDCR.SWC.Setup.EL.VRecordLocation.GROUP_TYPE.Organisation,
                 "", "", false, "", "",
-                "Loc.LocationType ", true, "", false, "", -1, FenleFen.TELRELOR.Global.Enums.enObjectCategory.None);
-            foreach (FenleFen.TELRELOR.Setup.EL.VRecordLocation objArea in objListVRecordLocationEL)
+                "Loc.LocationType ", true, "", false, "", -1, AutoDCR.SWC.Global.Enums.enObjectCategory.None);
+            foreach (AutoDCR.SWC.Setup.EL.VRecordLocation objArea in objListVRecordLocationEL)
             {
                 cboOffice.Items.Add(Convert.ToString(objArea.LocationName));
                 cboOffice.Items[i].Value = Convert.ToString(objArea.LocationID);
@@ -156,12 +156,12 @@ namespace TELRELOR.Admin.Master
             cboOffice.Items[0].Value = "0";
             fillTGidOffice(objListVRecordLocationEL);
         }
-        private void fillTGidOffice(List<FenleFen.TELRELOR.Setup.EL.VRecordLocation> objListVRecordLocationEL)
+        private void fillTGidOffice(List<AutoDCR.SWC.Setup.EL.VRecordLocation> objListVRecordLocationEL)
         {
 
             string strVal = null;
             string strKey = null;
-            foreach (FenleFen.TELRELOR.Setup.EL.VRecordLocation objArea in objListVRecordLocationEL)
+            foreach (AutoDCR.SWC.Setup.EL.VRecordLocation objArea in objListVRecordLocationEL)
             {
                 strVal = strVal + "|" + Convert.ToString(objArea.LocationName);
                 strKey = strKey + "|" + Convert.ToString(objArea.LocationID);
@@ -174,12 +174,12 @@ namespace TELRELOR.Admin.Master
             cboDesignation.Items.Clear();
             int i = 0;
 
-            FenleFen.TELRELOR.Setup.BLL.Office_SanctionPosts objDesign = new FenleFen.TELRELOR.Setup.BLL.Office_SanctionPosts();
-            List<FenleFen.TELRELOR.Setup.EL.Office_SanctionPosts> objListODEL = null;
+            AutoDCR.SWC.Setup.BLL.Office_SanctionPosts objDesign = new AutoDCR.SWC.Setup.BLL.Office_SanctionPosts();
+            List<AutoDCR.SWC.Setup.EL.Office_SanctionPosts> objListODEL = null;
             objListODEL = objDesign.GetOfficeSanctionPosts(iOrgID, "", cboOffice.Value, "",
                     "", "OS.OfficeId", true, "", false, -1);
 
-            foreach (FenleFen.TELRELOR.Setup.EL.Office_SanctionPosts objArea in objListODEL)
+            foreach (AutoDCR.SWC.Setup.EL.Office_SanctionPosts objArea in objListODEL)
             {
                 cboDesignation.Items.Add(objArea.DesignationName);
                 cboDesignation.Items[i].Value = Convert.ToString(objArea.DesignationId);
@@ -196,8 +196,8 @@ namespace TELRELOR.Admin.Master
         private void SaveAll()
         {
             string Message = "";
-            FenleFen.TELRELOR.Setup.BLL.MstPost objMstPost = new FenleFen.TELRELOR.Setup.BLL.MstPost();
-            FenleFen.TELRELOR.Setup.EL.MstPost objMstPostEL = null;
+            AutoDCR.SWC.Setup.BLL.MstPost objMstPost = new AutoDCR.SWC.Setup.BLL.MstPost();
+            AutoDCR.SWC.Setup.EL.MstPost objMstPostEL = null;
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.XmlResolver = null;
             string[] sPostArrray;
@@ -216,30 +216,30 @@ namespace TELRELOR.Admin.Master
                 objMstPostEL.OrderDate = System.DateTime.Now;
                 if (objMstPostEL.ID > 0)
                 {
-                    objMstPostEL.Status = Convert.ToByte(FenleFen.TELRELOR.Setup.EL.MstPost.STATUS_TYPE.Modified);
+                    objMstPostEL.Status = Convert.ToByte(AutoDCR.SWC.Setup.EL.MstPost.STATUS_TYPE.Modified);
                 }
                 else
                 {
                     objMstPostEL.CreatedOn = System.DateTime.Now;
-                    objMstPostEL.Status = Convert.ToByte(FenleFen.TELRELOR.Setup.EL.MstPost.STATUS_TYPE.New);
+                    objMstPostEL.Status = Convert.ToByte(AutoDCR.SWC.Setup.EL.MstPost.STATUS_TYPE.New);
                     objMstPostEL.OrgID = iOrgID;
                 }
 
-                FenleFen.TELRELOR.Setup.EL.MstPostDepartment objMstPostDept = null;
+                AutoDCR.SWC.Setup.EL.MstPostDepartment objMstPostDept = null;
                 sPostArrray = (Convert.ToString(node.GetAttribute("DEPT")).Split(";".ToCharArray()));
                 for (int j = 0; j < sPostArrray.Length; j++)
                 {
-                    objMstPostDept = new FenleFen.TELRELOR.Setup.EL.MstPostDepartment();
+                    objMstPostDept = new AutoDCR.SWC.Setup.EL.MstPostDepartment();
                     objMstPostDept.DeptID = Convert.ToInt32(sPostArrray[j]);
                     objMstPostEL.objPostDept.Add(objMstPostDept);
                     objMstPostDept = null;
                 }
 
-                FenleFen.TELRELOR.Setup.EL.MstPostArea objPostArea = null;
+                AutoDCR.SWC.Setup.EL.MstPostArea objPostArea = null;
                 sPostArrray = (Convert.ToString(node.GetAttribute("OFC")).Split(";".ToCharArray()));
                 for (int j = 0; j < sPostArrray.Length; j++)
                 {
-                    objPostArea = new FenleFen.TELRELOR.Setup.EL.MstPostArea();
+                    objPostArea = new AutoDCR.SWC.Setup.EL.MstPostArea();
                     objPostArea.LocationID = Convert.ToInt32(sPostArrray[j]);
                     objMstPostEL.objPostArea.Add(objPostArea);
                     objPostArea = null;
@@ -254,7 +254,7 @@ namespace TELRELOR.Admin.Master
         {
             string Message = "";
             bool bValid = false;
-            FenleFen.TELRELOR.Setup.BLL.MstPost objMstPost = new FenleFen.TELRELOR.Setup.BLL.MstPost();
+            AutoDCR.SWC.Setup.BLL.MstPost objMstPost = new AutoDCR.SWC.Setup.BLL.MstPost();
             bValid = objMstPost.DeletePost(Convert.ToInt32(hidIDToDel.Value));
             if (bValid)
                 Message = "Post has been deleted.";

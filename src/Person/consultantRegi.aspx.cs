@@ -35,8 +35,8 @@ namespace TELRELOR.Admin.Person
         private void SaveAll()
         {
             string strErrDesc = null;
-            FenleFen.SWC.Setup.BLL.Person objBLLPerson = new FenleFen.SWC.Setup.BLL.Person();
-            FenleFen.SWC.Setup.EL.Person objELPerson = objBLLPerson.GetExpertByID(0, -1);
+            AutoDCR.SWC.Setup.BLL.Person objBLLPerson = new AutoDCR.SWC.Setup.BLL.Person();
+            AutoDCR.SWC.Setup.EL.Person objELPerson = objBLLPerson.GetExpertByID(0, -1);
             objELPerson.Initials = cboTitle.Value;
             objELPerson.Name = (this.txtFirstName.Value + "$" + this.txtMiddleName.Value + "$" + this.txtLastName.Value).Trim();
             objELPerson.Qualification = this.txtQualification.Value;
@@ -50,30 +50,30 @@ namespace TELRELOR.Admin.Person
             objELPerson.State = cboState.Value;
             objELPerson.City = cboCity.Value;
             objELPerson.Zip = this.txtZip.Value.Trim();
-            objELPerson.RoleID = ((int)FenleFen.SWC.Setup.EL.Role.PersonRole.Expert);
-            objELPerson.PersonTypeID = FenleFen.SWC.Setup.EL.Person.PersonType.Consultant;
+            objELPerson.RoleID = ((int)AutoDCR.SWC.Setup.EL.Role.PersonRole.Expert);
+            objELPerson.PersonTypeID = AutoDCR.SWC.Setup.EL.Person.PersonType.Consultant;
             objELPerson.PANNumber = this.txtAadhaarNo.Value.Trim();
             objELPerson.VerificationCode = IDProofType.Value;
             objELPerson.OrgId = Convert.ToInt32(Session["OrgID"].ToString());
             objELPerson.ClassID = 5;
-            objELPerson.SubClassID = FenleFen.SWC.Setup.EL.Person.SubClassType.Consultant;
+            objELPerson.SubClassID = AutoDCR.SWC.Setup.EL.Person.SubClassType.Consultant;
 		    
 
             if (objELPerson.PersonID > 0)
             {
-                objELPerson.Status = (byte)(FenleFen.SWC.Setup.EL.Lookup.PersonStatus.Existing);
-                objELPerson.ModifiedByClsID = (Convert.ToByte(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginClassID)));
-                objELPerson.ModifiedByID = (Convert.ToInt32(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginPersonID)));
+                objELPerson.Status = (byte)(AutoDCR.SWC.Setup.EL.Lookup.PersonStatus.Existing);
+                objELPerson.ModifiedByClsID = (Convert.ToByte(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginClassID)));
+                objELPerson.ModifiedByID = (Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginPersonID)));
                 objELPerson.ModifiedOn = System.DateTime.Now;
                 objBLLPerson.UpdatePerson(objELPerson);
                 strErrDesc = "Consultant is Updated.";
             }
             else
             {
-                objELPerson.Status = (Byte)(FenleFen.SWC.Setup.EL.Lookup.PersonStatus.New);
-                objELPerson.CreatedByClsID = (Convert.ToByte(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginClassID)));
-                objELPerson.CreatedByID = (Convert.ToInt32(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginPersonID)));
-                objELPerson.CreatedOfficeID = (Convert.ToInt32(FenleFen.SWC.Global.Config.GetSession(FenleFen.SWC.Global.Config.enConfigKeys.wLoginOffice)));
+                objELPerson.Status = (Byte)(AutoDCR.SWC.Setup.EL.Lookup.PersonStatus.New);
+                objELPerson.CreatedByClsID = (Convert.ToByte(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginClassID)));
+                objELPerson.CreatedByID = (Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginPersonID)));
+                objELPerson.CreatedOfficeID = (Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.wLoginOffice)));
                 objELPerson.CreatedOn = System.DateTime.Now;
                 objELPerson.CreationDate = DateTime.Now;
                 objELPerson.RegistrationYear = DateTime.Now.Year.ToString();

@@ -5,11 +5,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using FenleFen.SWC.Setup.BLL;
+using AutoDCR.SWC.Setup.BLL;
 using Telerik.Web.UI;
 using System.Collections.Generic;
-using FenleFen.SWC.Global;
-using FenleFen.SWC.Setup.EL;
+using AutoDCR.SWC.Global;
+using AutoDCR.SWC.Setup.EL;
 
 namespace TELRELOR.Admin.RoleEntitlement
 {
@@ -31,7 +31,7 @@ namespace TELRELOR.Admin.RoleEntitlement
         }
         private void CreateTree()
         {
-            FenleFen.SWC.Setup.BLL.Entitlement rep = new FenleFen.SWC.Setup.BLL.Entitlement();
+            AutoDCR.SWC.Setup.BLL.Entitlement rep = new AutoDCR.SWC.Setup.BLL.Entitlement();
             this.RadTreeEntitlement.Nodes.Clear();
             string strRoot = "";
 
@@ -58,8 +58,8 @@ namespace TELRELOR.Admin.RoleEntitlement
             if (parentID == 0)
                 strentType = "M,P,SP";
 
-            FenleFen.SWC.Setup.BLL.Entitlement rep = new FenleFen.SWC.Setup.BLL.Entitlement();
-            List<FenleFen.SWC.Setup.EL.Entitlement> goNodeList = rep.GetNodesHirarchy(strentType, parentID);
+            AutoDCR.SWC.Setup.BLL.Entitlement rep = new AutoDCR.SWC.Setup.BLL.Entitlement();
+            List<AutoDCR.SWC.Setup.EL.Entitlement> goNodeList = rep.GetNodesHirarchy(strentType, parentID);
             if (goNodeList != null)
             {
                 if (goNodeList.Count > 0)
@@ -68,16 +68,16 @@ namespace TELRELOR.Admin.RoleEntitlement
                 }
             }
         }
-        private void FillMyChilds(List<FenleFen.SWC.Setup.EL.Entitlement> objEntitlementList, RadTreeNode pParentNode, string piLevel, int toshowlist = 1)
+        private void FillMyChilds(List<AutoDCR.SWC.Setup.EL.Entitlement> objEntitlementList, RadTreeNode pParentNode, string piLevel, int toshowlist = 1)
         {
             int iNode = 0;
-            foreach (FenleFen.SWC.Setup.EL.Entitlement objEntitlement in objEntitlementList)
+            foreach (AutoDCR.SWC.Setup.EL.Entitlement objEntitlement in objEntitlementList)
             {
                 this.FillTree(objEntitlement, pParentNode, piLevel);
                 iNode = iNode + 1;
             }
         }
-        private void FillTree(FenleFen.SWC.Setup.EL.Entitlement objEntitlement, RadTreeNode piParentNode, string piLevel)
+        private void FillTree(AutoDCR.SWC.Setup.EL.Entitlement objEntitlement, RadTreeNode piParentNode, string piLevel)
         {
             RadTreeNode ctTreeNode = null;
             string strChildObjectType = string.Empty;
@@ -190,7 +190,7 @@ namespace TELRELOR.Admin.RoleEntitlement
         }
         private void Delete()
         {
-            FenleFen.SWC.Setup.BLL.Entitlement objDBCon = new FenleFen.SWC.Setup.BLL.Entitlement();
+            AutoDCR.SWC.Setup.BLL.Entitlement objDBCon = new AutoDCR.SWC.Setup.BLL.Entitlement();
             try
             {
                 int intNodeCount = 0;
@@ -215,7 +215,7 @@ namespace TELRELOR.Admin.RoleEntitlement
             }
             catch (Exception ex)
             {
-                FenleFen.SWC.Global.clsFunctions.ErrorLog(DateTime.Now, "Delete", "Entitlement", "", ex.ToString());
+                AutoDCR.SWC.Global.clsFunctions.ErrorLog(DateTime.Now, "Delete", "Entitlement", "", ex.ToString());
             }
             finally
             {

@@ -36,14 +36,14 @@ namespace TELRELOR.Admin.RoleEntitlement
                     DeptID = Session["DepartmentID"].ToString();
             }
             cboDepartment.Items.Clear();
-            FenleFen.TELRELOR.Setup.BLL.Department obj = new FenleFen.TELRELOR.Setup.BLL.Department();
-            List<FenleFen.TELRELOR.Setup.EL.Department> objDept = new List<FenleFen.TELRELOR.Setup.EL.Department>();
+            AutoDCR.SWC.Setup.BLL.Department obj = new AutoDCR.SWC.Setup.BLL.Department();
+            List<AutoDCR.SWC.Setup.EL.Department> objDept = new List<AutoDCR.SWC.Setup.EL.Department>();
             objDept = obj.GetDepartments(Convert.ToInt32(Session["OrgID"].ToString()), DeptID, "",
                                                "", "", "", "", "", "", "DeptName", true, "");
             if (objDept.Count > 0)
             {
                 int i = 0;
-                foreach (FenleFen.TELRELOR.Setup.EL.Department objArea in objDept)
+                foreach (AutoDCR.SWC.Setup.EL.Department objArea in objDept)
                 {
                     cboDepartment.Items.Add(objArea.DepartmentName);
                     cboDepartment.Items[i++].Value = Convert.ToString(objArea.DepartmentID);
@@ -85,8 +85,8 @@ namespace TELRELOR.Admin.RoleEntitlement
                 string s = string.Empty;
                 bool bStatus;
                 int _orgID = Convert.ToInt32(Session["OrgID"].ToString());
-                FenleFen.TELRELOR.Setup.EL.Role objRole = new FenleFen.TELRELOR.Setup.EL.Role();
-                FenleFen.TELRELOR.Setup.BLL.Role objRoleBLL = new FenleFen.TELRELOR.Setup.BLL.Role();
+                AutoDCR.SWC.Setup.EL.Role objRole = new AutoDCR.SWC.Setup.EL.Role();
+                AutoDCR.SWC.Setup.BLL.Role objRoleBLL = new AutoDCR.SWC.Setup.BLL.Role();
                 objRole.CreatedOfficeId = Convert.ToInt32(cboDepartment.Value);
                 objRole.CreatedOn = System.DateTime.Now;
                 objRole.OrgID = Convert.ToInt32(Session["OrgID"].ToString());

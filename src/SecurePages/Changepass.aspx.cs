@@ -50,7 +50,7 @@ using System.Runtime.InteropServices;
                             Response.Cookies.Add(new HttpCookie("SWCAS", Guid.NewGuid().ToString() + Session.SessionID + Guid.NewGuid().ToString()));
 
                             //Store the new Cookie value in the session
-                            Session["SWCAS"] = Request.Cookies["SWCAS"].Value.ToString();
+                            Session["SWCAS"] = Response.Cookies["SWCAS"].Value.ToString();
 
 
 

@@ -48,7 +48,7 @@ namespace TELRELOR.Admin.SecurePages
                 string skey = "";
                 Request.Cookies.Clear();
                 Response.Cookies.Add(new HttpCookie("SWCAS",Guid.NewGuid()+Session.SessionID+Guid.NewGuid()));
-                Session["SWCAS"] = Request.Cookies["SWCAS"].Value.ToString();
+                Session["SWCAS"] = Response.Cookies["SWCAS"].Value.ToString();
                 byte[] randomBytes = new byte[4];
                 using (System.Security.Cryptography.RNGCryptoServiceProvider rng = new System.Security.Cryptography.RNGCryptoServiceProvider())
                 {

@@ -17,7 +17,7 @@ namespace TELRELOR.Admin.SecurePages
             try
             {
                 txtAns.Value = "";
-                txtAns.Value = FenleFen.SWC.Global.EncryptDecrypt.Encrypt(txtString.Value);
+                txtAns.Value = AutoDCR.SWC.Global.EncryptDecrypt.Encrypt(txtString.Value);
             }
             catch
             {
@@ -30,7 +30,7 @@ namespace TELRELOR.Admin.SecurePages
             try
             {
                 txtAns.Value = "";
-                txtAns.Value = FenleFen.SWC.Global.EncryptDecrypt.Decrypt(txtString.Value);
+                txtAns.Value = AutoDCR.SWC.Global.EncryptDecrypt.Decrypt(txtString.Value);
                 txtString.Value = "";
             }
             catch

@@ -5,10 +5,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Telerik.Web.UI;
-using FenleFen.TELRELOR.Global;
+using AutoDCR.SWC.Global;
 
-using FenleFen.TELRELOR.Setup.BLL;
-using FenleFen.TELRELOR.Setup.EL;
+using AutoDCR.SWC.Setup.BLL;
+using AutoDCR.SWC.Setup.EL;
 
 namespace TELRELOR.Admin.SetRoleEntitlement
 {
@@ -87,13 +87,13 @@ namespace TELRELOR.Admin.SetRoleEntitlement
         private void fillDepartment()
         {
             cboDepartment.Items.Clear();
-            FenleFen.TELRELOR.Setup.BLL.Department objdepartment = new FenleFen.TELRELOR.Setup.BLL.Department();
-            List<FenleFen.TELRELOR.Setup.EL.Department> objList = new List<FenleFen.TELRELOR.Setup.EL.Department>();
+            AutoDCR.SWC.Setup.BLL.Department objdepartment = new AutoDCR.SWC.Setup.BLL.Department();
+            List<AutoDCR.SWC.Setup.EL.Department> objList = new List<AutoDCR.SWC.Setup.EL.Department>();
             objList = objdepartment.GetDepartments(iOrgID, "", "", "", "", "", "", "", "", "DeptName", true, "");
             if (objList.Count > 0)
             {
                 int i = 0;
-                foreach (FenleFen.TELRELOR.Setup.EL.Department objdep1 in objList)
+                foreach (AutoDCR.SWC.Setup.EL.Department objdep1 in objList)
                 {
                     cboDepartment.Items.Add(objdep1.DepartmentName);
                     cboDepartment.Items[i++].Value = Convert.ToString(objdep1.DepartmentID);
@@ -176,8 +176,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
             try
             {
                 riMode = Convert.ToInt32(hidRoleId.Value);
-                FenleFen.TELRELOR.Setup.BLL.RoleMapping objEntitlement1 = new FenleFen.TELRELOR.Setup.BLL.RoleMapping();
-                FenleFen.TELRELOR.Setup.EL.RoleMapping objEntitlement = new FenleFen.TELRELOR.Setup.EL.RoleMapping();
+                AutoDCR.SWC.Setup.BLL.RoleMapping objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
+                AutoDCR.SWC.Setup.EL.RoleMapping objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
                 int i = 0;
                 objEntitlement1.DeleteRoleMapping(riMode, 0);
 
@@ -193,8 +193,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
                     {
                         if (oParentNode.Checked && Convert.ToInt32(oParentNode.Attributes["Id"]) > 0 && (oParentNode.Attributes["Type"].ToUpper() == "F"))
                         {
-                            objEntitlement1 = new FenleFen.TELRELOR.Setup.BLL.RoleMapping();
-                            objEntitlement = new FenleFen.TELRELOR.Setup.EL.RoleMapping();
+                            objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
+                            objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
                             objEntitlement.RoleId = riMode;
                             objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                             objEntitlement.Name = oParentNode.Attributes["Name"];
@@ -239,8 +239,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
 
                         if (oParentNode.Checked && Convert.ToInt32(oParentNode.Attributes["Id"]) > 0 && (oParentNode.Attributes["Type"].ToUpper() == "F"))
                         {
-                            objEntitlement1 = new FenleFen.TELRELOR.Setup.BLL.RoleMapping();
-                            objEntitlement = new FenleFen.TELRELOR.Setup.EL.RoleMapping();
+                            objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
+                            objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
                             objEntitlement.RoleId = riMode;
                             objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                             objEntitlement.Name = oParentNode.Attributes["Name"];
@@ -283,8 +283,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
 
                     if (oParentNode.Checked && Convert.ToInt32(oParentNode.Attributes["Id"]) > 0 && (oParentNode.Attributes["Type"].ToUpper() == "O"))
                     {
-                        objEntitlement1 = new FenleFen.TELRELOR.Setup.BLL.RoleMapping();
-                        objEntitlement = new FenleFen.TELRELOR.Setup.EL.RoleMapping();
+                        objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
+                        objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
                         objEntitlement.RoleId = riMode;
                         objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                         objEntitlement.Name = oParentNode.Attributes["Name"];
@@ -326,8 +326,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
 
                     if (!oParentNode.Checked && Convert.ToInt32(oParentNode.Attributes["Id"]) > 0 && (oParentNode.Attributes["Type"].ToUpper() == "S"))
                     {
-                        objEntitlement1 = new FenleFen.TELRELOR.Setup.BLL.RoleMapping();
-                        objEntitlement = new FenleFen.TELRELOR.Setup.EL.RoleMapping();
+                        objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
+                        objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
                         objEntitlement.RoleId = riMode;
                         objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                         objEntitlement.Name = oParentNode.Attributes["Name"];
@@ -373,8 +373,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
                     {
                         if (!oParentNode.Checked && Convert.ToInt32(oParentNode.Attributes["Id"]) > 0)
                         {
-                            objEntitlement1 = new FenleFen.TELRELOR.Setup.BLL.RoleMapping();
-                            objEntitlement = new FenleFen.TELRELOR.Setup.EL.RoleMapping();
+                            objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
+                            objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
                             objEntitlement.RoleId = riMode;
                             objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                             objEntitlement.Name = oParentNode.Attributes["Name"];
@@ -408,8 +408,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
                         if (Convert.ToInt32(oParentNode.Attributes["Id"]) > 0)
                         {
                             if (oParentNode.Attributes["Type"].ToUpper() == "M") i = i + 1;
-                            objEntitlement1 = new FenleFen.TELRELOR.Setup.BLL.RoleMapping();
-                            objEntitlement = new FenleFen.TELRELOR.Setup.EL.RoleMapping();
+                            objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
+                            objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
                             objEntitlement.RoleId = riMode;
                             objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                             objEntitlement.Name = oParentNode.Attributes["Name"];
@@ -456,7 +456,7 @@ namespace TELRELOR.Admin.SetRoleEntitlement
 
                 if (sURL != "")
                 {
-                    FenleFen.TELRELOR.Setup.BLL.Role objRole = new FenleFen.TELRELOR.Setup.BLL.Role();
+                    AutoDCR.SWC.Setup.BLL.Role objRole = new AutoDCR.SWC.Setup.BLL.Role();
                     objRole.UpdateDefaultURL(riMode, sURL, sName);
                 }
             }
@@ -475,8 +475,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
             int riMode = Convert.ToInt32(hidRoleId.Value);
             try
             {
-                FenleFen.TELRELOR.Setup.BLL.RoleMapping objDataBinding = new FenleFen.TELRELOR.Setup.BLL.RoleMapping();
-                List<FenleFen.TELRELOR.Setup.EL.RoleMapping> rList = new List<FenleFen.TELRELOR.Setup.EL.RoleMapping>();
+                AutoDCR.SWC.Setup.BLL.RoleMapping objDataBinding = new AutoDCR.SWC.Setup.BLL.RoleMapping();
+                List<AutoDCR.SWC.Setup.EL.RoleMapping> rList = new List<AutoDCR.SWC.Setup.EL.RoleMapping>();
                 sMPFTemplateId = ""; sSOTemplateId = ""; sMPFId = ""; sSOId = "";
 
                 if (riMode > 0)
@@ -515,7 +515,7 @@ namespace TELRELOR.Admin.SetRoleEntitlement
             CreateRoot();
         }
 
-        private void CreateACLTree(List<FenleFen.TELRELOR.Setup.EL.RoleMapping> objEntitlementList, String psType, int parentID)
+        private void CreateACLTree(List<AutoDCR.SWC.Setup.EL.RoleMapping> objEntitlementList, String psType, int parentID)
         {
             if (objEntitlementList.Count > 0)
             {
@@ -639,8 +639,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
             RootNode.Expanded = true;
 
             
-            FenleFen.TELRELOR.Setup.BLL.RoleMapping objDataBinding = new FenleFen.TELRELOR.Setup.BLL.RoleMapping();
-            List<FenleFen.TELRELOR.Setup.EL.RoleMapping> rList = new List<FenleFen.TELRELOR.Setup.EL.RoleMapping>();
+            AutoDCR.SWC.Setup.BLL.RoleMapping objDataBinding = new AutoDCR.SWC.Setup.BLL.RoleMapping();
+            List<AutoDCR.SWC.Setup.EL.RoleMapping> rList = new List<AutoDCR.SWC.Setup.EL.RoleMapping>();
             rList = objDataBinding.GetEntitlementRoleMapping(Convert.ToInt32(hidRoleId.Value), Convert.ToInt32(cboDepartment.Value), "M,P,SP,PG,F,V,O,S");
             CreateACLTree(rList, sType, Convert.ToInt32(RootNode.Value));
 
@@ -732,8 +732,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
                 sType = "M,P,SP";
 
 
-            FenleFen.TELRELOR.Setup.BLL.Entitlement oEntitlement = new FenleFen.TELRELOR.Setup.BLL.Entitlement();
-            List<FenleFen.TELRELOR.Setup.EL.Entitlement> entitlementList = oEntitlement.GetNodesHirarchy(sType, parentID);
+            AutoDCR.SWC.Setup.BLL.Entitlement oEntitlement = new AutoDCR.SWC.Setup.BLL.Entitlement();
+            List<AutoDCR.SWC.Setup.EL.Entitlement> entitlementList = oEntitlement.GetNodesHirarchy(sType, parentID);
 
             if (entitlementList != null)
             {
@@ -744,7 +744,7 @@ namespace TELRELOR.Admin.SetRoleEntitlement
             }
         }
 
-        private void FillMyChilds(List<FenleFen.TELRELOR.Setup.EL.Entitlement> objEntitlementList, RadTreeNode pParentNode, String piLevel, int toshowlist = 1)
+        private void FillMyChilds(List<AutoDCR.SWC.Setup.EL.Entitlement> objEntitlementList, RadTreeNode pParentNode, String piLevel, int toshowlist = 1)
         {
 
             int idx = 0;
@@ -756,7 +756,7 @@ namespace TELRELOR.Admin.SetRoleEntitlement
             }
         }
 
-        private void FillChildTree(FenleFen.TELRELOR.Setup.EL.Entitlement objEntitlement, RadTreeNode piParentNode, String piLevel)
+        private void FillChildTree(AutoDCR.SWC.Setup.EL.Entitlement objEntitlement, RadTreeNode piParentNode, String piLevel)
         {
             String sType = Convert.ToString(objEntitlement.Type);
 
@@ -813,8 +813,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
 
         private void ReSetSequence(RadTreeNodeCollection nodes)
         {
-            FenleFen.TELRELOR.Setup.BLL.Entitlement objEntitlement = new FenleFen.TELRELOR.Setup.BLL.Entitlement();
-            FenleFen.TELRELOR.Setup.EL.Entitlement objEntitlement1 = new FenleFen.TELRELOR.Setup.EL.Entitlement();
+            AutoDCR.SWC.Setup.BLL.Entitlement objEntitlement = new AutoDCR.SWC.Setup.BLL.Entitlement();
+            AutoDCR.SWC.Setup.EL.Entitlement objEntitlement1 = new AutoDCR.SWC.Setup.EL.Entitlement();
             int i = 1;
             foreach (RadTreeNode node in nodes)
             {

@@ -11,10 +11,10 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 
 using System.Xml;
-using FenleFen.TELRELOR.Global;
+using AutoDCR.SWC.Global;
 
-using FenleFen.TELRELOR.Setup.EL;
-using FenleFen.TELRELOR.Setup.BLL;
+using AutoDCR.SWC.Setup.EL;
+using AutoDCR.SWC.Setup.BLL;
 
 using Telerik.Web.UI;
 
@@ -171,8 +171,8 @@ namespace TELRELOR.Admin.WFTemplate
         {
             if (iRuleId > 0)
             {
-                FenleFen.TELRELOR.Setup.BLL.BPM_FlowConditions objFC = new FenleFen.TELRELOR.Setup.BLL.BPM_FlowConditions();
-                FenleFen.TELRELOR.Setup.EL.BPM_FlowConditions objFCEL = new FenleFen.TELRELOR.Setup.EL.BPM_FlowConditions();
+                AutoDCR.SWC.Setup.BLL.BPM_FlowConditions objFC = new AutoDCR.SWC.Setup.BLL.BPM_FlowConditions();
+                AutoDCR.SWC.Setup.EL.BPM_FlowConditions objFCEL = new AutoDCR.SWC.Setup.EL.BPM_FlowConditions();
 
                 objFCEL = objFC.GetDetailByRuleId(iRuleId);
                 if (objFCEL != null)
@@ -252,12 +252,12 @@ namespace TELRELOR.Admin.WFTemplate
 
         private void SaveCondition()
         {
-            FenleFen.TELRELOR.Setup.BLL.BPM_FlowConditions objBPMfc = null;
-            FenleFen.TELRELOR.Setup.EL.BPM_FlowConditions objBPMfcel = null;
+            AutoDCR.SWC.Setup.BLL.BPM_FlowConditions objBPMfc = null;
+            AutoDCR.SWC.Setup.EL.BPM_FlowConditions objBPMfcel = null;
 
-            FenleFen.TELRELOR.Setup.BLL.BPM_FlowConditionQualifiers objBPMFCQ = new FenleFen.TELRELOR.Setup.BLL.BPM_FlowConditionQualifiers();
-            FenleFen.TELRELOR.Setup.EL.BPM_FlowConditionQualifiers objBPMFCQEL = null;
-            List<FenleFen.TELRELOR.Setup.EL.BPM_FlowConditionQualifiers> BPM_FlowConditionQualifiersELList = new List<FenleFen.TELRELOR.Setup.EL.BPM_FlowConditionQualifiers>();
+            AutoDCR.SWC.Setup.BLL.BPM_FlowConditionQualifiers objBPMFCQ = new AutoDCR.SWC.Setup.BLL.BPM_FlowConditionQualifiers();
+            AutoDCR.SWC.Setup.EL.BPM_FlowConditionQualifiers objBPMFCQEL = null;
+            List<AutoDCR.SWC.Setup.EL.BPM_FlowConditionQualifiers> BPM_FlowConditionQualifiersELList = new List<AutoDCR.SWC.Setup.EL.BPM_FlowConditionQualifiers>();
             bool bstatus = false;
             StringBuilder sbRule = new StringBuilder();
             StringBuilder sbRuleText = new StringBuilder();
@@ -268,7 +268,7 @@ namespace TELRELOR.Admin.WFTemplate
                 {
                     for (int i = 0; i <= LstCritAns.Items.Count - 1; i++)
                     {
-                        objBPMFCQEL = new FenleFen.TELRELOR.Setup.EL.BPM_FlowConditionQualifiers();
+                        objBPMFCQEL = new AutoDCR.SWC.Setup.EL.BPM_FlowConditionQualifiers();
                         objBPMFCQEL.RuleId = iRuleId;
                         objBPMFCQEL.AttributeValue = Convert.ToString(LstCritAns.Items[i].Value);
                         BPM_FlowConditionQualifiersELList.Add(objBPMFCQEL);
@@ -291,8 +291,8 @@ namespace TELRELOR.Admin.WFTemplate
                 }
                 if (bstatus == true)
                 {
-                    objBPMfc = new FenleFen.TELRELOR.Setup.BLL.BPM_FlowConditions();
-                    objBPMfcel = new FenleFen.TELRELOR.Setup.EL.BPM_FlowConditions();
+                    objBPMfc = new AutoDCR.SWC.Setup.BLL.BPM_FlowConditions();
+                    objBPMfcel = new AutoDCR.SWC.Setup.EL.BPM_FlowConditions();
                     objBPMfcel = objBPMfc.GetDetailByRuleId(iRuleId);
                     if (objBPMfcel != null)
                     {
@@ -327,7 +327,7 @@ namespace TELRELOR.Admin.WFTemplate
                         break;
                     case ("clkAddCondition"):
                         {
-                            FenleFen.TELRELOR.Setup.BLL.BPM_FlowConditions objBPMfc = new FenleFen.TELRELOR.Setup.BLL.BPM_FlowConditions();
+                            AutoDCR.SWC.Setup.BLL.BPM_FlowConditions objBPMfc = new AutoDCR.SWC.Setup.BLL.BPM_FlowConditions();
                             StringBuilder sbRule = new StringBuilder();
                             if (LstCritAns.Items.Count > 0)
                             {

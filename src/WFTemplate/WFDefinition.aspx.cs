@@ -17,11 +17,11 @@ using System.Xml.Xsl;
 using System.Data.Sql;
 
 
-using AutoDCR.TELRELOR.BLL;
-using AutoDCR.TELRELOR.EL;
-using AutoDCR.TELRELOR.Global;
-using AutoDCR.TELRELOR.Setup.BLL;
-using AutoDCR.TELRELOR.Setup.EL;
+using AutoDCR.SWC.BLL;
+using AutoDCR.SWC.EL;
+using AutoDCR.SWC.Global;
+using AutoDCR.SWC.Setup.BLL;
+using AutoDCR.SWC.Setup.EL;
 
 namespace TELRELOR.Admin.WFTemplate
 {
@@ -113,8 +113,8 @@ namespace TELRELOR.Admin.WFTemplate
 
         private void LoadWorkFlowDetails()
         {
-            AutoDCR.TELRELOR.Setup.BLL.BPM_FlowDefinition oBPM_FlowDefinition = new AutoDCR.TELRELOR.Setup.BLL.BPM_FlowDefinition();
-            AutoDCR.TELRELOR.Setup.EL.BPM_FlowDefinition oBPM_FlowDefinitionEL = new AutoDCR.TELRELOR.Setup.EL.BPM_FlowDefinition();
+            AutoDCR.SWC.Setup.BLL.BPM_FlowDefinition oBPM_FlowDefinition = new AutoDCR.SWC.Setup.BLL.BPM_FlowDefinition();
+            AutoDCR.SWC.Setup.EL.BPM_FlowDefinition oBPM_FlowDefinitionEL = new AutoDCR.SWC.Setup.EL.BPM_FlowDefinition();
             try
             {
                 oBPM_FlowDefinitionEL = oBPM_FlowDefinition.GetDetailById(Convert.ToInt32(hidDefinationId.Value));
@@ -137,10 +137,10 @@ namespace TELRELOR.Admin.WFTemplate
 
         private void FillModule()
         {
-            AutoDCR.TELRELOR.Setup.BLL.ProductClassification oBPM_ModuleMaster = new AutoDCR.TELRELOR.Setup.BLL.ProductClassification();
+            AutoDCR.SWC.Setup.BLL.ProductClassification oBPM_ModuleMaster = new AutoDCR.SWC.Setup.BLL.ProductClassification();
             int iUnitOfWorkId = 0;
             iUnitOfWorkId = Convert.ToInt32("8");
-            List<AutoDCR.TELRELOR.Setup.EL.ProductClassification> MasterTemplates = new List<AutoDCR.TELRELOR.Setup.EL.ProductClassification>();
+            List<AutoDCR.SWC.Setup.EL.ProductClassification> MasterTemplates = new List<AutoDCR.SWC.Setup.EL.ProductClassification>();
             MasterTemplates = oBPM_ModuleMaster.GetNodesByParentId(iUnitOfWorkId, false, true, false, (int)Enums.SearchRange.OneLevelTo);
 
             try
@@ -174,8 +174,8 @@ namespace TELRELOR.Admin.WFTemplate
                   cboProcess.Items.Clear();
                   if (Convert.ToInt32(cboModule.Value) > -1)
                   {
-                      AutoDCR.TELRELOR.Setup.BLL.ProductClassification oBPM_ModuleMaster = new AutoDCR.TELRELOR.Setup.BLL.ProductClassification();
-                      List<AutoDCR.TELRELOR.Setup.EL.ProductClassification> MasterTemplates = new List<AutoDCR.TELRELOR.Setup.EL.ProductClassification>();
+                      AutoDCR.SWC.Setup.BLL.ProductClassification oBPM_ModuleMaster = new AutoDCR.SWC.Setup.BLL.ProductClassification();
+                      List<AutoDCR.SWC.Setup.EL.ProductClassification> MasterTemplates = new List<AutoDCR.SWC.Setup.EL.ProductClassification>();
                       MasterTemplates = oBPM_ModuleMaster.GetNodesByParentId(Convert.ToInt32(cboModule.Value), false, true, false, (int)Enums.SearchRange.AllLevelsTo);
                       if (MasterTemplates.Count > 0)
                       {
@@ -197,8 +197,8 @@ namespace TELRELOR.Admin.WFTemplate
 
         private void FillDesignation()
         {
-            AutoDCR.TELRELOR.Setup.BLL.Designation oDesignation = new AutoDCR.TELRELOR.Setup.BLL.Designation();
-            List<AutoDCR.TELRELOR.Setup.EL.Designation> oDesignations = new List<AutoDCR.TELRELOR.Setup.EL.Designation>();
+            AutoDCR.SWC.Setup.BLL.Designation oDesignation = new AutoDCR.SWC.Setup.BLL.Designation();
+            List<AutoDCR.SWC.Setup.EL.Designation> oDesignations = new List<AutoDCR.SWC.Setup.EL.Designation>();
 
             hdnDESIG.Value = "|Select";
             hdnDESIGKeys.Value = "|-1";
@@ -206,7 +206,7 @@ namespace TELRELOR.Admin.WFTemplate
             oDesignations = oDesignation.GetDesignations(1, "", "", "", "", "", "", "", "", "", "DesOPT.OptLevel", true, 0, -1);
             if (oDesignations != null)
             {
-                foreach (AutoDCR.TELRELOR.Setup.EL.Designation oDesg in oDesignations)
+                foreach (AutoDCR.SWC.Setup.EL.Designation oDesg in oDesignations)
                 {
                     hdnDESIG.Value = hdnDESIG.Value + "|" + oDesg.DesignationName;
                     hdnDESIGKeys.Value = hdnDESIGKeys.Value + "|" + Convert.ToString(oDesg.DesignationID);
@@ -222,8 +222,8 @@ namespace TELRELOR.Admin.WFTemplate
         private bool SaveDefinationData()
         {
             bool isSuccess = false;
-            AutoDCR.TELRELOR.Setup.BLL.BPM_FlowDefinition oBPM_FlowDefinition = new AutoDCR.TELRELOR.Setup.BLL.BPM_FlowDefinition();
-            AutoDCR.TELRELOR.Setup.EL.BPM_FlowDefinition oBPM_FlowDefinitionEL = new AutoDCR.TELRELOR.Setup.EL.BPM_FlowDefinition();
+            AutoDCR.SWC.Setup.BLL.BPM_FlowDefinition oBPM_FlowDefinition = new AutoDCR.SWC.Setup.BLL.BPM_FlowDefinition();
+            AutoDCR.SWC.Setup.EL.BPM_FlowDefinition oBPM_FlowDefinitionEL = new AutoDCR.SWC.Setup.EL.BPM_FlowDefinition();
 
             try 
             {
@@ -291,8 +291,8 @@ namespace TELRELOR.Admin.WFTemplate
             
             if (Convert.ToInt32(hidDefinationId.Value) > 0)
             {
-                AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions();
-                AutoDCR.TELRELOR.Setup.EL.BPM_FlowConditions oBPM_FlowConditionsEL = new AutoDCR.TELRELOR.Setup.EL.BPM_FlowConditions();
+                AutoDCR.SWC.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.SWC.Setup.BLL.BPM_FlowConditions();
+                AutoDCR.SWC.Setup.EL.BPM_FlowConditions oBPM_FlowConditionsEL = new AutoDCR.SWC.Setup.EL.BPM_FlowConditions();
 
                 XmlDocument oXMLDoc = new XmlDocument();
                 oXMLDoc.XmlResolver = null;
@@ -362,7 +362,7 @@ namespace TELRELOR.Admin.WFTemplate
 
         private void DeleteProcessCondition()
         {
-            AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions();
+            AutoDCR.SWC.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.SWC.Setup.BLL.BPM_FlowConditions();
             string[] IDs;
             string sToBeDelete = hdnConditionIds.Value;
             IDs = sToBeDelete.Trim(',').Split(',');
@@ -388,7 +388,7 @@ namespace TELRELOR.Admin.WFTemplate
         {
             int iUnitOfWorkId = 0;
             iUnitOfWorkId = Convert.ToInt32("8");
-            AutoDCR.TELRELOR.Setup.BLL.BPM_FlowMapping oBPM_FlowMapping = new AutoDCR.TELRELOR.Setup.BLL.BPM_FlowMapping();
+            AutoDCR.SWC.Setup.BLL.BPM_FlowMapping oBPM_FlowMapping = new AutoDCR.SWC.Setup.BLL.BPM_FlowMapping();
             if (oBPM_FlowMapping.CheckTemplateInUse(liRuleId, iUnitOfWorkId, Convert.ToInt32(cboModule.Value), Convert.ToInt32(cboProcess.Value)))
                 return true;
             else
@@ -398,9 +398,9 @@ namespace TELRELOR.Admin.WFTemplate
     
         private bool SaveProcessData()
         {
-            AutoDCR.TELRELOR.Setup.BLL.BPM_TemplateFlowSteps oBPM_TemplateFlowSteps = new AutoDCR.TELRELOR.Setup.BLL.BPM_TemplateFlowSteps();
-            AutoDCR.TELRELOR.Setup.EL.BPM_TemplateFlowSteps oBPM_TemplateFlowStepsEL = null;
-            List<AutoDCR.TELRELOR.Setup.EL.BPM_TemplateFlowSteps> Lst_BPM_TemplateFlowSteps = new List<AutoDCR.TELRELOR.Setup.EL.BPM_TemplateFlowSteps>();
+            AutoDCR.SWC.Setup.BLL.BPM_TemplateFlowSteps oBPM_TemplateFlowSteps = new AutoDCR.SWC.Setup.BLL.BPM_TemplateFlowSteps();
+            AutoDCR.SWC.Setup.EL.BPM_TemplateFlowSteps oBPM_TemplateFlowStepsEL = null;
+            List<AutoDCR.SWC.Setup.EL.BPM_TemplateFlowSteps> Lst_BPM_TemplateFlowSteps = new List<AutoDCR.SWC.Setup.EL.BPM_TemplateFlowSteps>();
 
             int iTotalSteps = 0;
             bool isValid = true;
@@ -422,7 +422,7 @@ namespace TELRELOR.Admin.WFTemplate
                     foreach (XmlElement cond_upd in dataFlows[0])
                     {
 
-                        oBPM_TemplateFlowStepsEL = new AutoDCR.TELRELOR.Setup.EL.BPM_TemplateFlowSteps();
+                        oBPM_TemplateFlowStepsEL = new AutoDCR.SWC.Setup.EL.BPM_TemplateFlowSteps();
                         if ((cond_upd.GetAttribute("DESIG") != null) && (cond_upd.GetAttribute("DESIG").Trim() != String.Empty) && (cond_upd.GetAttribute("DESIG").Trim() != "0"))
                         {      
                             if ((cond_upd.GetAttribute("ID") != null) && (cond_upd.GetAttribute("ID").Trim() != String.Empty))
@@ -521,8 +521,8 @@ namespace TELRELOR.Admin.WFTemplate
 
         private void updateNoofSteps(int iRuleId, int iNewNoofSteps)
         {
-            AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions();
-            AutoDCR.TELRELOR.Setup.EL.BPM_FlowConditions oBPM_FlowConditionsEL = new AutoDCR.TELRELOR.Setup.EL.BPM_FlowConditions();
+            AutoDCR.SWC.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.SWC.Setup.BLL.BPM_FlowConditions();
+            AutoDCR.SWC.Setup.EL.BPM_FlowConditions oBPM_FlowConditionsEL = new AutoDCR.SWC.Setup.EL.BPM_FlowConditions();
 
             XmlDocument oXMLDoc = new XmlDocument();
             oXMLDoc.XmlResolver = null;
@@ -559,8 +559,8 @@ namespace TELRELOR.Admin.WFTemplate
 
         private void DeleteProcessFlow()
         {
-            AutoDCR.TELRELOR.Setup.BLL.BPM_TemplateFlowSteps oBPM_TemplateFlowSteps = new AutoDCR.TELRELOR.Setup.BLL.BPM_TemplateFlowSteps();
-            AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions();
+            AutoDCR.SWC.Setup.BLL.BPM_TemplateFlowSteps oBPM_TemplateFlowSteps = new AutoDCR.SWC.Setup.BLL.BPM_TemplateFlowSteps();
+            AutoDCR.SWC.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.SWC.Setup.BLL.BPM_FlowConditions();
             
             string[] IDs;
             string sToBeDelete = hdnProcessIds.Value;
@@ -591,15 +591,15 @@ namespace TELRELOR.Admin.WFTemplate
         
         private void UpdateStatus()
         {
-            AutoDCR.TELRELOR.Setup.BLL.BPM_TemplateFlowSteps oBPM_TemplateFlowSteps = new AutoDCR.TELRELOR.Setup.BLL.BPM_TemplateFlowSteps();
-            List<AutoDCR.TELRELOR.Setup.EL.BPM_TemplateFlowSteps> Lst_BPM_TemplateFlowSteps = new List<AutoDCR.TELRELOR.Setup.EL.BPM_TemplateFlowSteps>();
+            AutoDCR.SWC.Setup.BLL.BPM_TemplateFlowSteps oBPM_TemplateFlowSteps = new AutoDCR.SWC.Setup.BLL.BPM_TemplateFlowSteps();
+            List<AutoDCR.SWC.Setup.EL.BPM_TemplateFlowSteps> Lst_BPM_TemplateFlowSteps = new List<AutoDCR.SWC.Setup.EL.BPM_TemplateFlowSteps>();
 
             if (hidCondition.Value != "")
             {
                 Lst_BPM_TemplateFlowSteps = oBPM_TemplateFlowSteps.GetTemplateFlowStepsList(Convert.ToInt32(hidCondition.Value), -1,false);
                 if (Lst_BPM_TemplateFlowSteps.Count > 0)
                 {
-                    AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions();
+                    AutoDCR.SWC.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.SWC.Setup.BLL.BPM_FlowConditions();
                     XmlDocument oXMLDoc = new XmlDocument();
                     oXMLDoc.XmlResolver = null;
                     string strGridXML = string.Empty;
@@ -690,7 +690,7 @@ namespace TELRELOR.Admin.WFTemplate
 
                 case "CheckDuplicateRules":
                     
-                    AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.TELRELOR.Setup.BLL.BPM_FlowConditions();
+                    AutoDCR.SWC.Setup.BLL.BPM_FlowConditions oBPM_FlowConditions = new AutoDCR.SWC.Setup.BLL.BPM_FlowConditions();
                     
                     if (hidRowId.Value.Trim() != string.Empty)
                     {

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="captcha.aspx.cs" Inherits="TELRELOR.Admin.Master.captcha" %><head id="Head1" runat="server" visible="false"></head><form id="form1" runat="server" visible="false"></form>

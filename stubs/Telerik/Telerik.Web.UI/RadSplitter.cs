@@ -1,0 +1,7 @@
+// Stand-in for Telerik's Telerik.Web.UI.RadSplitter, written for this project. The pages only declare it; a plain container rendered as a <div>.
+namespace Telerik.Web.UI
+{
+    public class RadSplitter : System.Web.UI.WebControls.Panel
+    {
+    }
+}

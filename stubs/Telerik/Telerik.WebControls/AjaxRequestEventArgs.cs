@@ -1,0 +1,15 @@
+// Stand-in for Telerik's Telerik.WebControls.AjaxRequestEventArgs, written for this project: the argument given to the client's ajaxRequest(arg).
+using System;
+
+namespace Telerik.WebControls
+{
+    public class AjaxRequestEventArgs : EventArgs
+    {
+        public AjaxRequestEventArgs(string argument)
+        {
+            Argument = argument;
+        }
+
+        public string Argument { get; private set; }
+    }
+}
