@@ -136,3 +136,21 @@ CREATE TABLE ErrorLog (
     Method varchar(200),
     Message text
 );
+
+-- Stand-ins and the pages that need nothing more
+
+-- Departments and designations
+
+-- Offices, locations, categories, posts and wards
+
+-- People
+
+-- Roles and entitlements
+
+-- Workflow templates, steps and rules
+
+-- Document-number formats and series
+
+-- Documents, attachments and proposal flow
+
+-- Web service and dashboard

@@ -29,3 +29,21 @@ SELECT setval(pg_get_serial_sequence('designation', 'designationid'), (SELECT ma
 SELECT setval(pg_get_serial_sequence('role', 'roleid'), (SELECT max(RoleID) FROM Role));
 SELECT setval(pg_get_serial_sequence('person', 'personid'), (SELECT max(PersonID) FROM Person));
 SELECT setval(pg_get_serial_sequence('entitlement', 'id'), (SELECT max(Id) FROM Entitlement));
+
+-- Stand-ins and the pages that need nothing more
+
+-- Departments and designations
+
+-- Offices, locations, categories, posts and wards
+
+-- People
+
+-- Roles and entitlements
+
+-- Workflow templates, steps and rules
+
+-- Document-number formats and series
+
+-- Documents, attachments and proposal flow
+
+-- Web service and dashboard

@@ -87,6 +87,12 @@ namespace AutoDCR.SWC.Global
             return HttpContext.Current.Server.MapPath("~/" + GetConfigAPPValue("ORGConfigPath"));
         }
 
+        // The organisation's own configuration folder (DocumentConfigList.xml ...).
+        public static string ORGPath()
+        {
+            return ORGConfigPhysicalPath() + "/" + GetSession(enConfigKeys.ORGID) + "/";
+        }
+
         public static string ServerPath()
         {
             Uri url = HttpContext.Current.Request.Url;
