@@ -15,6 +15,7 @@
         <asp:Button ID="btnLogin" runat="server" Text="Sign in" OnClick="btnLogin_Click"
             OnClientClick="document.getElementById('hidPassword').value = md5(document.getElementById('txtPassword').value); document.getElementById('txtPassword').value = '';" />
         <asp:Label ID="lblMsg" runat="server" />
+        <a href="Master/forgotPass.aspx">Forgot password?</a>
     </form>
 </body>
 </html>

@@ -1,4 +1,6 @@
 using System;
+using System.Configuration;
+using System.Net.Configuration;
 using System.Net.Mail;
 using AutoDCR.SWC.Global;
 
@@ -39,7 +41,18 @@ namespace BPAMS.Common
             if (sAttachment != "")
                 mail.Attachments.Add(new Attachment(sAttachment));
             using (SmtpClient smtp = new SmtpClient())
+            {
+                // Mono's SmtpClient reads only the network settings from the config: the delivery method and pickup folder are set here.
+                SmtpSection cfg = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                if (cfg != null && cfg.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+                {
+                    smtp.DeliveryMethod = cfg.DeliveryMethod;
+                    smtp.PickupDirectoryLocation = cfg.SpecifiedPickupDirectory.PickupDirectoryLocation;
+                }
+                if (mail.From == null && cfg != null && !string.IsNullOrEmpty(cfg.From))
+                    mail.From = new MailAddress(cfg.From);
                 smtp.Send(mail);
+            }
         }
     }
 }
