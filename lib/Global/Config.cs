@@ -93,6 +93,14 @@ namespace AutoDCR.SWC.Global
             return ORGConfigPhysicalPath() + "/" + GetSession(enConfigKeys.ORGID) + "/";
         }
 
+        // The licence element that a TreeGrid XML carries: <Cfg Code="..."/>.
+        public static System.Xml.XmlElement GetTGKey(System.Xml.XmlDocument xmlDocument)
+        {
+            System.Xml.XmlElement ele = xmlDocument.CreateElement("Cfg");
+            ele.SetAttribute("Code", "STGESOETKLDBQC");
+            return ele;
+        }
+
         public static string ServerPath()
         {
             Uri url = HttpContext.Current.Request.Url;

@@ -11,12 +11,12 @@ using AutoDCR.SWC.Setup.BLL;
 using AutoDCR.SWC.EL;
 using AutoDCR.SWC.BLL;
 using System.Web.Script.Serialization;
-using System.Data.SqlClient;
+using Npgsql;
 using AutoDCR.SWC.Setup.EL;
-using Global = AutoDCR.SWC.Global;
 
 namespace TELRELOR.Admin.DataService
 {
+    using Global = AutoDCR.SWC.Global;
     [WebService(Namespace = "TreeGrid")]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     [System.ComponentModel.ToolboxItem(false)]
@@ -1363,9 +1363,9 @@ namespace TELRELOR.Admin.DataService
             sqlStr += " Where  Prop.ProposalStatus in (1,2,3)";
             sqlStr += " Group by RL.LocationName";
 
-            SqlConnection conn = new SqlConnection("Server=dbhost.example;uid=<user>;pwd=<password>;database=<database>");
-            SqlCommand cmd = new SqlCommand(sqlStr, conn);
-            SqlDataAdapter daBuildings = new SqlDataAdapter(cmd);
+            NpgsqlConnection conn = new NpgsqlConnection(Global.DataAccess.ConnectionString);
+            NpgsqlCommand cmd = new NpgsqlCommand(sqlStr, conn);
+            NpgsqlDataAdapter daBuildings = new NpgsqlDataAdapter(cmd);
             System.Data.DataTable dt = new System.Data.DataTable();
             daBuildings.Fill(dt);
             return dt;
@@ -1376,9 +1376,9 @@ namespace TELRELOR.Admin.DataService
             string sqlStr = "Select DesignationName, DesignationID from Designation " +
                             " where DesignationId in " +
                             "(6,7,8,11,23,29) Order by DesignationName";
-            SqlConnection conn = new SqlConnection("Server=dbhost.example;uid=<user>;pwd=<password>;database=<database>");
-            SqlCommand cmd = new SqlCommand(sqlStr, conn);
-            SqlDataAdapter daBuildings = new SqlDataAdapter(cmd);
+            NpgsqlConnection conn = new NpgsqlConnection(Global.DataAccess.ConnectionString);
+            NpgsqlCommand cmd = new NpgsqlCommand(sqlStr, conn);
+            NpgsqlDataAdapter daBuildings = new NpgsqlDataAdapter(cmd);
             System.Data.DataTable dt = new System.Data.DataTable();
             daBuildings.Fill(dt);
             return dt;
@@ -1388,10 +1388,10 @@ namespace TELRELOR.Admin.DataService
         {
 
             string sqlStr = "Select Replace(Name,'$',' ') as PersonName, PersonId from Person where DesignID= @DesignID order by Name";
-            SqlConnection conn = new SqlConnection("Server=dbhost.example;uid=<user>;pwd=<password>;database=<database>");
-            SqlCommand cmd = new SqlCommand(sqlStr, conn);
-            cmd.Parameters.AddWithValue("@DesignID", (object)DesignationID ?? DBNull.Value);
-            SqlDataAdapter daBuildings = new SqlDataAdapter(cmd);
+            NpgsqlConnection conn = new NpgsqlConnection(Global.DataAccess.ConnectionString);
+            NpgsqlCommand cmd = new NpgsqlCommand(sqlStr, conn);
+            cmd.Parameters.AddWithValue("@DesignID", Convert.ToInt32(DesignationID));
+            NpgsqlDataAdapter daBuildings = new NpgsqlDataAdapter(cmd);
             System.Data.DataTable dt = new System.Data.DataTable();
             daBuildings.Fill(dt);
             return dt;
