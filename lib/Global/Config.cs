@@ -93,7 +93,7 @@ namespace AutoDCR.SWC.Global
             return ORGConfigPhysicalPath() + "/" + GetSession(enConfigKeys.ORGID) + "/";
         }
 
-        // The licence element that a TreeGrid XML carries: <Cfg Code="..."/>.
+        // The Cfg element that every TreeGrid XML of the web service carries, as its own GetTGKey makes it.
         public static System.Xml.XmlElement GetTGKey(System.Xml.XmlDocument xmlDocument)
         {
             System.Xml.XmlElement ele = xmlDocument.CreateElement("Cfg");
