@@ -46,12 +46,14 @@ CREATE TABLE Role (
     RoleName varchar(200) NOT NULL,
     DeptID int,
     OrgID int,
+    Remarks varchar(500),
     DefaultURL varchar(500),
+    DefaultURLName varchar(200),
     StatusFlag boolean NOT NULL DEFAULT true,
     CreatedOn timestamp DEFAULT now()
 );
 
--- Menu entries: Type M (menu), P (page), SP (sub-page); ParentId 0 = top level.
+-- Menu entries: Type M (menu), P (page), SP (sub-page), PG, F (view), V, O, S; ParentId 0 = top level.
 CREATE TABLE Entitlement (
     Id serial PRIMARY KEY,
     ParentId int NOT NULL DEFAULT 0,
@@ -59,16 +61,29 @@ CREATE TABLE Entitlement (
     URL varchar(500) NOT NULL DEFAULT '',
     Type varchar(5) NOT NULL,
     ImagePath varchar(200) NOT NULL DEFAULT '',
-    SortOrder int NOT NULL DEFAULT 0
+    SortOrder int NOT NULL DEFAULT 0,
+    Tooltip varchar(500) NOT NULL DEFAULT '',
+    GroupType int NOT NULL DEFAULT 0,
+    ExecutionType smallint NOT NULL DEFAULT 1,
+    FormControlId varchar(100) NOT NULL DEFAULT '',
+    FormControlValue varchar(200) NOT NULL DEFAULT '',
+    IsControlSelected smallint NOT NULL DEFAULT 0,
+    UniqueId varchar(100) NOT NULL DEFAULT '',
+    ClassificationId int NOT NULL DEFAULT 0,
+    Code varchar(50) NOT NULL DEFAULT ''
 );
 
--- Which entitlements a role of a department has.
+-- Which entitlements a role of a department has, as RoleEnt saves them: ExecutionType 1 = given (the left menu shows it),
+-- 0 = not given; ParentId = the mapping of the parent entitlement; SequenceNo = the module's place in the role's menu.
 CREATE TABLE RoleMapping (
     RoleMappingID serial PRIMARY KEY,
     RoleID int NOT NULL,
     DepartmentID int NOT NULL,
     EntitlementID int NOT NULL,
-    IsDefaultView boolean NOT NULL DEFAULT false
+    ParentId int NOT NULL DEFAULT 0,
+    ExecutionType smallint NOT NULL DEFAULT 1,
+    IsControlSelected smallint NOT NULL DEFAULT 0,
+    SequenceNo int NOT NULL DEFAULT 0
 );
 
 CREATE TABLE Person (

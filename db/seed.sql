@@ -39,6 +39,20 @@ SELECT setval(pg_get_serial_sequence('entitlement', 'id'), (SELECT max(Id) FROM 
 -- People
 
 -- Roles and entitlements
+-- A second role of department 1, with no menu yet (RoleEnt gives it one).
+INSERT INTO Role (RoleID, RoleName, Remarks, DeptID, OrgID) VALUES (5, 'Clerk', 'Clerk', 1, 1);
+SELECT setval(pg_get_serial_sequence('role', 'roleid'), (SELECT max(RoleID) FROM Role));
+-- The other pages of the admin menu (ConfigFiles/1/LeftMenuAdmin.xml), given to the administrator's role too.
+INSERT INTO Entitlement (Id, ParentId, Name, URL, Type, ImagePath, SortOrder) VALUES
+ (12, 1, 'Location Category', 'Master/officeCategory.aspx?PageFrom=1', 'P', '', 6),
+ (13, 1, 'Location', 'Master/office.aspx?PageFrom=1', 'P', '', 7),
+ (14, 7, 'Entitlement Template', 'RoleEntitlement/AddEntTemplate.aspx', 'P', '', 3),
+ (15, 0, 'Workflow', '', 'M', 'fa fa-random fa-fw', 3),
+ (16, 15, 'Work Flow', 'WFTemplate/WFLst.aspx', 'P', '', 1),
+ (17, 15, 'Document Number', 'DNTemplate/List.aspx', 'P', '', 2);
+UPDATE Entitlement SET SortOrder = 4 WHERE Id = 10;
+INSERT INTO RoleMapping (RoleID, DepartmentID, EntitlementID) SELECT 4, 1, Id FROM Entitlement WHERE Id >= 12;
+SELECT setval(pg_get_serial_sequence('entitlement', 'id'), (SELECT max(Id) FROM Entitlement));
 
 -- Workflow templates, steps and rules
 
