@@ -5,7 +5,7 @@ namespace AutoDCR.SWC.Setup.BLL
 {
     public class Role
     {
-        private const string SelectRole = "SELECT R.RoleID, R.RoleName, R.Remarks, R.OrgID, R.DeptID AS CreatedOfficeId, R.CreatedOn, R.DefaultURL, " +
+        private const string SelectRole = "SELECT R.RoleID, R.RoleName, R.Remarks, R.OrgID, R.DeptID AS CreatedOfficeId, R.CreatedOn, " +
             "COALESCE(D.DepartmentName, '') AS DeptName FROM Role R LEFT JOIN Department D ON D.DepartmentID = R.DeptID ";
 
         // True when another role of the organisation already has this name (names compare without case).

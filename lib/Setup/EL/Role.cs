@@ -18,6 +18,5 @@ namespace AutoDCR.SWC.Setup.EL
         public int CreatedOfficeId { get; set; }
         public string DeptName { get; set; }
         public DateTime CreatedOn { get; set; }
-        public string DefaultURL { get; set; }
     }
 }
