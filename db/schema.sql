@@ -152,5 +152,142 @@ CREATE TABLE ErrorLog (
 -- Document-number formats and series
 
 -- Documents, attachments and proposal flow
+-- Documents of a proposal: the document master, each proposal's checklist, the document rules, remarks and attachments.
+-- DocCategory = NT_DocumentMaster.enDocumentType, DocumentGroupID = .DocumentGroup, IssueDept = .enIssueDept, CaseType = .CaseType;
+-- DocumentType 1 = mandatory, 0 = conditional.
+CREATE TABLE NT_DocumentMaster (
+    DocumentID serial PRIMARY KEY,
+    DocumentName varchar(300) NOT NULL,
+    DocDescription varchar(500) NOT NULL DEFAULT '',
+    DocCategory smallint NOT NULL DEFAULT 0,
+    DocumentGroupID smallint NOT NULL DEFAULT 0,
+    IssueDept smallint NOT NULL DEFAULT 0,
+    CaseType smallint NOT NULL DEFAULT 0,
+    DocumentType smallint NOT NULL DEFAULT 1,
+    DeptID int NOT NULL DEFAULT 0,
+    Type int NOT NULL DEFAULT 0,
+    SubType int NOT NULL DEFAULT 0,
+    SortID int NOT NULL DEFAULT 0,
+    Status smallint NOT NULL DEFAULT 1,
+    TypeOfForm varchar(50) NOT NULL DEFAULT '',
+    FormPath varchar(500) NOT NULL DEFAULT '',
+    OtherLang_Name varchar(300) NOT NULL DEFAULT '',
+    StatusFlag boolean NOT NULL DEFAULT true
+);
+
+CREATE TABLE NT_ProposalDocument (
+    ProposalID bigint NOT NULL,
+    DocumentID int NOT NULL,
+    IsApplied smallint NOT NULL DEFAULT 0,
+    IsActivated smallint NOT NULL DEFAULT 0,
+    ValidateRemarks varchar(1000) NOT NULL DEFAULT '',
+    PRIMARY KEY (ProposalID, DocumentID)
+);
+
+CREATE TABLE NT_DocumentProcess (
+    ID serial PRIMARY KEY,
+    DocumentID int NOT NULL,
+    CaseType int,
+    DocumentType int,
+    PlotUse int,
+    PlotAreaMin bigint,
+    PlotAreaMax bigint,
+    Type smallint,
+    SubType smallint
+);
+
+-- Lookups: EnumType 2 = case type, 50 = type, 51 = sub type (ProposalMaster.enProposalMaster).
+CREATE TABLE Mst_ProposalMaster (
+    EnumType int NOT NULL,
+    EnumID int NOT NULL,
+    Name varchar(200) NOT NULL,
+    PRIMARY KEY (EnumType, EnumID)
+);
+
+CREATE TABLE BP_Misc (
+    ID serial PRIMARY KEY,
+    ParentID int NOT NULL DEFAULT 0,
+    Description varchar(200) NOT NULL
+);
+
+CREATE TABLE B_DocumentRemarks (
+    ID serial PRIMARY KEY,
+    ProposalID bigint NOT NULL,
+    DocumentID int NOT NULL,
+    Remarks text,
+    RemarkDate timestamp NOT NULL DEFAULT now(),
+    RemarkBy int NOT NULL
+);
+
+-- Files under the upload folder (Attachment holds the path below it). A proposal's document attachments have RecordType 10.
+CREATE TABLE Record_Attachments (
+    AttachID serial PRIMARY KEY,
+    ProposalId bigint NOT NULL DEFAULT -1,
+    ReferenceId int NOT NULL DEFAULT -1,
+    RecordType smallint NOT NULL DEFAULT -1,
+    RecordSubType smallint NOT NULL DEFAULT -1,
+    FlowId int NOT NULL DEFAULT -1,
+    DocumentID int NOT NULL DEFAULT -1,
+    DocType int NOT NULL DEFAULT -1,
+    AttachedFileName varchar(300) NOT NULL,
+    Attachment varchar(500) NOT NULL,
+    AttachmentSize varchar(50),
+    Extension varchar(100),
+    VirtualPath varchar(500),
+    Remarks varchar(1000) NOT NULL DEFAULT '',
+    AttachedBy varchar(50),
+    AttachedOn timestamp NOT NULL DEFAULT now()
+);
+
+-- Messages (a proposal's file) and their flow: each step (Message_Flow) goes to its targets (Message_Flow_Target);
+-- FlowGroup numbers the submissions 1, 2 ...; a date in 1900 means "none yet".
+CREATE TABLE Message (
+    MsgId serial PRIMARY KEY,
+    ThreadId int,
+    Subject varchar(300) NOT NULL DEFAULT '',
+    MsgClsId smallint,
+    MsgSubClsId smallint,
+    MsgTypId int NOT NULL DEFAULT 0,
+    MsgSubTypId int NOT NULL DEFAULT 0,
+    MsgSrcId int,
+    MsgSrcClsId smallint,
+    State smallint,
+    Resolved smallint,
+    StartDate timestamp,
+    MsgCreateDt timestamp DEFAULT now(),
+    LastModified timestamp
+);
+
+CREATE TABLE Message_Flow (
+    FlowId serial PRIMARY KEY,
+    MsgId int NOT NULL,
+    FlowGroup int NOT NULL DEFAULT 1,
+    FlowStatus smallint NOT NULL,
+    ActionType smallint NOT NULL DEFAULT 0,
+    SourceId int,
+    MsgFlowSrcPostId int NOT NULL DEFAULT 0,
+    InwardDate timestamp NOT NULL,
+    OutwardDate timestamp NOT NULL DEFAULT '1900-01-01',
+    Remarks varchar(2000) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE Message_Flow_Target (
+    ID serial PRIMARY KEY,
+    MsgId int NOT NULL,
+    FlowId int NOT NULL,
+    TargetId int NOT NULL,
+    TargetPostID int,
+    ResponderActive smallint,
+    SentDate timestamp
+);
+
+-- A document sent with a message; its files are Record_Attachments with ReferenceId = DocId.
+CREATE TABLE Message$Document (
+    DocId serial PRIMARY KEY,
+    MsgId int NOT NULL,
+    DocName varchar(300) NOT NULL DEFAULT '',
+    Remarks varchar(1000) NOT NULL DEFAULT ''
+);
+
 
 -- Web service and dashboard

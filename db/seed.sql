@@ -45,5 +45,49 @@ SELECT setval(pg_get_serial_sequence('entitlement', 'id'), (SELECT max(Id) FROM 
 -- Document-number formats and series
 
 -- Documents, attachments and proposal flow
+-- Two officers who handle the seeded message, and the architects' designation (Web.config ArchitectID); ids far from the other sections' rows.
+INSERT INTO Designation (DesignationID, DesignationName, DesignationShortName, DeptID, OrgID) VALUES
+ (1001, 'Junior Engineer', 'JE', 1, 1), (1002, 'Executive Engineer', 'EE', 1, 1), (1003, 'Architect', 'ARCH', 1, 1);
+INSERT INTO Person (PersonID, Initials, Name, LoginNm, Password, PasswordChanged, DepartmentID, DesignID, OrgId, ClassID, Status) VALUES
+ (1001, '1', 'Asha$$Kulkarni', 'asha.k', '21232f297a57a5a743894a0e4a801fc3', true, 1, 1001, 1, 5, 1),
+ (1002, '1', 'Ravi$$Deshmukh', 'ravi.d', '21232f297a57a5a743894a0e4a801fc3', true, 1, 1002, 1, 5, 1);
+
+-- Documents: 1-2 submission documents (1 mandatory, 2 conditional), 3-4 departmental NOCs, 5 a plan-sanction document.
+INSERT INTO NT_DocumentMaster (DocumentID, DocumentName, DocDescription, DocCategory, DocumentGroupID, IssueDept, CaseType, DocumentType, DeptID, Type, SubType, SortID) VALUES
+ (1, 'Ownership Document', '7/12 extract or property card', 1, 1, 0, 0, 1, 1, 0, 0, 1),
+ (2, 'Site Photograph', 'Photograph of the plot', 1, 1, 0, 0, 0, 1, 0, 0, 2),
+ (3, 'Fire NOC', 'No objection from the fire department', 3, 2, 0, 1, 1, 1, 1, 0, 1),
+ (4, 'Tree Authority NOC', 'No objection from the tree authority', 3, 2, 0, 1, 1, 1, 1, 0, 2),
+ (5, 'Building Plan Drawing', 'Drawing of the building plan', 2, 1, 0, 0, 1, 1, 0, 0, 1);
+-- Proposal 1: its document checklist (the Fire NOC applied for and issued); proposal 2: the plan-sanction document.
+INSERT INTO NT_ProposalDocument (ProposalID, DocumentID, IsApplied, IsActivated, ValidateRemarks) VALUES
+ (1, 1, 0, 0, ''), (1, 2, 0, 0, ''), (1, 3, 1, 1, ''), (2, 5, 0, 0, '');
+INSERT INTO Mst_ProposalMaster (EnumType, EnumID, Name) VALUES
+ (2, 1, 'New Construction'), (2, 2, 'Revised Construction'), (50, 1, 'Residential'), (50, 2, 'Commercial'),
+ (51, 1, 'Bungalow'), (51, 2, 'Apartment');
+INSERT INTO BP_Misc (ID, ParentID, Description) VALUES (1, 0, 'Plot Use'), (2, 1, 'Residential Use'), (3, 1, 'Commercial Use');
+-- The file of proposal 1's ownership document (RecordType 10), under src/Uploads/TempFiles.
+INSERT INTO Record_Attachments (ProposalId, RecordType, DocumentID, AttachedFileName, Attachment, AttachmentSize, Extension, AttachedBy) VALUES
+ (1, 10, 1, 'Ownership.pdf', 'TempFiles\3f2a9c1e-7b4d-4e8a-9c61-2d5f0b7a1e44$_$Ownership.pdf', '40', 'application/pdf', '1');
+
+-- Message 1 (proposal 1's file): sent to the junior engineer, who forwarded it to the executive engineer (still open).
+INSERT INTO Message (MsgId, ThreadId, Subject, MsgClsId, MsgSubClsId, MsgTypId, MsgSubTypId, MsgSrcId, State, StartDate) VALUES
+ (1, 1, 'Building_Permission_File_1', 6, 1, 3, 0, 1, 1, '2026-01-05 10:00');
+INSERT INTO Message_Flow (FlowId, MsgId, FlowGroup, FlowStatus, SourceId, MsgFlowSrcPostId, InwardDate, OutwardDate, Remarks) VALUES
+ (1, 1, 1, 1, 1, 0, '2026-01-05 10:00', '2026-01-06 12:30', 'Documents checked'),
+ (2, 1, 1, 2, 1001, 1, '2026-01-06 12:30', '1900-01-01', 'Site visit pending');
+INSERT INTO Message_Flow_Target (MsgId, FlowId, TargetId, ResponderActive, SentDate) VALUES
+ (1, 1, 1001, 0, '2026-01-05 10:00'), (1, 2, 1002, 1, '2026-01-06 12:30');
+-- Its drawing, with one file (ReferenceId = the document).
+INSERT INTO Message$Document (DocId, MsgId, DocName, Remarks) VALUES (1, 1, 'Building Plan Drawing', '');
+INSERT INTO Record_Attachments (ReferenceId, AttachedFileName, Attachment, AttachmentSize, Extension, AttachedBy, Remarks) VALUES
+ (1, 'Drawing.pdf', 'TempFiles\3f2a9c1e-7b4d-4e8a-9c61-2d5f0b7a1e44$_$Drawing.pdf', '40', 'application/pdf', '1', 'Ground floor plan');
+
+SELECT setval(pg_get_serial_sequence('nt_documentmaster', 'documentid'), (SELECT max(DocumentID) FROM NT_DocumentMaster));
+SELECT setval(pg_get_serial_sequence('bp_misc', 'id'), (SELECT max(ID) FROM BP_Misc));
+SELECT setval(pg_get_serial_sequence('message', 'msgid'), (SELECT max(MsgId) FROM Message));
+SELECT setval(pg_get_serial_sequence('message_flow', 'flowid'), (SELECT max(FlowId) FROM Message_Flow));
+SELECT setval(pg_get_serial_sequence('message$document', 'docid'), (SELECT max(DocId) FROM Message$Document));
+
 
 -- Web service and dashboard

@@ -93,6 +93,34 @@ namespace AutoDCR.SWC.Global
             return ORGConfigPhysicalPath() + "/" + GetSession(enConfigKeys.ORGID) + "/";
         }
 
+        // The upload folder (Web.config "UploadFolder", under the site), with a trailing separator: uploads go to its TempFiles.
+        public static string UploadedFilePhysicalPath()
+        {
+            return HttpContext.Current.Server.MapPath("~/" + GetConfigAPPValue("UploadFolder")).TrimEnd('/', '\\') + "/";
+        }
+
+        // The upload folder's URL, with a trailing "/"; bFullPath gives it with the server's scheme and host.
+        public static string UploadedFilePath(bool bFullPath)
+        {
+            string sPath = VirtualPathUtility.ToAbsolute("~/" + GetConfigAPPValue("UploadFolder").Trim('/') + "/");
+            return bFullPath ? ServerPath() + sPath : sPath;
+        }
+
+        // The site's image folder, with a trailing "/".
+        public static string ImagePath()
+        {
+            return VirtualPathUtility.ToAbsolute("~/Images/");
+        }
+
+        // A stored date as the pages show it; "" when there is none.
+        public static string convertdate(string sDate)
+        {
+            DateTime dt;
+            if (string.IsNullOrEmpty(sDate) || !DateTime.TryParse(sDate, out dt))
+                return "";
+            return dt.ToString("dd-MMM-yyyy hh:mm tt");
+        }
+
         public static string ServerPath()
         {
             Uri url = HttpContext.Current.Request.Url;

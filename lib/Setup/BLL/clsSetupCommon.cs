@@ -1,0 +1,20 @@
+using System.Data;
+using AutoDCR.SWC.Global;
+
+namespace AutoDCR.SWC.Setup.BLL
+{
+    public static class clsSetupCommon
+    {
+        // Runs SQL that the pages give as written.
+        public static DataTable GetCommonSql(string sSql)
+        {
+            return DataAccess.GetTable(sSql);
+        }
+
+        // The lookup values (Name, EnumId) of one kind of proposal master.
+        public static DataTable GetMst_ProposalMasterValues(EL.ProposalMaster.enProposalMaster enType)
+        {
+            return DataAccess.GetTable("SELECT Name, EnumID AS EnumId FROM Mst_ProposalMaster WHERE EnumType = @p0 ORDER BY EnumID", (int)enType);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ProposalFlow.aspx.cs" Inherits="TELRELOR.Admin.CommonPages.ProposalFlow" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>Proposal Flow</title>
+    <script>
+        // The +/- images of a submission show or hide its steps.
+        function showingData(img, id) {
+            document.getElementById('Div' + id).style.display = 'none';
+            img.style.display = 'none';
+            document.getElementById('Img' + id + 'Plus').style.display = '';
+        }
+        function hidingData(img, id) {
+            document.getElementById('Div' + id).style.display = '';
+            img.style.display = 'none';
+            document.getElementById('Img' + id + 'Minus').style.display = '';
+        }
+    </script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:Literal ID="ltrFlow" runat="server" />
+    </form>
+</body>
+</html>
