@@ -52,6 +52,14 @@ namespace TELRELOR.Admin.Tests
                 return site.Html = r.ReadToEnd();
         }
 
+        // Deletes the files of the attachment rows that the condition picks.
+        static void DeleteFiles(string sWhere, params object[] values)
+        {
+            string sPaths = Convert.ToString(Site.Scalar("SELECT string_agg(Attachment, '|') FROM Record_Attachments WHERE " + sWhere, values));
+            foreach (string p in sPaths.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+                File.Delete(Path.Combine(UploadRoot(), p.Replace('\\', '/')));
+        }
+
         [Fact]
         public void Attachment_UploadStoresListsDownloadsAndRemoves()
         {
@@ -66,6 +74,7 @@ namespace TELRELOR.Admin.Tests
             string sFile = Path.Combine(UploadRoot(), sPath.Replace('\\', '/'));
             Assert.Equal("%PDF plan " + iRef, File.ReadAllText(sFile));
             int iAttachID = Convert.ToInt32(Site.Scalar("SELECT AttachID FROM Record_Attachments WHERE ReferenceId = @p0", iRef));
+            Assert.Equal(true, Site.Scalar("SELECT abs(extract(epoch FROM now() - AttachedOn)) < 600 FROM Record_Attachments WHERE AttachID = @p0", iAttachID));
 
             site.Get("CommonPages/Attachment.aspx?iProposalID=1&iReferenceId=" + iRef + "&RecordType=1");
             site.PostBack("lnkDownload", "", "hidPath", sPath.Replace("\\", "##"));
@@ -95,6 +104,7 @@ namespace TELRELOR.Admin.Tests
             site.Get(sUrl);
             Assert.Contains("You can Attach maximum 1 file(s).", site.Html);
             Assert.DoesNotContain("AjaxFileUpload11$file", site.Html);
+            DeleteFiles("ReferenceId = @p0", iRef);
         }
 
         [Fact]
@@ -125,6 +135,7 @@ namespace TELRELOR.Admin.Tests
             Assert.Contains("value='Deed is attested'", site.Html);
             site.PostBack("lnkSave", "", "hidRemark1", "Deed checked");
             Assert.Equal("Deed checked", Site.Scalar("SELECT string_agg(Remarks, ',') FROM B_DocumentRemarks WHERE ProposalID = @p0 AND DocumentID = 1 AND RemarkBy = 1", (long)iProposal));
+            DeleteFiles("ProposalId = @p0", (long)iProposal);
         }
 
         [Fact]

@@ -355,7 +355,7 @@ namespace TELRELOR.Admin.CommonPages
 
             AutoDCR.SWC.EL.Record_Attachments objCommonPageAttachment = new AutoDCR.SWC.EL.Record_Attachments();
             objCommonPageAttachment.AttachedFileName = sAttachedFileName;
-            objCommonPageAttachment.AttachedOn = Convert.ToDateTime(DateTime.Now.ToString("MM/dd/yyyy h:mm:ss"));
+            objCommonPageAttachment.AttachedOn = Convert.ToDateTime(DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"));
             objCommonPageAttachment.Attachment = sAttachmentPath;
             objCommonPageAttachment.AttachmentSize = sAttachmentSize;
             objCommonPageAttachment.ReferenceId = iReferenceId;
