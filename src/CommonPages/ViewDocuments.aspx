@@ -5,7 +5,7 @@
     <title>Documents</title>
     <link id="skin_color" runat="server" rel="stylesheet" href="" />
     <script>
-        function show(id, on) { var e = document.getElementById(id); if (e) e.style.display = on ? '' : 'none'; }
+        function show(id, on) { var e = document.getElementById(id); if (e) e.style.display = on ? (e.className.indexOf('modal') >= 0 ? 'block' : '') : 'none'; }
         // A document's remarks, its remark box with Save, its files and its upload frame.
         function clkAttachment(id) {
             var open = document.getElementById('dvRemarksHis' + id).style.display == 'none';
