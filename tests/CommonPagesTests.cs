@@ -61,7 +61,7 @@ namespace TELRELOR.Admin.Tests
         }
 
         [Fact]
-        public void Attachment_UploadStoresListsDownloadsAndRemoves()
+        public void Attachment_UploadStoresTheFile_DownloadsAndRemovesIt()
         {
             Site site = Site.SignIn();
             int iRef = NewId();
