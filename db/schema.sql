@@ -148,6 +148,79 @@ CREATE TABLE ErrorLog (
 -- Roles and entitlements
 
 -- Workflow templates, steps and rules
+-- The product classification: the unit of work (Id 8, Code '8'), its modules and their processes (documents).
+CREATE TABLE ProductClassification (
+    Id serial PRIMARY KEY,
+    ParentId int NOT NULL DEFAULT 0,
+    Name varchar(200) NOT NULL,
+    Code varchar(50) NOT NULL,
+    Type varchar(20) NOT NULL,
+    IsDocNumApplied smallint NOT NULL DEFAULT 0,
+    IsFlowApplied smallint NOT NULL DEFAULT 0,
+    SortOrder int NOT NULL DEFAULT 0
+);
+
+-- Captions of an enum's members per organisation (EnumName = the enum's type name).
+CREATE TABLE Config_OrgEnumConfig (
+    Id serial PRIMARY KEY,
+    OrgId int NOT NULL,
+    EnumName varchar(100) NOT NULL,
+    MemberValue int NOT NULL,
+    Description varchar(200) NOT NULL
+);
+
+-- A workflow: one per module and process.
+CREATE TABLE BPM_FlowDefinition (
+    Id serial PRIMARY KEY,
+    OrgId int,
+    ModuleId int NOT NULL,
+    ProcessId int NOT NULL,
+    CriteriaId int,
+    CreatedOn timestamp DEFAULT now(),
+    ModifiedOn timestamp
+);
+
+-- The rules of a workflow (TemplateId): conditions ("PlotArea > 500 And ...") and their number of steps.
+CREATE TABLE BPM_FlowConditions (
+    Id serial PRIMARY KEY,
+    TemplateId int NOT NULL,
+    Rules text NOT NULL DEFAULT '',
+    RuleText text NOT NULL DEFAULT '',
+    NoOfSteps int NOT NULL DEFAULT 0,
+    Status int NOT NULL DEFAULT 0,
+    IsActive smallint NOT NULL DEFAULT 1
+);
+
+CREATE TABLE BPM_FlowConditionQualifiers (
+    Id serial PRIMARY KEY,
+    RuleId int NOT NULL,
+    AttributeValue varchar(500) NOT NULL
+);
+
+-- The steps of a rule: who acts at each step and what they may do.
+CREATE TABLE BPM_TemplateFlowSteps (
+    Id serial PRIMARY KEY,
+    RuleId int NOT NULL,
+    StepNo int NOT NULL,
+    DesignationId int NOT NULL,
+    CanCreate smallint NOT NULL DEFAULT 0,
+    CanSendReview smallint NOT NULL DEFAULT 0,
+    CanApprove smallint NOT NULL DEFAULT 0,
+    CanReturn smallint NOT NULL DEFAULT 0,
+    CanReject smallint NOT NULL DEFAULT 0,
+    CanKeepOnHold smallint NOT NULL DEFAULT 0,
+    CanForward smallint NOT NULL DEFAULT 0
+);
+
+-- Which rule a transaction of a unit of work, module and process follows (written by the transactions).
+CREATE TABLE BPM_FlowMapping (
+    Id serial PRIMARY KEY,
+    RuleId int NOT NULL,
+    UnitOfWorkId int NOT NULL,
+    ModuleId int NOT NULL,
+    ProcessId int NOT NULL,
+    DocumentId int
+);
 
 -- Document-number formats and series
 

@@ -41,6 +41,19 @@ SELECT setval(pg_get_serial_sequence('entitlement', 'id'), (SELECT max(Id) FROM 
 -- Roles and entitlements
 
 -- Workflow templates, steps and rules
+INSERT INTO ProductClassification (Id, ParentId, Name, Code, Type, IsDocNumApplied, IsFlowApplied, SortOrder) VALUES
+ (8, 0, 'Building Permission', '8', 'pCategory', 0, 1, 1),
+ (81, 8, 'Building Proposal', '8.1', 'pCategory', 1, 1, 1),
+ (82, 8, 'Completion', '8.2', 'pCategory', 1, 1, 2),
+ (811, 81, 'New Building Permission', '8.1.1', 'pDocument', 1, 1, 1),
+ (812, 81, 'Revised Building Permission', '8.1.2', 'pDocument', 1, 1, 2),
+ (821, 82, 'Occupancy Certificate', '8.2.1', 'pDocument', 1, 1, 1),
+ (822, 82, 'Plinth Inspection', '8.2.2', 'pDocument', 1, 0, 2);
+SELECT setval(pg_get_serial_sequence('productclassification', 'id'), (SELECT max(Id) FROM ProductClassification));
+INSERT INTO Config_OrgEnumConfig (OrgId, EnumName, MemberValue, Description) VALUES
+ (1, 'enWorkFlowSteps', 1, 'Create'), (1, 'enWorkFlowSteps', 2, 'Review'), (1, 'enWorkFlowSteps', 3, 'Approve'),
+ (1, 'enWorkFlowSteps', 4, 'Return'), (1, 'enWorkFlowSteps', 5, 'Reject'), (1, 'enWorkFlowSteps', 6, 'On Hold'),
+ (1, 'enWorkFlowSteps', 7, 'Forward'), (1, 'enWorkFlowStatus', 0, 'Create'), (1, 'enWorkFlowStatus', 1, 'Enabled');
 
 -- Document-number formats and series
 

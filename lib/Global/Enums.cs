@@ -3,5 +3,12 @@ namespace AutoDCR.SWC.Global
     public class Enums
     {
         public enum enPersonInitials { INIT_MR = 1, INIT_MRS = 2, INIT_MS = 3, INIT_MISS = 4 }
+
+        // Workflow: how far below a parent ProductClassification.GetNodesByParentId looks; what a flow is based on;
+        // the state of a flow rule; the rights of a step (the captions in Config_OrgEnumConfig).
+        public enum SearchRange { OneLevelTo = 1, AllLevelsTo = 2 }
+        public enum WorkFlowCritirea { ProcessBased = 1 }
+        public enum enWorkFlowStatus { Create = 0, Enabled = 1 }
+        public enum enWorkFlowSteps { Create = 1, Review = 2, Approve = 3, Return = 4, Reject = 5, OnHold = 6, Forward = 7 }
     }
 }
