@@ -105,7 +105,7 @@ namespace TELRELOR.Admin.Tests
 
             Site other = OpenNew(p[0]);
             Assert.Equal(0, SaveNew(other, p, 1));
-            Assert.Contains("is already defined, you can not create duplicate work flow.", other.Html);
+            Assert.Contains("selected process (" + Site.Scalar("SELECT Name FROM ProductClassification WHERE Id = @p0", p[1]) + ") is already defined, you can not create duplicate work flow.", other.Html);
             Assert.Equal(1, Int("SELECT count(*) FROM BPM_FlowDefinition WHERE ProcessId = @p0", p[1]));
         }
 
@@ -243,6 +243,10 @@ namespace TELRELOR.Admin.Tests
             Assert.Equal("PlotArea > 500 And NoOfFloors <= 3|Plot Area > 500 And No. of Floors <= 3",
                 Site.Scalar("SELECT Rules || '|' || RuleText FROM BPM_FlowConditions WHERE Id = @p0", r[1]));
             Assert.Equal(2, Int("SELECT count(*) FROM BPM_FlowConditionQualifiers WHERE RuleId = @p0", r[1]));
+            // Reopened, the rule shows its qualifiers as they were added.
+            Site again = OpenRule(r, r[1]);
+            AddCrit(again, "PlotArea", ">", "500");
+            Assert.Contains("Qualifier Is Already Added.", again.Html);
 
             Site other = OpenRule(r, r[2]);
             AddCrit(other, "PlotArea", ">", "500");

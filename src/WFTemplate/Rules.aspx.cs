@@ -179,8 +179,8 @@ namespace TELRELOR.Admin.WFTemplate
                 {
                     if (Convert.ToString(objFCEL.Rules) != string.Empty)
                     {
-                        string[] arrAttributeValue = System.Text.RegularExpressions.Regex.Split(Convert.ToString(objFCEL.Rules), "And");
-                        string[] arrAttributeText = System.Text.RegularExpressions.Regex.Split(Convert.ToString(objFCEL.RuleText), "And");
+                        string[] arrAttributeValue = System.Text.RegularExpressions.Regex.Split(Convert.ToString(objFCEL.Rules), " And ");
+                        string[] arrAttributeText = System.Text.RegularExpressions.Regex.Split(Convert.ToString(objFCEL.RuleText), " And ");
                         if (arrAttributeValue.Length > 0)
                         {
                             for (int j = 0; j <= arrAttributeValue.Length - 1; j++)

@@ -249,7 +249,7 @@ namespace TELRELOR.Admin.WFTemplate
                 oBPM_FlowDefinitionEL.CriteriaId = (int)Enums.WorkFlowCritirea.ProcessBased;
                 oBPM_FlowDefinitionEL.ModifiedOn = System.DateTime.Now;
 
-                string sProcessName = "";
+                string sProcessName = cboProcess.Items[cboProcess.SelectedIndex].Text;
 
                 bool IsFlowExist = false;
                 if (Convert.ToInt32(hidDefinationId.Value) == 0)

@@ -5,7 +5,7 @@ namespace AutoDCR.SWC.Setup.BLL
 {
     public class BPM_FlowDefinition
     {
-        private const string SelectFlow = "SELECT F.*, M.Name AS ModuleName, P.Name AS ProcessName FROM BPM_FlowDefinition F " +
+        private const string SelectFlow = "SELECT F.*, COALESCE(M.Name, '') AS ModuleName, COALESCE(P.Name, '') AS ProcessName FROM BPM_FlowDefinition F " +
             "LEFT JOIN ProductClassification M ON M.Id = F.ModuleId LEFT JOIN ProductClassification P ON P.Id = F.ProcessId ";
 
         // null when there is none.
