@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using AutoDCR.SWC.Global;
 
@@ -15,6 +16,12 @@ namespace AutoDCR.SWC.Setup.BLL
         public static DataTable GetMst_ProposalMasterValues(EL.ProposalMaster.enProposalMaster enType)
         {
             return DataAccess.GetTable("SELECT Name, EnumID AS EnumId FROM Mst_ProposalMaster WHERE EnumType = @p0 ORDER BY EnumID", (int)enType);
+        }
+
+        // The Code of a product classification node (a process or document), "" when there is none.
+        public static string GetProductclassificationCode(int iId)
+        {
+            return Convert.ToString(DataAccess.Scalar("SELECT Code FROM ProductClassification WHERE Id = @p0", iId));
         }
     }
 }
