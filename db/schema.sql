@@ -223,6 +223,44 @@ CREATE TABLE BPM_FlowMapping (
 );
 
 -- Document-number formats and series
+-- A document-number format of a document (a process, DocID) and document type (its child node) in an organisation.
+-- DocStatus: Enums.enDocStatus; 0 marks a header copy (kept when a format is published or copied).
+CREATE TABLE CnfgDocumentNumber (
+    ID serial PRIMARY KEY,
+    DocID int NOT NULL,
+    DocName varchar(200),
+    DocumentTypeID int NOT NULL DEFAULT 0,
+    OrgId int NOT NULL DEFAULT 0,
+    Separator varchar(1),
+    SeedValue int NOT NULL DEFAULT 0,
+    Digits int NOT NULL DEFAULT 0,
+    DocStatus int NOT NULL DEFAULT 0,
+    CalYearFormat int NOT NULL DEFAULT 0,
+    FinYearFormat int NOT NULL DEFAULT 0
+);
+
+-- The parts of a format, in SortOrder: Prefix + attribute (AttributeID: a field of DocumentConfigList.xml) + Suffix.
+CREATE TABLE CnfgDocNumberAttributes (
+    ID serial PRIMARY KEY,
+    DocNumConfigID int NOT NULL,
+    Prefix varchar(50),
+    AttributeName varchar(200),
+    Suffix varchar(50),
+    Separator varchar(5),
+    Display boolean NOT NULL DEFAULT true,
+    SortOrder int NOT NULL DEFAULT 0,
+    NewSeries boolean NOT NULL DEFAULT false,
+    AttributeID varchar(100),
+    AttributeAbbreviation varchar(50)
+);
+
+-- The number series of a format and the last number issued in each (written where numbers are issued).
+CREATE TABLE CnfgDocumentCount (
+    ID serial PRIMARY KEY,
+    DocNumConfigID int NOT NULL,
+    DocumentString varchar(200) NOT NULL,
+    CurrentCount int NOT NULL DEFAULT 0
+);
 
 -- Documents, attachments and proposal flow
 

@@ -56,6 +56,18 @@ INSERT INTO Config_OrgEnumConfig (OrgId, EnumName, MemberValue, Description) VAL
  (1, 'enWorkFlowSteps', 7, 'Forward'), (1, 'enWorkFlowStatus', 0, 'Create'), (1, 'enWorkFlowStatus', 1, 'Enabled');
 
 -- Document-number formats and series
+-- Document types (companies) of two processes, and a draft format of the first.
+INSERT INTO ProductClassification (Id, ParentId, Name, Code, Type, IsDocNumApplied, IsFlowApplied, SortOrder) VALUES
+ (8111, 811, 'Permission Letter', '8.1.1.1', 'pDocType', 1, 0, 1),
+ (8112, 811, 'Demand Note', '8.1.1.2', 'pDocType', 1, 0, 2),
+ (8211, 821, 'Occupancy Letter', '8.2.1.1', 'pDocType', 1, 0, 1);
+SELECT setval(pg_get_serial_sequence('productclassification', 'id'), (SELECT max(Id) FROM ProductClassification));
+INSERT INTO CnfgDocumentNumber (ID, DocID, DocName, DocumentTypeID, OrgId, Separator, SeedValue, Digits, DocStatus, CalYearFormat, FinYearFormat)
+VALUES (1, 811, 'Permission Letter', 8111, 1, '/', 1, 4, 1, 0, 1);
+INSERT INTO CnfgDocNumberAttributes (DocNumConfigID, Prefix, AttributeName, Suffix, Separator, Display, SortOrder, NewSeries, AttributeID, AttributeAbbreviation) VALUES
+ (1, 'BP-', 'Ward', '', '/', true, 1, true, 'WardNo', 'W'),
+ (1, '', 'Zone', '', '', true, 2, false, 'ZoneNo', 'Z');
+SELECT setval(pg_get_serial_sequence('cnfgdocumentnumber', 'id'), (SELECT max(ID) FROM CnfgDocumentNumber));
 
 -- Documents, attachments and proposal flow
 

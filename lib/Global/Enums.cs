@@ -10,5 +10,11 @@ namespace AutoDCR.SWC.Global
         public enum WorkFlowCritirea { ProcessBased = 1 }
         public enum enWorkFlowStatus { Create = 0, Enabled = 1 }
         public enum enWorkFlowSteps { Create = 1, Review = 2, Approve = 3, Return = 4, Reject = 5, OnHold = 6, Forward = 7 }
+
+        // Status of a document-number format; 0 (no name) marks the header copy kept when a format is published or copied.
+        public enum enDocStatus { Draft = 1, Published = 2, Active = 3, DeActived = 4, Copied = 5 }
+
+        // A document type is a product classification node (its Id); no member is named.
+        public enum enDocumentType { }
     }
 }

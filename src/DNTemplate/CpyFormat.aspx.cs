@@ -194,6 +194,7 @@ namespace TELRELOR.Admin.DNTemplate
                 item.CalYearFormat = cpyFrmt.CalYearFormat;
                 item.FinYearFormat = cpyFrmt.FinYearFormat;
                 item.DocStatus = Enums.enDocStatus.Active;
+                item.OrgId = Convert.ToInt32(Config.GetSession(Config.enConfigKeys.Org_WORK_ID));
                 objCnfgDocuNum.GetDocNumberAttributes(cpyFrmt.ID, cpyFrmt);
                 if (cpyFrmt.DocumentNumberList.Count > 0)
                 {
@@ -213,8 +214,7 @@ namespace TELRELOR.Admin.DNTemplate
                             attr.NewSeries = Convert.ToBoolean(fmt.NewSeries.GetHashCode());
                             attr.AttributeID = fmt.AttributeID;
                             attr.AttributeAbbreviation = fmt.AttributeAbbreviation;
-                            // Every copied attribute row is saved with Deleted set to true.
-                            attr.Deleted = true;
+                            attr.Deleted = false;
                             item.DocumentNumberList.Add(attr);
                         };
                     }
