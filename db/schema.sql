@@ -417,3 +417,65 @@ CREATE TABLE Message$Document (
 
 
 -- Web service and dashboard
+-- The SQL Server functions that the given dashboard SQL calls, as plain PostgreSQL functions.
+CREATE SCHEMA dbo;
+CREATE FUNCTION dbo.getMonthName(int) RETURNS varchar AS $$ SELECT trim(to_char(make_date(2000, $1, 1), 'Month')) $$ LANGUAGE sql IMMUTABLE;
+-- The person who holds a file now: the target of its latest open flow step.
+CREATE FUNCTION dbo.getCurrentHolderID(int) RETURNS int AS $$
+    SELECT TargetId FROM Message_Flow_Target WHERE MsgId = $1 AND ResponderActive IN (1, 2) ORDER BY FlowId DESC LIMIT 1 $$ LANGUAGE sql STABLE;
+CREATE FUNCTION year(timestamp) RETURNS int AS $$ SELECT extract(year FROM $1)::int $$ LANGUAGE sql IMMUTABLE;
+CREATE FUNCTION month(timestamp) RETURNS int AS $$ SELECT extract(month FROM $1)::int $$ LANGUAGE sql IMMUTABLE;
+
+CREATE TABLE OrgPerson__Info (
+    Id int NOT NULL,
+    ClsId smallint NOT NULL,
+    Name varchar(300) NOT NULL DEFAULT ''
+);
+
+-- A building-plan proposal and the file (message, DocId = MsgId) that carries it.
+CREATE TABLE B_ProjectDetails (
+    ProposalId serial PRIMARY KEY,
+    DocId int NOT NULL,
+    FileNo varchar(50) NOT NULL DEFAULT '',
+    TempNo varchar(50) NOT NULL DEFAULT '',
+    Category int,
+    CaseType int,
+    OwnerName varchar(300),
+    RevisionNo int DEFAULT 0,
+    OwnerAddress varchar(500),
+    OwnerPincode varchar(20),
+    ProjectType int,
+    ProposalDate timestamp,
+    NoofSubmission int DEFAULT 1,
+    ApprovedOn timestamp,
+    CaseTrack int,
+    DependentName varchar(300),
+    SpecialProjectType int,
+    ApprovedByID int,
+    DeveloperID int,
+    Address1 varchar(300),
+    Address2 varchar(300),
+    City varchar(100),
+    LandlineNumber varchar(50),
+    LocationID int,
+    ApplicationType int,
+    ApplicantId int,
+    CreatedOfficeId int
+);
+
+CREATE TABLE BP_Proposal_Status (
+    ProposalID int PRIMARY KEY,
+    DwgSubStatus int,
+    DocReceiveDate timestamp,
+    OtherSubStatus int,
+    RejectionType int
+);
+
+-- The proposals as the other organisations' template keeps them (AreaCode: a location).
+CREATE TABLE BPPMC_TemplateProposals (
+    ProposalID int PRIMARY KEY,
+    AreaCode int,
+    DocID int,
+    ProposalStatus int,
+    CaseType int
+);

@@ -135,3 +135,26 @@ SELECT setval(pg_get_serial_sequence('message$document', 'docid'), (SELECT max(D
 
 
 -- Web service and dashboard
+-- The designations that the dashboard's designation list offers, and a deputy engineer who holds file 2.
+INSERT INTO Designation (DesignationID, DesignationName, DesignationShortName, DeptID, OrgID) VALUES
+ (6, 'Assistant Engineer', 'AE', 1, 1), (7, 'Deputy Engineer', 'DE', 1, 1), (8, 'City Engineer', 'CE', 1, 1);
+INSERT INTO Person (PersonID, Initials, Name, LoginNm, Password, PasswordChanged, DepartmentID, DesignID, OrgId, ClassID, Status) VALUES
+ (1004, '2', 'Meera$$Patil', 'meera.p', '21232f297a57a5a743894a0e4a801fc3', true, 1, 7, 1, 5, 1);
+-- Message 2 (proposal 2's file), in state 2, with the deputy engineer; both open steps are on post 5.
+INSERT INTO Message (MsgId, ThreadId, Subject, MsgClsId, MsgSubClsId, MsgTypId, MsgSubTypId, MsgSrcId, State, StartDate) VALUES
+ (2, 2, 'Building_Permission_File_2', 6, 1, 3, 0, 1, 2, '2026-02-10 09:00');
+INSERT INTO Message_Flow (FlowId, MsgId, FlowGroup, FlowStatus, SourceId, MsgFlowSrcPostId, InwardDate, Remarks) VALUES
+ (3, 2, 1, 1, 1, 0, '2026-02-10 09:00', 'Scrutiny');
+INSERT INTO Message_Flow_Target (MsgId, FlowId, TargetId, TargetPostID, ResponderActive, SentDate) VALUES (2, 3, 1004, 5, 1, '2026-02-10 09:00');
+UPDATE Message_Flow_Target SET TargetPostID = 5 WHERE MsgId = 1 AND FlowId = 2;
+INSERT INTO Message$Document (DocId, MsgId, DocName, Remarks) VALUES (2, 2, 'Building Plan Drawing', '');
+-- The proposals of files 1 (Zone A, new construction) and 2 (Ward 1, revised construction).
+INSERT INTO B_ProjectDetails (ProposalId, DocId, FileNo, TempNo, CaseType, OwnerName, OwnerAddress, ProposalDate, ApplicantId, CreatedOfficeId, LocationID) VALUES
+ (1, 1, 'BP/2026/001', 'T/2026/001', 1, 'Sunil Joshi', 'Plot 4, MG Road', '2026-01-05', 1001, 1, 1),
+ (2, 2, '', 'T/2026/002', 2, 'Kavita Rao', 'Plot 9, Station Road', '2026-02-10', 1001, 2, 2);
+INSERT INTO BP_Proposal_Status (ProposalID, DocReceiveDate) VALUES (1, '2026-01-05 10:00'), (2, '2026-02-10 09:00');
+INSERT INTO BPPMC_TemplateProposals (ProposalID, AreaCode, DocID, ProposalStatus, CaseType) VALUES (1, 1, 1, 1, 1), (2, 2, 2, 2, 2);
+SELECT setval(pg_get_serial_sequence('message', 'msgid'), (SELECT max(MsgId) FROM Message));
+SELECT setval(pg_get_serial_sequence('message_flow', 'flowid'), (SELECT max(FlowId) FROM Message_Flow));
+SELECT setval(pg_get_serial_sequence('message$document', 'docid'), (SELECT max(DocId) FROM Message$Document));
+SELECT setval(pg_get_serial_sequence('b_projectdetails', 'proposalid'), (SELECT max(ProposalId) FROM B_ProjectDetails));
