@@ -33,6 +33,11 @@ SELECT setval(pg_get_serial_sequence('entitlement', 'id'), (SELECT max(Id) FROM 
 -- Stand-ins and the pages that need nothing more
 
 -- Departments and designations
+-- The departments that Enums.enDepartmentEnum names (DepartmentID = enum value) as parent types.
+INSERT INTO Department (DepartmentID, DepartmentName, DepartmentCode, DepartmentType, OrgID) VALUES
+ (2, 'Town Planning', 'TP', 1, 1),
+ (3, 'Engineering', 'ENG', 1, 1);
+SELECT setval(pg_get_serial_sequence('department', 'departmentid'), (SELECT max(DepartmentID) FROM Department));
 
 -- Offices, locations, categories, posts and wards
 

@@ -1,4 +1,5 @@
 using System;
+using System.Web.UI.WebControls;
 
 namespace AutoDCR.SWC.Global
 {
@@ -14,6 +15,14 @@ namespace AutoDCR.SWC.Global
             catch
             {
             }
+        }
+
+        // One item per member of the enum: text = its name ('_' shown as a space), value = its number.
+        public static void FillEnumtoCbo(ListControl cbo, Type enumType)
+        {
+            cbo.Items.Clear();
+            foreach (object o in Enum.GetValues(enumType))
+                cbo.Items.Add(new ListItem(Enum.GetName(enumType, o).Replace('_', ' '), Convert.ToInt32(o).ToString()));
         }
     }
 }
