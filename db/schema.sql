@@ -143,6 +143,100 @@ CREATE TABLE ErrorLog (
 
 -- Offices, locations, categories, posts and wards
 
+-- Categories of offices (SubTypeID 1) and of locations (SubTypeID 2); OrgID -1: common to all organisations.
+-- CategoryType: Enums.enObjectCategory; IsMappingAttribute: offices and posts are mapped to locations of this category;
+-- OptLevel: the level of a location category (R$LOPT.OptLevel sorts locations by it).
+CREATE TABLE ObjectCategory (
+    CategoryID serial PRIMARY KEY,
+    CategoryName varchar(200) NOT NULL,
+    CategoryShortName varchar(50),
+    Description varchar(500),
+    ParentID int NOT NULL DEFAULT 0,
+    DeptID int NOT NULL DEFAULT 0,
+    CategoryType int NOT NULL DEFAULT 0,
+    ClassID smallint,
+    SubClassID smallint,
+    TypeID smallint,
+    SubTypeID smallint,
+    IsMappingAttribute boolean NOT NULL DEFAULT false,
+    OptLevel smallint NOT NULL DEFAULT 0,
+    OrgID int,
+    CreatedOn timestamp DEFAULT now(),
+    CreatedOfficeId int,
+    StatusFlag boolean NOT NULL DEFAULT true
+);
+
+-- Offices (GroupType 1) and locations (GroupType 2); LocationType is the ObjectCategory.
+CREATE TABLE Record$Location (
+    LocationID serial PRIMARY KEY,
+    LocationName varchar(200) NOT NULL,
+    OfficeCode varchar(50),
+    LocationType smallint,
+    ParentLocationID int NOT NULL DEFAULT 0,
+    LocationMappingID varchar(200),
+    GroupType smallint,
+    DeptID int NOT NULL DEFAULT 0,
+    OrgID int,
+    Status smallint,
+    StatusFlag boolean NOT NULL DEFAULT true,
+    CreatedOn timestamp DEFAULT now(),
+    ModifiedOn timestamp,
+    CreatedOfficeId int
+);
+
+CREATE TABLE OfficeLocationMapping (
+    ID serial PRIMARY KEY,
+    OfficeID int NOT NULL,
+    LocationTypeID int NOT NULL,
+    LocationID int NOT NULL
+);
+
+CREATE TABLE Office_SanctionPosts (
+    SanctionID serial PRIMARY KEY,
+    OfficeId int NOT NULL,
+    DesignationId int NOT NULL,
+    NoofPosts int NOT NULL DEFAULT 0,
+    OrgId int,
+    CreatedOn timestamp DEFAULT now(),
+    ModifiedOn timestamp
+);
+
+CREATE TABLE MstPost (
+    ID serial PRIMARY KEY,
+    PostName varchar(200),
+    PostShortName varchar(50),
+    OfficeId int,
+    DesignationId int,
+    Status smallint,
+    OrgID int,
+    FormationDate timestamp,
+    OrderDate timestamp,
+    CreatedOn timestamp DEFAULT now(),
+    ModifiedOn timestamp
+);
+
+CREATE TABLE MstPostDepartment (
+    ID serial PRIMARY KEY,
+    PostId int NOT NULL,
+    DeptID int NOT NULL
+);
+
+CREATE TABLE MstPostArea (
+    ID serial PRIMARY KEY,
+    PostId int NOT NULL,
+    LocationID int NOT NULL
+);
+
+-- Locations (wards ...) that a post serves; CategoryTypeID: the location's mapped category (0 from the ward page).
+CREATE TABLE Mst_PostOfficeMapping (
+    ID serial PRIMARY KEY,
+    PostId int NOT NULL,
+    DesignId int,
+    DeptId int,
+    OfficeId int NOT NULL,
+    CategoryTypeID int NOT NULL DEFAULT 0
+);
+
 -- People
 
 -- Roles and entitlements

@@ -40,6 +40,19 @@ INSERT INTO Department (DepartmentID, DepartmentName, DepartmentCode, Department
 SELECT setval(pg_get_serial_sequence('department', 'departmentid'), (SELECT max(DepartmentID) FROM Department));
 
 -- Offices, locations, categories, posts and wards
+-- Location categories Zone > Ward (mapping attributes; Ward_Type in Web.config is the Ward category), an office category of
+-- Administration; one zone, one ward, one office.
+INSERT INTO ObjectCategory (CategoryID, CategoryName, CategoryShortName, ParentID, DeptID, CategoryType, ClassID, SubClassID, TypeID, SubTypeID,
+    IsMappingAttribute, OptLevel, OrgID) VALUES
+ (1, 'Zone', 'ZN', 0, 0, 1, 6, 9, 8, 2, true, 1, 1),
+ (2, 'Ward', 'WD', 1, 0, 2, 6, 9, 8, 2, true, 2, 1),
+ (3, 'Head Office', 'HO', 0, 1, 1, 6, 9, 8, 1, false, 0, 1);
+INSERT INTO Record$Location (LocationID, LocationName, OfficeCode, LocationType, ParentLocationID, GroupType, DeptID, OrgID, Status) VALUES
+ (1, 'Zone A', 'ZA', 1, 0, 2, 0, 1, 1),
+ (2, 'Ward 1', 'W1', 2, 1, 2, 0, 1, 1),
+ (3, 'Main Office', 'MO', 3, 0, 1, 1, 1, 1);
+SELECT setval(pg_get_serial_sequence('objectcategory', 'categoryid'), (SELECT max(CategoryID) FROM ObjectCategory));
+SELECT setval(pg_get_serial_sequence('record$location', 'locationid'), (SELECT max(LocationID) FROM Record$Location));
 
 -- People
 

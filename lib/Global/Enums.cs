@@ -5,5 +5,7 @@ namespace AutoDCR.SWC.Global
         public enum enPersonInitials { INIT_MR = 1, INIT_MRS = 2, INIT_MS = 3, INIT_MISS = 4 }
         // The parent types of a department: the values are the DepartmentIDs of the seeded departments.
         public enum enDepartmentEnum { Administration = 1, Town_Planning = 2, Engineering = 3 }
+        // Category type of a location category (listed on the location-category page); All/None: no type chosen.
+        public enum enObjectCategory { None = 0, NONE = 0, Zone = 1, Ward = 2, All = -1, ALL = -1 }
     }
 }

@@ -17,12 +17,13 @@ namespace AutoDCR.SWC.Global
             }
         }
 
-        // One item per member of the enum: text = its name ('_' shown as a space), value = its number.
+        // One item per value of the enum (a value that has two names once): text = its name ('_' shown as a space), value = its number.
         public static void FillEnumtoCbo(ListControl cbo, Type enumType)
         {
             cbo.Items.Clear();
             foreach (object o in Enum.GetValues(enumType))
-                cbo.Items.Add(new ListItem(Enum.GetName(enumType, o).Replace('_', ' '), Convert.ToInt32(o).ToString()));
+                if (cbo.Items.FindByValue(Convert.ToInt32(o).ToString()) == null)
+                    cbo.Items.Add(new ListItem(Enum.GetName(enumType, o).Replace('_', ' '), Convert.ToInt32(o).ToString()));
         }
     }
 }
