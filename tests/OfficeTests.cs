@@ -90,6 +90,7 @@ namespace TELRELOR.Admin.Tests
             site.Get("Master/office.aspx?PageFrom=0");
             site.PostBack(Ajax, "cboParentDepartment", "cboParentDepartment", "1");
             Assert.Matches(Option("3", "Head Office"), site.Html);
+            Assert.Matches(Option("3", "Main Office"), site.Html);
             string name = Unique("Ofc");
             site.PostBack(Ajax, "SaveData", "txtName", name, "txtOfficeCode", "C1", "cboParentDepartment", "1", "cboCategory", "3", "cboParentOffice", "3");
             Assert.Contains("Office has been Created.", site.Html);
