@@ -25,13 +25,15 @@
                 return s.join(', ');
             }
 
-            // Saves the rows that have a post name (DEPT and OFC: ids separated by ';').
+            // Saves the rows that have a post name; DEPT and OFC (ids separated by ';') are needed.
             function SaveAll() {
                 var g = Grids['divPosts'];
                 if (!g || !g.doc) return;
                 var doc = new DOMParser().parseFromString(g.getXML(), 'text/xml'), rows = doc.getElementsByTagName('I');
-                for (var i = rows.length - 1; i >= 0; i--)
+                for (var i = rows.length - 1; i >= 0; i--) {
                     if (!(rows[i].getAttribute('PNAME') || '').replace(/\s/g, '')) rows[i].parentNode.removeChild(rows[i]);
+                    else if (!rows[i].getAttribute('DEPT') || !rows[i].getAttribute('OFC')) { clkMessage('Enter the departments and offices of each post.'); return; }
+                }
                 var xml = new XMLSerializer().serializeToString(doc);
                 byId('hdnGridXML').value = xml.replace(/&/g, '&amp;').replace(/</g, '&lt;').replace(/>/g, '&gt;').replace(/"/g, '&quot;');
                 ajaxRequest('SaveAll');
