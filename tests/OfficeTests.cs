@@ -51,7 +51,7 @@ namespace TELRELOR.Admin.Tests
             site.Get("Master/officeCategory.aspx?PageFrom=1");
             Assert.Matches(Option("2", "Ward"), site.Html);
             Assert.Matches(Option("1", "Zone"), site.Html);
-            string name = Unique("Cat");
+            string name = Unique("Cat'");
             site.PostBack(Ajax, "SaveData", "txtCategoryName", name, "txtShortName", "C", "txtDescription", "d", "cboParentDepartment", "1", "cboParentCategory", "1");
             Assert.Contains("Category Type and Parent Category can not be same.", site.Html);
             Assert.Equal(0, Int("SELECT count(*) FROM ObjectCategory WHERE CategoryName = @p0", name));
