@@ -12,7 +12,7 @@ namespace AutoDCR.SWC.BLL
             return DataAccess.GetTable("SELECT PostId, CategoryTypeID, OfficeId FROM Mst_PostOfficeMapping WHERE PostId = @p0", iPostID);
         }
 
-        // The mapping of a post (of the department and designation, when above 0).
+        // The mapping of a post (of the department, designation and office, when above 0); sStatus "" from every caller: no filter.
         public List<EL.Mst_PostOfficeMapping> getListPOst(int iDeptID, int iDesignID, int iOfficeID, string sStatus, int iPostID)
         {
             return DataAccess.GetList<EL.Mst_PostOfficeMapping>("SELECT * FROM Mst_PostOfficeMapping WHERE PostId = @p0 AND (@p1 <= 0 OR DeptId = @p1) " +

@@ -17,7 +17,7 @@ namespace AutoDCR.SWC.Setup.BLL
 
         // Posts of an office (sOfficeID; "" any) and designation (0 any), of department iDeptID when above 0.
         // Tables: [0] "Tbl1" the posts with the person who holds each (Name, PersonID; null when free), [1] their departments,
-        // [2] their mapped locations, [3] their areas.
+        // [2] their mapped locations, [3] their areas. sPostName "", iStatus -1, iPostID -1 and bFreeOnly false from every caller: no filter.
         public DataSet GetPosts(int iOrgID, string sOfficeID, int iDesignationID, string sPostName, int iDeptID, int iStatus, int iPostID, bool bFreeOnly)
         {
             int iOfficeID = sOfficeID == "" ? 0 : Convert.ToInt32(sOfficeID);

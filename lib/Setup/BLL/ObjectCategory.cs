@@ -11,7 +11,8 @@ namespace AutoDCR.SWC.Setup.BLL
             "FROM ObjectCategory ObjCat LEFT JOIN Department D ON D.DepartmentID = ObjCat.DeptID ";
 
         // Categories of the organisation (and the common ones, OrgID -1). Class, sub class, type and sub type 0, and a department
-        // id of 0 or less, mean no filter; sSort is the ORDER BY text. The category type (All/None) does not filter.
+        // id of 0 or less, mean no filter; sSort is the ORDER BY text. The strings are passed "" by every caller and the category
+        // type All/None/0: no filter.
         public List<EL.ObjectCategory> GetObjectCategory(int iOrgID, string sCategoryID, string sCategoryName, string sParentID,
             string sStatus, string sSort, bool bAscending, byte iClassID, byte iSubClassID, byte iTypeID, byte iSubTypeID,
             string sShortName, string sDescription, int iDeptID, Enums.enObjectCategory enCategoryType = Enums.enObjectCategory.All)

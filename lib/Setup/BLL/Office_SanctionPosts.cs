@@ -8,7 +8,7 @@ namespace AutoDCR.SWC.Setup.BLL
     {
         // Sanctioned posts of an office (sOfficeID; "" any), of one designation (sDesignationID; "" any), sorted by sSort (aliases OS
         // and DES). bAllDesignations: every designation of the organisation (of department iDeptID when above 0), those without a
-        // sanction with SanctionId 0.
+        // sanction with SanctionId 0. The other strings are passed "" by every caller: no filter.
         public List<EL.Office_SanctionPosts> GetOfficeSanctionPosts(int iOrgID, string sSanctionID, string sOfficeID, string sNoofPosts,
             string sStatus, string sSort, bool bAscending, string sDesignationID, bool bAllDesignations, int iDeptID)
         {
