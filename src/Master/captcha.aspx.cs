@@ -9,9 +9,13 @@ namespace TELRELOR.Admin.Master
 {
     public partial class captcha : System.Web.UI.Page
     {
+        // libgdiplus (Mono) crashes the server when two requests draw text at once: one drawing at a time.
+        private static readonly object DrawLock = new object();
+
         //-------------------------------------------------
         protected void Page_Load(object sender, EventArgs e)
         {
+            lock (DrawLock)
             try
             {
                 Bitmap objBMP = new Bitmap(50, 24);
