@@ -5,6 +5,8 @@ namespace AutoDCR.SWC.Global
         public enum enPersonInitials { INIT_MR = 1, INIT_MRS = 2, INIT_MS = 3, INIT_MISS = 4 }
         // The parent types of a department: the values are the DepartmentIDs of the seeded departments.
         public enum enDepartmentEnum { Administration = 1, Town_Planning = 2, Engineering = 3 }
+        // Category type of a location category (listed on the location-category page); All/None: no type chosen.
+        public enum enObjectCategory { None = 0, NONE = 0, Zone = 1, Ward = 2, All = -1, ALL = -1 }
 
         // Workflow: how far below a parent ProductClassification.GetNodesByParentId looks; what a flow is based on;
         // the state of a flow rule; the rights of a step (the captions in Config_OrgEnumConfig).
