@@ -171,3 +171,5 @@ SELECT setval(pg_get_serial_sequence('message', 'msgid'), (SELECT max(MsgId) FRO
 SELECT setval(pg_get_serial_sequence('message_flow', 'flowid'), (SELECT max(FlowId) FROM Message_Flow));
 SELECT setval(pg_get_serial_sequence('message$document', 'docid'), (SELECT max(DocId) FROM Message$Document));
 SELECT setval(pg_get_serial_sequence('b_projectdetails', 'proposalid'), (SELECT max(ProposalId) FROM B_ProjectDetails));
+SELECT setval(pg_get_serial_sequence('designation', 'designationid'), (SELECT max(DesignationID) FROM Designation));
+SELECT setval(pg_get_serial_sequence('person', 'personid'), (SELECT max(PersonID) FROM Person));
