@@ -144,6 +144,33 @@ CREATE TABLE ErrorLog (
 -- Offices, locations, categories, posts and wards
 
 -- People
+ALTER TABLE Person ADD COLUMN ShortName varchar(100), ADD COLUMN PANNumber varchar(50), ADD COLUMN VerificationCode varchar(50),
+    ADD COLUMN CreationDate timestamp, ADD COLUMN RegistrationYear varchar(10);
+
+-- Offices and posts in the smallest form that addEmployee reads; the offices-and-posts section owns these tables.
+CREATE TABLE ObjectCategory (
+    CategoryID serial PRIMARY KEY,
+    CategoryName varchar(200) NOT NULL DEFAULT '',
+    OptLevel int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE Record$Location (
+    LocationID serial PRIMARY KEY,
+    LocationName varchar(200) NOT NULL,
+    LocationType int,
+    GroupType smallint,
+    DeptID int,
+    OrgID int
+);
+
+CREATE TABLE MstPost (
+    ID serial PRIMARY KEY,
+    PostName varchar(200) NOT NULL,
+    PostShortName varchar(50),
+    OfficeId int,
+    DesignationId int,
+    OrgID int
+);
 
 -- Roles and entitlements
 

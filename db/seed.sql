@@ -37,6 +37,8 @@ SELECT setval(pg_get_serial_sequence('entitlement', 'id'), (SELECT max(Id) FROM 
 -- Offices, locations, categories, posts and wards
 
 -- People
+-- The administrator is an employee.
+UPDATE Person SET PersonTypeID = 1, SubClassID = 1 WHERE PersonID = 1;
 
 -- Roles and entitlements
 

@@ -384,6 +384,8 @@ namespace TELRELOR.Admin.Master
                     else
                         TelerikAjaxManager1.ResponseScripts.Add("Javascripts:Refresh('" + CombineAll + "', 'true');");
                 }
+                else
+                    TelerikAjaxManager1.ResponseScripts.Add("Javascripts:Refresh('" + CombineAll + "', 'false');");
             }    
             else
                     TelerikAjaxManager1.ResponseScripts.Add("Javascripts:Refresh('" + CombineAll + "', 'false');");

@@ -36,14 +36,14 @@ namespace TELRELOR.Admin.Person
         {
             string strErrDesc = null;
             AutoDCR.SWC.Setup.BLL.Person objBLLPerson = new AutoDCR.SWC.Setup.BLL.Person();
-            AutoDCR.SWC.Setup.EL.Person objELPerson = objBLLPerson.GetExpertByID(0, -1);
+            AutoDCR.SWC.Setup.EL.Person objELPerson = objBLLPerson.GetExpertByID(Convert.ToInt32(Request.QueryString["sPersonID"]), -1);
             objELPerson.Initials = cboTitle.Value;
             objELPerson.Name = (this.txtFirstName.Value + "$" + this.txtMiddleName.Value + "$" + this.txtLastName.Value).Trim();
             objELPerson.Qualification = this.txtQualification.Value;
             objELPerson.RegistrationNo = this.txtRegistrationNo.Value;
             objELPerson.Email = this.txtEmailId.Value.Trim();
             objELPerson.Mobile = this.txtMobile.Value.Trim();
-            objELPerson.ResPhone = this.txtHomePhone.Value.Trim();
+            objELPerson.Phone = this.txtHomePhone.Value.Trim();
             objELPerson.Fax = this.txtFax.Value.Trim();
             objELPerson.Address = this.txtAreaAddress.Value.Trim();
             objELPerson.Nationality = cboCountry.Value;

@@ -98,7 +98,7 @@ namespace RALNETEC.Syvalio.PRIRIVIA.Master
                     ObjInfo.Name = txtFirstName.Value + "$" + txtMiddleName.Value + "$" + txtLastName.Value;
 
 
-                    ObjInfo.Initials = getInitials(cboTitle.Value);
+                    ObjInfo.Initials = cboTitle.Value;
 
                     ObjInfo.Address = txtLine1.Value + "$" + txtLine2.Value;
 

@@ -1,0 +1,9 @@
+namespace AutoDCR.SWC.Setup.EL
+{
+    // Lookup values the pages store by number.
+    public class Lookup
+    {
+        // Person.Status: New when added, Existing once updated.
+        public enum PersonStatus { New = 1, Existing = 2 }
+    }
+}
