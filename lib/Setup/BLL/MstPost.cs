@@ -7,7 +7,8 @@ namespace AutoDCR.SWC.Setup.BLL
     public class MstPost
     {
         // The posts of the organisation in one office ("" or "0": any) of one designation (0 or less: any), as table "Tbl1"
-        // with the holder's PersonID (null when the post is free). The other arguments every caller passes as "", -1 or false: no filter.
+        // with the holder's PersonID (null when the post is free). In this smallest form the department and the other arguments
+        // (0, "", -1, false from addEmployee) are no filters.
         public DataSet GetPosts(int iOrgID, string sOfficeID, int iDesignationID, string s4, int iDeptID, int i6, int i7, bool b8)
         {
             int iOfficeID = string.IsNullOrEmpty(sOfficeID) ? 0 : Convert.ToInt32(sOfficeID);
