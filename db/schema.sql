@@ -253,6 +253,8 @@ CREATE TABLE Mst_PostOfficeMapping (
 );
 
 -- People
+ALTER TABLE Person ADD COLUMN ShortName varchar(100), ADD COLUMN PANNumber varchar(50), ADD COLUMN VerificationCode varchar(50),
+    ADD COLUMN CreationDate timestamp, ADD COLUMN RegistrationYear varchar(10);
 
 -- Roles and entitlements
 

@@ -55,6 +55,8 @@ SELECT setval(pg_get_serial_sequence('objectcategory', 'categoryid'), (SELECT ma
 SELECT setval(pg_get_serial_sequence('record$location', 'locationid'), (SELECT max(LocationID) FROM Record$Location));
 
 -- People
+-- The administrator is an employee.
+UPDATE Person SET PersonTypeID = 1, SubClassID = 1 WHERE PersonID = 1;
 
 -- Roles and entitlements
 -- A second role of department 1, with no menu yet (RoleEnt gives it one).
