@@ -175,3 +175,17 @@ SELECT setval(pg_get_serial_sequence('message$document', 'docid'), (SELECT max(D
 SELECT setval(pg_get_serial_sequence('b_projectdetails', 'proposalid'), (SELECT max(ProposalId) FROM B_ProjectDetails));
 SELECT setval(pg_get_serial_sequence('designation', 'designationid'), (SELECT max(DesignationID) FROM Designation));
 SELECT setval(pg_get_serial_sequence('person', 'personid'), (SELECT max(PersonID) FROM Person));
+-- For the web service's grids: a consultant; an executive engineer's post at the main office (two sanctioned);
+-- the building-permission workflow with one rule of two steps.
+INSERT INTO Person (PersonID, Initials, Name, LoginNm, Password, PasswordChanged, RegistrationNo, Address, Mobile, DepartmentID, OrgId, ClassID, PersonTypeID, SubClassID, Status) VALUES
+ (1005, '3', 'Neha$$Shah', 'neha.s', '21232f297a57a5a743894a0e4a801fc3', true, 'ARCH/2020/17', 'Plot 2, Hill Road', '9800000017', 1, 1, 5, 2, 2, 1);
+INSERT INTO MstPost (ID, PostName, PostShortName, OfficeId, DesignationId, Status, OrgID) VALUES (1, 'Executive Engineer 1', 'EE1', 3, 1002, 1, 1);
+INSERT INTO MstPostDepartment (PostId, DeptID) VALUES (1, 1);
+INSERT INTO Office_SanctionPosts (OfficeId, DesignationId, NoofPosts, OrgId) VALUES (3, 1002, 2, 1);
+INSERT INTO BPM_FlowDefinition (Id, OrgId, ModuleId, ProcessId, CriteriaId) VALUES (1, 1, 81, 811, 1);
+INSERT INTO BPM_FlowConditions (Id, TemplateId, NoOfSteps) VALUES (1, 1, 2);
+INSERT INTO BPM_TemplateFlowSteps (RuleId, StepNo, DesignationId, CanCreate, CanForward, CanApprove) VALUES (1, 1, 1001, 1, 1, 0), (1, 2, 1002, 0, 0, 1);
+SELECT setval(pg_get_serial_sequence('person', 'personid'), (SELECT max(PersonID) FROM Person));
+SELECT setval(pg_get_serial_sequence('mstpost', 'id'), (SELECT max(ID) FROM MstPost));
+SELECT setval(pg_get_serial_sequence('bpm_flowdefinition', 'id'), (SELECT max(Id) FROM BPM_FlowDefinition));
+SELECT setval(pg_get_serial_sequence('bpm_flowconditions', 'id'), (SELECT max(Id) FROM BPM_FlowConditions));

@@ -1580,7 +1580,7 @@ namespace TELRELOR.Admin.DataService
             }
         }
 
-        [WebMethod()]
+        [WebMethod(EnableSession = true)]
         public string GetProcessFlowList(int RuleId, int StepNo)
         {
             XmlDocument XmlDocument = new XmlDocument();
@@ -1659,7 +1659,7 @@ namespace TELRELOR.Admin.DataService
             System.Text.StringBuilder layoutString = new System.Text.StringBuilder();
             try
             {
-                layoutString.AppendLine("Cfg SuppressCfg='1' />");
+                layoutString.AppendLine("<Cfg SuppressCfg='1' />");
                 layoutString.AppendLine("<Cfg CalculateSelected='1' />");
                 layoutString.AppendLine("<Cfg MaxVScroll='2000'/>"); //max 2000 rows
 
@@ -1684,7 +1684,7 @@ namespace TELRELOR.Admin.DataService
 
                 AutoDCR.SWC.Setup.BLL.Config_OrgEnumConfig oEnumConfig = new AutoDCR.SWC.Setup.BLL.Config_OrgEnumConfig();
                 List<AutoDCR.SWC.Setup.EL.Config_OrgEnumConfig> lstWorkFlowSteps = new List<AutoDCR.SWC.Setup.EL.Config_OrgEnumConfig>();
-                lstWorkFlowSteps = oEnumConfig.GetOrgEnums(Convert.ToInt32(Session["OrgID"].ToString()), typeof(Global.Enums.enWorkFlowStatus));
+                lstWorkFlowSteps = oEnumConfig.GetOrgEnums(Convert.ToInt32(Session["OrgID"].ToString()), typeof(Global.Enums.enWorkFlowSteps));
 
                 if (lstWorkFlowSteps.Count > 0)
                 {
