@@ -3,7 +3,7 @@
 #   bash run.sh test    fresh database, build, start the site, run the tests (what .ci/run calls)
 #   bash run.sh start   build and start the site on http://127.0.0.1:8080/ with its database (created if missing)
 #   bash run.sh stop    stop the site
-# PORT, FCGI_PORT and DB may be set to run a second copy beside the first.
+# PORT, FCGI_PORT and DB may be set to run a second copy beside the first; TEST_FILTER picks tests (dotnet test --filter).
 set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 PORT="${PORT:-8080}"
@@ -99,7 +99,7 @@ case "$1" in
         printf '<appSettings>\n  <add key="captchacode" value="test" />\n</appSettings>\n' > "$ROOT/src/appSettings.local.config"
         start
         SITE_URL="http://127.0.0.1:$PORT/" TELRELOR_DB="Host=127.0.0.1;Database=$DB;Username=telrelor;Password=telrelor" \
-            dotnet test "$ROOT/tests/TELRELOR.Admin.Tests.csproj" -nologo
+            dotnet test "$ROOT/tests/TELRELOR.Admin.Tests.csproj" -nologo ${TEST_FILTER:+--filter "$TEST_FILTER"}
         ;;
     start)
         install; database; build
