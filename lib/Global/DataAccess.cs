@@ -57,6 +57,17 @@ namespace AutoDCR.SWC.Global
             }
         }
     
+        // The IDs in a comma-separated list (what the pages' hidden fields hold); blanks and non-numbers are left out.
+        public static int[] IdList(string sIDs)
+        {
+            List<int> ids = new List<int>();
+            int id;
+            foreach (string s in (sIDs ?? "").Split(','))
+                if (int.TryParse(s.Trim(), out id) && id > 0)
+                    ids.Add(id);
+            return ids.ToArray();
+        }
+
         // Rows as entities: each column fills the property of the same name (case ignored), converted to its type.
         public static List<T> GetList<T>(string sql, params object[] values) where T : new()
         {

@@ -62,19 +62,15 @@ namespace AutoDCR.SWC.Setup.BLL
         // sIDs: the selected department IDs, comma-separated. Sets them active or inactive as objEL.StatusFlag says.
         public bool SetStatus(EL.Department objEL, string sIDs)
         {
-            List<int> ids = new List<int>();
-            int id;
-            foreach (string s in (sIDs ?? "").Split(','))
-                if (int.TryParse(s.Trim(), out id) && id > 0)
-                    ids.Add(id);
-            if (ids.Count == 0)
+            int[] ids = DataAccess.IdList(sIDs);
+            if (ids.Length == 0)
             {
                 objEL.VErr = new EL.ValidationError("Please select at least one department.");
                 return false;
             }
             return DataAccess.Execute("UPDATE Department SET StatusFlag = @p0, Status = @p1, ModifiedOn = now(), ModifiedByID = @p2, ModifiedByClsID = @p3 " +
                 "WHERE DepartmentID = ANY(@p4)", objEL.StatusFlag, (short)(objEL.StatusFlag ? EL.StatusFlag.ACTIVE : EL.StatusFlag.INACTIVE),
-                objEL.ModifiedByID, (short)objEL.ModifiedByClsID, ids.ToArray()) > 0;
+                objEL.ModifiedByID, (short)objEL.ModifiedByClsID, ids) > 0;
         }
     }
 }

@@ -78,17 +78,13 @@ namespace AutoDCR.SWC.Setup.BLL
         // sIDs: the selected designation IDs, comma-separated. Sets them active or inactive as objEL.StatusFlag says.
         public bool SetStatus(EL.Designation objEL, string sIDs)
         {
-            List<int> ids = new List<int>();
-            int id;
-            foreach (string s in (sIDs ?? "").Split(','))
-                if (int.TryParse(s.Trim(), out id) && id > 0)
-                    ids.Add(id);
-            if (ids.Count == 0)
+            int[] ids = DataAccess.IdList(sIDs);
+            if (ids.Length == 0)
             {
                 objEL.VErr = new EL.ValidationError("Please select at least one designation.");
                 return false;
             }
-            return DataAccess.Execute("UPDATE Designation SET StatusFlag = @p0 WHERE DesignationID = ANY(@p1)", objEL.StatusFlag, ids.ToArray()) > 0;
+            return DataAccess.Execute("UPDATE Designation SET StatusFlag = @p0 WHERE DesignationID = ANY(@p1)", objEL.StatusFlag, ids) > 0;
         }
     }
 }

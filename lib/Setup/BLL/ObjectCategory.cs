@@ -67,18 +67,9 @@ namespace AutoDCR.SWC.Setup.BLL
         // Sets el.StatusFlag on the categories whose ids are listed ("1,2,"); false (and VErr) when none was found.
         public bool SetStatus(EL.ObjectCategory el, string sIDs)
         {
-            int iCount = DataAccess.Execute("UPDATE ObjectCategory SET StatusFlag = @p0 WHERE CategoryID = ANY(@p1)", el.StatusFlag, IdList(sIDs));
+            int iCount = DataAccess.Execute("UPDATE ObjectCategory SET StatusFlag = @p0 WHERE CategoryID = ANY(@p1)", el.StatusFlag, DataAccess.IdList(sIDs));
             el.VErr = iCount > 0 ? null : new EL.ValidationError("Select the category(s) first.");
             return iCount > 0;
-        }
-
-        private static int[] IdList(string sIDs)
-        {
-            List<int> ids = new List<int>();
-            foreach (string s in (sIDs ?? "").Split(','))
-                if (s.Trim() != "")
-                    ids.Add(Convert.ToInt32(s.Trim()));
-            return ids.ToArray();
         }
     }
 }

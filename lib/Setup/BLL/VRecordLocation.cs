@@ -21,7 +21,7 @@ namespace AutoDCR.SWC.Setup.BLL
             bool bAscending, string sDeptIDs, bool bWithChild, string sStatus, int iDeptID, Enums.enObjectCategory enCategoryType)
         {
             int iGroupType = enGroupType == EL.VRecordLocation.GROUP_TYPE.OFFICE || enGroupType == EL.VRecordLocation.GROUP_TYPE.LOCATION ? (int)enGroupType : 0;
-            int[] types = IdList(sLocationType);
+            int[] types = DataAccess.IdList(sLocationType);
             return DataAccess.GetList<EL.VRecordLocation>(SelectLocation +
                 "WHERE Loc.OrgID = @p0 AND (cardinality(@p1) = 0 OR Loc.LocationType = ANY(@p1)) AND (@p2 = 0 OR Loc.GroupType = @p2) " +
                 "AND (@p3 <= 0 OR Loc.DeptID = @p3) ORDER BY " + sSort + (bAscending ? "" : " DESC"), iOrgID, types, iGroupType, iDeptID);
@@ -85,16 +85,7 @@ namespace AutoDCR.SWC.Setup.BLL
         // Sets el.StatusFlag on the locations whose ids are listed ("1,2,"); false when none was found.
         public bool SetStatus(EL.VRecordLocation el, string sIDs)
         {
-            return DataAccess.Execute("UPDATE Record$Location SET StatusFlag = @p0 WHERE LocationID = ANY(@p1)", el.StatusFlag, IdList(sIDs)) > 0;
-        }
-
-        private static int[] IdList(string sIDs)
-        {
-            List<int> ids = new List<int>();
-            foreach (string s in (sIDs ?? "").Split(','))
-                if (s.Trim() != "" && Convert.ToInt32(s.Trim()) > 0)
-                    ids.Add(Convert.ToInt32(s.Trim()));
-            return ids.ToArray();
+            return DataAccess.Execute("UPDATE Record$Location SET StatusFlag = @p0 WHERE LocationID = ANY(@p1)", el.StatusFlag, DataAccess.IdList(sIDs)) > 0;
         }
     }
 }
