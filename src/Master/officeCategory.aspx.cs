@@ -302,10 +302,10 @@ namespace TELRELOR.Admin.Master
                     objData.DeptID = 0;
 
                 objData.CategoryType = (Enums.enObjectCategory)(Convert.ToInt16(cboParentDepartment.SelectedValue));
-                objData.CategoryName = txtCategoryName.Value.Trim();
+                objData.CategoryName = txtCategoryName.Value.Trim().Replace("'", "''");
                 //Added for Short Name
-                objData.CategoryShortName = txtShortName.Value.Trim();
-                objData.Description = txtDescription.Value.Trim();
+                objData.CategoryShortName = txtShortName.Value.Trim().Replace("'", "''");
+                objData.Description = txtDescription.Value.Trim().Replace("'", "''");
                 objData.OrgID = iOrgID;
                 objData.CreatedOn = DateTime.Now;
                 objData.CreatedOfficeId = Convert.ToInt32(Config.GetSession(Config.enConfigKeys.UserOfficeID));
