@@ -69,7 +69,12 @@ INSERT INTO Entitlement (Id, ParentId, Name, URL, Type, ImagePath, SortOrder) VA
  (14, 7, 'Entitlement Template', 'RoleEntitlement/AddEntTemplate.aspx', 'P', '', 3),
  (15, 0, 'Workflow', '', 'M', 'fa fa-random fa-fw', 3),
  (16, 15, 'Work Flow', 'WFTemplate/WFLst.aspx', 'P', '', 1),
- (17, 15, 'Document Number', 'DNTemplate/List.aspx', 'P', '', 2);
+ (17, 15, 'Document Number', 'DNTemplate/List.aspx', 'P', '', 2),
+ (18, 1, 'Posts', 'Master/postOffice.aspx', 'P', '', 8),
+ (19, 1, 'Consultants', 'Person/PersonList.aspx', 'P', '', 9),
+ (20, 1, 'Consultant Registration', 'Person/consultantRegi.aspx', 'P', '', 10),
+ (21, 10, 'My Profile', 'Person/personInfo.aspx', 'P', '', 2),
+ (22, 10, 'Edit Profile', 'RALNETEC/Syvalio/PRIRIVIA/Master/Profile.aspx', 'P', '', 3);
 UPDATE Entitlement SET SortOrder = 4 WHERE Id = 10;
 INSERT INTO RoleMapping (RoleID, DepartmentID, EntitlementID) SELECT 4, 1, Id FROM Entitlement WHERE Id >= 12;
 SELECT setval(pg_get_serial_sequence('entitlement', 'id'), (SELECT max(Id) FROM Entitlement));
