@@ -57,6 +57,12 @@ namespace AutoDCR.SWC.Global
             }
         }
     
+        // Pages double the quotes in a text for an SQL literal; values go in as parameters here, so they are undoubled.
+        public static string Unquote(string s)
+        {
+            return (s ?? "").Replace("''", "'").Trim();
+        }
+
         // The IDs in a comma-separated list (what the pages' hidden fields hold); blanks and non-numbers are left out.
         public static int[] IdList(string sIDs)
         {

@@ -40,16 +40,10 @@ namespace AutoDCR.SWC.Setup.BLL
             return Select(iOrgID, iDeptID, sSortExpression, bAscending);
         }
 
-        // The page doubles quotes in the names for an SQL literal; values go in as parameters here, so they are undoubled.
-        private static string Unquote(string s)
-        {
-            return (s ?? "").Replace("''", "'").Trim();
-        }
-
         // Refused (VErr) when the name is empty or the department has a designation of that name already.
         public int CreateDesignation(EL.Designation objEL)
         {
-            string sName = Unquote(objEL.DesignationName);
+            string sName = DataAccess.Unquote(objEL.DesignationName);
             if (sName == "")
             {
                 objEL.VErr = new EL.ValidationError("Please enter the designation name.");
@@ -63,7 +57,7 @@ namespace AutoDCR.SWC.Setup.BLL
             }
             objEL.DesignationID = Convert.ToInt32(DataAccess.Scalar("INSERT INTO Designation (ParentID, DesignationName, DesignationShortName, DeptID, OrgID, " +
                 "CadreID, SysCode, CreatedOn, CreatedOfficeId, StatusFlag) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, true) RETURNING DesignationID",
-                objEL.ParentID, sName, Unquote(objEL.DesignationShortName), objEL.DeptID, objEL.OrgID, objEL.CadreID, objEL.SysCode, objEL.CreatedOn,
+                objEL.ParentID, sName, DataAccess.Unquote(objEL.DesignationShortName), objEL.DeptID, objEL.OrgID, objEL.CadreID, objEL.SysCode, objEL.CreatedOn,
                 objEL.CreatedOfficeId));
             return objEL.DesignationID;
         }
@@ -71,7 +65,7 @@ namespace AutoDCR.SWC.Setup.BLL
         public bool UpdateDesignation(EL.Designation objEL)
         {
             return DataAccess.Execute("UPDATE Designation SET ParentID = @p1, DesignationName = @p2, DesignationShortName = @p3, DeptID = @p4, SysCode = @p5 " +
-                "WHERE DesignationID = @p0", objEL.DesignationID, objEL.ParentID, Unquote(objEL.DesignationName), Unquote(objEL.DesignationShortName),
+                "WHERE DesignationID = @p0", objEL.DesignationID, objEL.ParentID, DataAccess.Unquote(objEL.DesignationName), DataAccess.Unquote(objEL.DesignationShortName),
                 objEL.DeptID, objEL.SysCode) > 0;
         }
 

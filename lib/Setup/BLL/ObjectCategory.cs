@@ -32,13 +32,12 @@ namespace AutoDCR.SWC.Setup.BLL
         }
 
         // Refused (VErr) when the name is empty or another category of the same kind in the organisation has it.
-        // The page doubles quotes in the texts for an SQL literal; values go in as parameters here, so they are undoubled.
         private bool Check(EL.ObjectCategory el)
         {
             el.VErr = null;
-            el.CategoryName = (el.CategoryName ?? "").Replace("''", "'");
-            el.CategoryShortName = (el.CategoryShortName ?? "").Replace("''", "'");
-            el.Description = (el.Description ?? "").Replace("''", "'");
+            el.CategoryName = DataAccess.Unquote(el.CategoryName);
+            el.CategoryShortName = DataAccess.Unquote(el.CategoryShortName);
+            el.Description = DataAccess.Unquote(el.Description);
             if (string.IsNullOrEmpty(el.CategoryName))
                 el.VErr = new EL.ValidationError("Category name is required.");
             else if (Convert.ToInt32(DataAccess.Scalar("SELECT count(*) FROM ObjectCategory WHERE OrgID = @p0 AND SubTypeID = @p1 " +
