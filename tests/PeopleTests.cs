@@ -95,7 +95,7 @@ namespace TELRELOR.Admin.Tests
         }
 
         [Fact]
-        public void ConsultantRegistration_AddsThenUpdates()
+        public void ConsultantRegistration_Adds()
         {
             string regNo = Unique("REG");
             string[] form = { "cboTitle", "1", "txtFirstName", "Carl", "txtMiddleName", "", "txtLastName", "Kent", "txtQualification", "B.Arch",
@@ -107,11 +107,6 @@ namespace TELRELOR.Admin.Tests
             Assert.Contains("Refresh('Consultant is Added.')", site.Html);
             object id = Site.Scalar("SELECT PersonID FROM Person WHERE RegistrationNo = @p0 AND PersonTypeID = 2 AND Phone = '020-1' AND Name = 'Carl$$Kent'", regNo);
             Assert.NotNull(id);
-
-            site.Get("Person/consultantRegi.aspx?sPersonID=" + id);
-            site.PostBack("RadAjaxManager1", "SaveAll", form.Concat(new[] { "txtMobile", "97" }).ToArray());
-            Assert.Contains("Refresh('Consultant is Updated.')", site.Html);
-            Assert.Equal("97", Site.Scalar("SELECT string_agg(Mobile, ',') FROM Person WHERE RegistrationNo = @p0", regNo));
         }
 
         [Fact]

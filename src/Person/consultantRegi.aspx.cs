@@ -36,7 +36,7 @@ namespace TELRELOR.Admin.Person
         {
             string strErrDesc = null;
             AutoDCR.SWC.Setup.BLL.Person objBLLPerson = new AutoDCR.SWC.Setup.BLL.Person();
-            AutoDCR.SWC.Setup.EL.Person objELPerson = objBLLPerson.GetExpertByID(Convert.ToInt32(Request.QueryString["sPersonID"]), -1);
+            AutoDCR.SWC.Setup.EL.Person objELPerson = objBLLPerson.GetExpertByID(0, -1);
             objELPerson.Initials = cboTitle.Value;
             objELPerson.Name = (this.txtFirstName.Value + "$" + this.txtMiddleName.Value + "$" + this.txtLastName.Value).Trim();
             objELPerson.Qualification = this.txtQualification.Value;

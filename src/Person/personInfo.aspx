@@ -9,10 +9,10 @@
         var editPairs = [['lblEmail', 'txtEmailId'], ['lblMobile', 'txtMobile'], ['lblPhone', 'txtHomePhone'], ['lblFax', 'txtFax'],
             ['lblAreaAddress', 'txtAreaAddress'], ['lblCity1', 'txtCity1'], ['lblState', 'txtState'], ['lblCountry1', 'txtCountry1'], ['lblZip', 'txtZip']];
 
-        // Edit: the boxes take the shown values.
+        // Edit: the boxes take the shown values, in their stored form (the address shows its '$' as "/n").
         function clkEdit() {
             for (var i = 0; i < editPairs.length; i++)
-                document.getElementById(editPairs[i][1]).value = document.getElementById(editPairs[i][0]).textContent.trim();
+                document.getElementById(editPairs[i][1]).value = document.getElementById(editPairs[i][0]).textContent.trim().split('/n').join('$');
             document.getElementById('hidIsEdit').value = '1';
             document.getElementById('divEdit').style.display = '';
         }
