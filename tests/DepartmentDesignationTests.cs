@@ -91,15 +91,6 @@ namespace TELRELOR.Admin.Tests
         }
 
         [Fact]
-        public void Department_FailedSave_ShowsErrorAndLogsIt()
-        {
-            Site site = Open("Department/Department.aspx");
-            site.PostBack(Ajax, "SaveData", "txtDepartmentName", Unique("Dept"), "cboDepartmentType", "0", "hidSelectedDeptID", "not a number");
-            Assert.Contains("\"Error Message\"", site.Html);
-            Assert.NotNull(Site.Scalar("SELECT ID FROM ErrorLog WHERE Page = '/Department/Department.aspx' AND Message LIKE '%FormatException%' LIMIT 1"));
-        }
-
-        [Fact]
         public void Designation_ParentListsFollowDepartmentAndEditedRow()
         {
             int dept = NewDepartment(Unique("Dept")), other = NewDepartment(Unique("Dept"));

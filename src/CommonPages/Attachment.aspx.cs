@@ -465,7 +465,7 @@ namespace TELRELOR.Admin.CommonPages
             string spath = "";
             string sfinalPath = "";
             string hrefPath = "";
-            spath = hidPath.Value.Replace("##", Path.DirectorySeparatorChar.ToString());
+            spath = hidPath.Value.Replace("##", "\\");
             string sUploadRoot = AutoDCR.SWC.Global.Config.UploadedFilePhysicalPath();
             sfinalPath = sUploadRoot + spath;
             hrefPath = AutoDCR.SWC.Global.Config.UploadedFilePath(true) + spath.Replace("\\", "/");
@@ -492,7 +492,7 @@ namespace TELRELOR.Admin.CommonPages
             string sfinalPath = "";
             if (hisRemove.Value != "")
             {
-                spath = hisRemove.Value.Replace("##", Path.DirectorySeparatorChar.ToString());
+                spath = hisRemove.Value.Replace("##", "\\");
                 string sUploadRoot = AutoDCR.SWC.Global.Config.UploadedFilePhysicalPath();
                 sfinalPath = sUploadRoot + spath;
                 if (IsUnderUploadFolder(sUploadRoot, sfinalPath) && System.IO.File.Exists(sfinalPath))

@@ -314,7 +314,7 @@ namespace TELRELOR.Admin.CommonPages
             string FilePath = "";
             string strPath = "";
             string strURL = "";
-            FilePath = hidAttachment.Value.Replace("##", Path.DirectorySeparatorChar.ToString());
+            FilePath = hidAttachment.Value.Replace("##", "\\");
             strPath = Config.UploadedFilePhysicalPath() + FilePath;
             strURL = Config.UploadedFilePath(true) + FilePath.Replace("\\", "/");
 

@@ -172,7 +172,7 @@ namespace TELRELOR.Admin.CommonPages
             sRelativeFileName = "";
             sServerFullFileName = "";
             sFullURL = "";
-            sRelativeFileName = hidAttachment.Value.Replace(@"##", Path.DirectorySeparatorChar.ToString());
+            sRelativeFileName = hidAttachment.Value.Replace(@"##", @"\");
 
             sRelativeFileName = sRelativeFileName.Replace(@"#_#", "&");
             sServerFullFileName = AutoDCR.SWC.Global.Config.UploadedFilePhysicalPath() + sRelativeFileName;
