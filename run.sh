@@ -67,6 +67,7 @@ http {
         listen 127.0.0.1:$PORT;
         root $ROOT/src;
         index Login.aspx;
+        charset utf-8;
         location /lib/ { alias $ROOT/node_modules/blueimp-md5/js/; }
         location /TreeGrid/ { alias $ROOT/stubs/TreeGrid/; }
         location /SWC.Admin/ { rewrite ^/SWC.Admin/(.*)\$ /\$1 last; }

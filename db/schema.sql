@@ -575,3 +575,19 @@ CREATE TABLE BPPMC_TemplateProposals (
     ProposalStatus int,
     CaseType int
 );
+
+-- Challans (fees) of the proposals, paid (PaymentStatus / ChallanStatus 1), as each organisation's template keeps them.
+CREATE TABLE B_ProposalChallans (
+    ChallanID serial PRIMARY KEY,
+    ChallanDate timestamp,
+    TotalAmountByAuthority numeric(18, 2),
+    PaymentStatus int
+);
+
+CREATE TABLE BPTMC_TemplateChallan (
+    ChallanID serial PRIMARY KEY,
+    VerificationDate timestamp,
+    TotalChallanAmount numeric(18, 2),
+    ChallanStatus int,
+    AssignID int
+);

@@ -149,17 +149,20 @@ INSERT INTO Record_Attachments (ReferenceId, AttachedFileName, Attachment, Attac
 
 SELECT setval(pg_get_serial_sequence('nt_documentmaster', 'documentid'), (SELECT max(DocumentID) FROM NT_DocumentMaster));
 SELECT setval(pg_get_serial_sequence('bp_misc', 'id'), (SELECT max(ID) FROM BP_Misc));
+-- Challans of 2026: two paid in January, one in March, one unpaid.
+INSERT INTO B_ProposalChallans (ChallanDate, TotalAmountByAuthority, PaymentStatus) VALUES
+ ('2026-01-06', 1500.50, 1), ('2026-01-20', 499.50, 1), ('2026-03-02', 2500, 1), ('2026-03-09', 999, 0);
 SELECT setval(pg_get_serial_sequence('message', 'msgid'), (SELECT max(MsgId) FROM Message));
 SELECT setval(pg_get_serial_sequence('message_flow', 'flowid'), (SELECT max(FlowId) FROM Message_Flow));
 SELECT setval(pg_get_serial_sequence('message$document', 'docid'), (SELECT max(DocId) FROM Message$Document));
 
 
 -- Web service and dashboard
--- The designations that the dashboard's designation list offers, and a deputy engineer who holds file 2.
+-- The designations that the dashboard's designation list offers, and a deputy engineer (an administrator on post 5) who holds file 2.
 INSERT INTO Designation (DesignationID, DesignationName, DesignationShortName, DeptID, OrgID) VALUES
  (6, 'Assistant Engineer', 'AE', 1, 1), (7, 'Deputy Engineer', 'DE', 1, 1), (8, 'City Engineer', 'CE', 1, 1);
-INSERT INTO Person (PersonID, Initials, Name, LoginNm, Password, PasswordChanged, DepartmentID, DesignID, OrgId, ClassID, Status) VALUES
- (1004, '2', 'Meera$$Patil', 'meera.p', '21232f297a57a5a743894a0e4a801fc3', true, 1, 7, 1, 5, 1);
+INSERT INTO Person (PersonID, Initials, Name, LoginNm, Password, PasswordChanged, DepartmentID, DesignID, PostID, RoleID, OrgId, ClassID, Status) VALUES
+ (1004, '2', 'Meera$$Patil', 'meera.p', '21232f297a57a5a743894a0e4a801fc3', true, 1, 7, 5, 4, 1, 5, 1);
 -- Message 2 (proposal 2's file), in state 2, with the deputy engineer; both open steps are on post 5.
 INSERT INTO Message (MsgId, ThreadId, Subject, MsgClsId, MsgSubClsId, MsgTypId, MsgSubTypId, MsgSrcId, State, StartDate) VALUES
  (2, 2, 'Building_Permission_File_2', 6, 1, 3, 0, 1, 2, '2026-02-10 09:00');
@@ -180,11 +183,13 @@ SELECT setval(pg_get_serial_sequence('message$document', 'docid'), (SELECT max(D
 SELECT setval(pg_get_serial_sequence('b_projectdetails', 'proposalid'), (SELECT max(ProposalId) FROM B_ProjectDetails));
 SELECT setval(pg_get_serial_sequence('designation', 'designationid'), (SELECT max(DesignationID) FROM Designation));
 SELECT setval(pg_get_serial_sequence('person', 'personid'), (SELECT max(PersonID) FROM Person));
--- For the web service's grids: a consultant; an executive engineer's post at the main office (two sanctioned);
+-- For the web service's grids: a consultant; an executive engineer's post at the main office (two sanctioned), and the
+-- deputy engineer's post 5;
 -- the building-permission workflow with one rule of two steps.
 INSERT INTO Person (PersonID, Initials, Name, LoginNm, Password, PasswordChanged, RegistrationNo, Address, Mobile, DepartmentID, OrgId, ClassID, PersonTypeID, SubClassID, Status) VALUES
  (1005, '3', 'Neha$$Shah', 'neha.s', '21232f297a57a5a743894a0e4a801fc3', true, 'ARCH/2020/17', 'Plot 2, Hill Road', '9800000017', 1, 1, 5, 2, 2, 1);
-INSERT INTO MstPost (ID, PostName, PostShortName, OfficeId, DesignationId, Status, OrgID) VALUES (1, 'Executive Engineer 1', 'EE1', 3, 1002, 1, 1);
+INSERT INTO MstPost (ID, PostName, PostShortName, OfficeId, DesignationId, Status, OrgID) VALUES (1, 'Executive Engineer 1', 'EE1', 3, 1002, 1, 1),
+ (5, 'Deputy Engineer 1', 'DE1', 3, 7, 1, 1);
 INSERT INTO MstPostDepartment (PostId, DeptID) VALUES (1, 1);
 INSERT INTO Office_SanctionPosts (OfficeId, DesignationId, NoofPosts, OrgId) VALUES (3, 1002, 2, 1);
 INSERT INTO BPM_FlowDefinition (Id, OrgId, ModuleId, ProcessId, CriteriaId) VALUES (1, 1, 81, 811, 1);

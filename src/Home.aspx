@@ -5,7 +5,7 @@
     <title>Home</title>
     <script src="Scripts/common.js"></script>
 </head>
-<body>
+<body onpagehide="navigator.sendBeacon('Master/AutoBrowserClosed.aspx')">
     <form id="Form1" runat="server">
         <img id="imgOrgHeader" runat="server" alt="" />
         <div><asp:Label ID="lblName" runat="server" /> | <asp:Label ID="lblDesign" runat="server" /> | <asp:Label ID="lblDept" runat="server" /></div>

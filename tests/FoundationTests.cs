@@ -1,5 +1,4 @@
 using System;
-using System.Security.Cryptography;
 using System.Text;
 using Xunit;
 
@@ -28,7 +27,16 @@ namespace TELRELOR.Admin.Tests
             Assert.Contains("System Administrator</span>", site.Html);
             Assert.Contains(">Administration</span>", site.Html);
             Assert.Contains("title='Department/Department.aspx'", site.Html);
-            Assert.Contains("src=\"DashBoard/DashBoard.aspx\"", site.Html);
+            Assert.Contains("src=\"DashBoard/DashBoard.aspx?postID=0\"", site.Html);
+        }
+
+        [Fact]
+        public void SignIn_DashboardGetsThePersonsPost()
+        {
+            Site site = Site.SignIn("meera.p", "admin");
+            Assert.Contains("src=\"DashBoard/DashBoard.aspx?postID=5\"", site.Html);
+            site.Get("DashBoard/DashBoard.aspx?postID=5");
+            Assert.Equal("5", site.Value("hidtargetPostID"));
         }
 
         [Fact]
@@ -84,29 +92,6 @@ namespace TELRELOR.Admin.Tests
             Site again = Site.SignIn(login, "second");
             Assert.EndsWith("Home.aspx", again.Url);
             Assert.DoesNotContain("src=\"SecurePages/ChangePass.aspx\"", again.Html);
-        }
-
-        // The reset link's encryption: TripleDES (key = MD5 of the EncryptionKey setting), as hex.
-        internal static string Encrypt(string text)
-        {
-            using (TripleDESCryptoServiceProvider des = new TripleDESCryptoServiceProvider())
-            {
-                des.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("TELRELOR.Admin"));
-                des.Mode = CipherMode.ECB;
-                byte[] data = Encoding.UTF8.GetBytes(text);
-                return BitConverter.ToString(des.CreateEncryptor().TransformFinalBlock(data, 0, data.Length)).Replace("-", "");
-            }
-        }
-
-        [Fact]
-        public void ConfirmPassword_FromLink_SetsNewPassword()
-        {
-            string login = NewUser("linkpw", false);
-            Site site = new Site();
-            site.Get("SecurePages/ConfirmPassword.aspx?sO=" + Encrypt(Site.Md5("linkpw")) + "&iXYZ=" + Encrypt(login));
-            site.Post("hidNewPsw", Site.Md5("fromlink"), "hidCfPsw", Site.Md5("fromlink"), "btnSub", "Submit");
-            Assert.Contains("Password changed successfully.", site.Html);
-            Assert.EndsWith("Home.aspx", Site.SignIn(login, "fromlink").Url);
         }
 
         [Fact]

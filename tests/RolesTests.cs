@@ -117,7 +117,7 @@ namespace TELRELOR.Admin.Tests
             Assert.False(IsChecked(admin.Html, 1) || IsChecked(admin.Html, 2) || IsChecked(admin.Html, 9));
 
             Site user = Site.SignIn(login, "pw");
-            Assert.Contains("src=\"RoleEntitlement/Role.aspx\"", user.Html);
+            Assert.Contains("src=\"RoleEntitlement/Role.aspx?postID=0\"", user.Html);
             user.Get("Master/LeftMenu.aspx");
             Assert.Contains(">Roles<", user.Html);
             Assert.Contains("title='RoleEntitlement/Role.aspx'", user.Html);

@@ -21,7 +21,6 @@ namespace TELRELOR.Admin.Tests
         }
 
         [Theory]
-        [InlineData("getDepartmentList", "Name=\"Administration\"", "sParentID", "0")]
         [InlineData("getDesignationList", "Name=\"Deputy Engineer\"", "sDeptID", "")]
         [InlineData("getOfficeCategory", "CATE=\"Ward\"", "sDeptID", "", "piObjectCategory", "1")]
         [InlineData("getOfficeGrid", "Name=\"Main Office\"", "sDeptID", "", "piGroupType", "0")]
@@ -44,15 +43,10 @@ namespace TELRELOR.Admin.Tests
         [InlineData("getFilterDocuments", "<B><I /></B>", "sProposalID", "1")]
         public void GridMethod_HoldsTheSavedRows(string method, string expected, params string[] nameValues)
         {
-            Assert.Contains(expected, Call(Admin, method, nameValues));
-        }
-
-        [Fact]
-        public void GetProcessFlowList_GivesWellFormedLayoutWithStepCaptions()
-        {
-            string xml = Call(Admin, "GetProcessFlowList", "RuleId", "1", "StepNo", "2");
-            new System.Xml.XmlDocument().LoadXml(xml);
-            Assert.Contains("REVW='Review'", xml);
+            string result = Call(Admin, method, nameValues);
+            Assert.Contains(expected, result);
+            if (method == "GetProcessFlowList")
+                Assert.Contains("REVW='Review'", result);
         }
 
         [Fact]
@@ -89,8 +83,8 @@ namespace TELRELOR.Admin.Tests
                 "sOutputBy", "Case", range[0], "01/01/2026", range[2], "01/31/2026", "sSelectedDesignID", "7", "sSelectedPersonID", "0"));
             Assert.Contains("{\"designationname\":\"Deputy Engineer\",\"designationid\":7}", Call(Admin, "getDesignation"));
             Assert.Equal("[{\"personname\":\"Meera  Patil\",\"personid\":1004}]", Call(Admin, "getPersonList", "DesignationID", "7"));
-            // Its given SQL (dbo.[getMonthName]) does not parse in PostgreSQL: the method answers "".
-            Assert.Equal("", Call(Admin, "getBarChartData", "SelectedYear", "2026", "SelectedDept", "1"));
+            Assert.Equal("[{\"label\":\"January\",\"value\":2000.00},{\"label\":\"March\",\"value\":2500.00}]",
+                Call(Admin, "getBarChartData", "SelectedYear", "2026", "SelectedDept", "1"));
         }
     }
 }

@@ -35,7 +35,7 @@ namespace AutoDCR.SWC.Setup.BLL
         {
             foreach (EL.Person p in DataAccess.GetList<EL.Person>(SelectPerson + "WHERE lower(P.LoginNm) = lower(@p0)", sLoginNm))
                 return p;
-            return new EL.Person();
+            return new EL.Person { Email = null };   // not found: no address, not even an empty one, is its own
         }
 
         // The persons of one type in the organisation, of one designation when sDesignID holds one. sSortBy is ORDER BY text

@@ -29,7 +29,8 @@ namespace AutoDCR.SWC.Setup.BLL
             Config.SetSession(Config.enConfigKeys.OFFICE_ID, p.OfficeID);
             Config.SetSession(Config.enConfigKeys.LoginNm, p.LoginNm);
             Config.SetSession(Config.enConfigKeys.loggedStatus, sStatus);
-            Config.SetSession(Config.enConfigKeys.DASHBOARDURL, string.IsNullOrEmpty(Convert.ToString(oUrl)) ? "DashBoard/DashBoard.aspx?postID=" + p.PostID : oUrl);
+            string sUrl = string.IsNullOrEmpty(Convert.ToString(oUrl)) ? "DashBoard/DashBoard.aspx" : Convert.ToString(oUrl);
+            Config.SetSession(Config.enConfigKeys.DASHBOARDURL, sUrl + (sUrl.Contains("?") ? "&" : "?") + "postID=" + p.PostID);
             string sSWCAS = Guid.NewGuid().ToString() + ctx.Session.SessionID + Guid.NewGuid().ToString();
             ctx.Response.Cookies.Add(new HttpCookie("SWCAS", sSWCAS));
             ctx.Session["SWCAS"] = sSWCAS;

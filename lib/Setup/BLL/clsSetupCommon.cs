@@ -1,15 +1,16 @@
 using System;
 using System.Data;
+using System.Text.RegularExpressions;
 using AutoDCR.SWC.Global;
 
 namespace AutoDCR.SWC.Setup.BLL
 {
     public static class clsSetupCommon
     {
-        // Runs SQL that the pages give as written.
+        // Runs SQL that the pages give as written; SQL Server's [name] quoting becomes a plain name.
         public static DataTable GetCommonSql(string sSql)
         {
-            return DataAccess.GetTable(sSql);
+            return DataAccess.GetTable(Regex.Replace(sSql, @"\[(\w+)\]", "$1"));
         }
 
         // The lookup values (Name, EnumId) of one kind of proposal master.
