@@ -133,8 +133,9 @@ namespace TELRELOR.Admin.Tests
             site.Get("CommonPages/ViewDocuments.aspx?iProposalID=" + iProposal);
             site.PostBack("lnkSave", "", "hidRemark1", "Deed is attested");
             Assert.Contains("value='Deed is attested'", site.Html);
-            site.PostBack("lnkSave", "", "hidRemark1", "Deed checked");
+            site.PostBack("lnkSave", "", "hidRemark1", "Deed checked", "hidRemark2", "Photo is clear");
             Assert.Equal("Deed checked", Site.Scalar("SELECT string_agg(Remarks, ',') FROM B_DocumentRemarks WHERE ProposalID = @p0 AND DocumentID = 1 AND RemarkBy = 1", (long)iProposal));
+            Assert.Equal("Photo is clear", Site.Scalar("SELECT string_agg(Remarks, ',') FROM B_DocumentRemarks WHERE ProposalID = @p0 AND DocumentID = 2 AND RemarkBy = 1", (long)iProposal));
             DeleteFiles("ProposalId = @p0", (long)iProposal);
         }
 

@@ -13,10 +13,20 @@
             show('iSave' + id, open); show('iSaveSeperator' + id, open);
             show('dvPopupAttach' + id, open); show('bs-example-modal-md' + id, open);
         }
+        // Save writes every document's remark, so every box goes into its hidden field.
         function clkSave(id) {
-            document.getElementById('hidRemark' + id).value = document.getElementById('txtRemarks' + id).value;
+            var ids = document.getElementById('hidDocRemarkIDs').value.split(', ');
+            for (var i = 0; i < ids.length; i++) document.getElementById('hidRemark' + ids[i]).value = document.getElementById('txtRemarks' + ids[i]).value;
             __doPostBack('lnkSave', '');
         }
+        // "View Remarks" of an earlier remark shows its text (hdnRemark<n>) under the document's remark history.
+        document.onclick = function (ev) {
+            var s = ev.target.closest('.dvRemark'), r;
+            if (!s) return;
+            r = document.getElementById('spnRemarks' + s.closest('[id^=dvRemarksHis]').id.substring(12));
+            r.textContent = document.getElementById('hdnRemark' + s.id.substring(9)).value;
+            r.style.display = '';
+        };
         function clkDownload(attachId) {
             document.getElementById('hidAttachment').value = document.getElementById('attchFile' + attachId).innerHTML;
             __doPostBack('lnkAttach', '');
