@@ -22,7 +22,8 @@ install() {
         apt-get update -qq
         DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
     fi
-    [ -f "$ROOT/node_modules/blueimp-md5/js/md5.min.js" ] || (cd "$ROOT" && npm install --silent --no-audit --no-fund)
+    [ -f "$ROOT/node_modules/blueimp-md5/js/md5.min.js" ] && [ -f "$ROOT/node_modules/bootstrap/dist/js/bootstrap.min.js" ] &&
+        [ -f "$ROOT/node_modules/jquery/dist/jquery.min.js" ] || (cd "$ROOT" && npm install --silent --no-audit --no-fund)
 }
 
 database() {   # $1 = fresh: drop and create anew
@@ -68,6 +69,8 @@ http {
         root $ROOT/src;
         index Login.aspx;
         location /lib/ { alias $ROOT/node_modules/blueimp-md5/js/; }
+        location /lib/bootstrap/ { alias $ROOT/node_modules/bootstrap/dist/; }
+        location /lib/jquery/ { alias $ROOT/node_modules/jquery/dist/; }
         location /TreeGrid/ { alias $ROOT/stubs/TreeGrid/; }
         location /SWC.Admin/ { rewrite ^/SWC.Admin/(.*)\$ /\$1 last; }
         location / {
