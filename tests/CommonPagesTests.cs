@@ -208,6 +208,8 @@ namespace TELRELOR.Admin.Tests
             Assert.Contains("Fire NOC", site.Html);
             Assert.DoesNotContain("Tree Authority NOC", site.Html);
             Assert.Matches("id=\"radioYes3\"[^>]*value=\"Yes\"  checked=\"checked\"", site.Html);
+            site.PostBack("RadAjaxManager2", "Save");
+            Assert.Contains("clkClose();", site.Html);
 
             site.Get("CommonPages/ApplyForNOC.aspx?iProposalID=" + NewId() + "&iDsgId=1");
             Assert.Contains("Consultant Initiate", site.Html);

@@ -30,7 +30,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
-        <radA:RadAjaxManager ID="RadAjaxManager2" runat="server" />
+        <radA:RadAjaxManager ID="RadAjaxManager2" runat="server" OnAjaxRequest="RadAjaxManager2_AjaxRequest" />
         <asp:Label ID="Label1" runat="server" />
         <asp:Literal ID="htmlDocLit" runat="server" />
         <img id="imgSave" runat="server" alt="Save" onclick="ajaxRequest('Save');" />

@@ -452,7 +452,7 @@ using DocumentMasterEL = AutoDCR.SWC.Setup.EL.NT_DocumentMaster;
                 }
             }
 
-            private void RadAjaxManager2_AjaxRequest(object sender, Telerik.WebControls.AjaxRequestEventArgs e)
+            protected void RadAjaxManager2_AjaxRequest(object sender, Telerik.WebControls.AjaxRequestEventArgs e)
             {
                 try
                 {
