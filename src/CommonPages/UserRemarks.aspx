@@ -8,7 +8,8 @@
         window.onload = function () {
             if (document.getElementById('hidPageHeader').value == '0') document.getElementById('dvHeader').style.display = 'none';
             TreeGrid({ Data: { Url: '../DataService/CommonService.asmx/GetUserRemarkDetails', Params: {
-                MessageID: function () { return document.getElementById('hidMsgID').value; }, rdoSelection: '0' } },
+                MessageID: function () { return document.getElementById('hidMsgID').value; },
+                rdoSelection: function () { return document.querySelector('input[name=rdoSelection]:checked').value; } } },
                 Upload: { Field: 'hidUserRemarks' },
                 Cols: [{ Name: 'EngineerName', Caption: 'By' }, { Name: 'Designation', Caption: 'Designation' },
                     { Name: 'InwardDate', Caption: 'Date' }, { Name: 'Remark', Caption: 'Remark' }] }, 'dvRemarks');
@@ -18,6 +19,11 @@
 <body>
     <form id="frmUserRemarks" runat="server">
         <div id="dvHeader">Remarks</div>
+        <%-- The remark filter (GetUserRemarkDetails: 0 = every remark, 2 = those sent on from a post, not marked complete). --%>
+        <div id="dvFilter"<%= ShowUserRemarkFilter == 0 ? " style=\"display: none\"" : "" %>>
+            <input type="radio" name="rdoSelection" value="0" checked="checked" onclick="Grids.dvRemarks.reload();" />All
+            <input type="radio" name="rdoSelection" value="2" onclick="Grids.dvRemarks.reload();" />Forwarded
+        </div>
         <div id="dvRemarks"></div>
         <asp:HiddenField ID="hidMsgID" runat="server" />
         <asp:HiddenField ID="hidPageHeader" runat="server" />
