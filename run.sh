@@ -3,13 +3,9 @@
 #   bash run.sh test    fresh database, build, start the site, run the tests (what .ci/run calls)
 #   bash run.sh start   build and start the site on http://127.0.0.1:8080/ with its database (created if missing)
 #   bash run.sh stop    stop the site
-# PORT, FCGI_PORT and DB may be set to run a second copy beside the first; TEST_FILTER picks tests (dotnet test --filter).
 set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
-PORT="${PORT:-8080}"
-FCGI_PORT="${FCGI_PORT:-9000}"
-DB="${DB:-telrelor}"
-RUN="/var/tmp/telrelor/run-$PORT"
+RUN="/var/tmp/telrelor/run"
 export MONO_IOMAP=all
 
 install() {
@@ -32,11 +28,11 @@ database() {   # $1 = fresh: drop and create anew
     pg_ctlcluster "$ver" main start 2>/dev/null || true
     su postgres -c "psql -qtAc \"SELECT 1 FROM pg_roles WHERE rolname='telrelor'\"" | grep -q 1 ||
         su postgres -c "psql -qc \"CREATE ROLE telrelor LOGIN PASSWORD 'telrelor'\""
-    if [ "$1" = fresh ]; then su postgres -c "dropdb --if-exists --force $DB"; fi
-    if ! su postgres -c "psql -qtAc \"SELECT 1 FROM pg_database WHERE datname='$DB'\"" | grep -q 1; then
-        su postgres -c "createdb -O telrelor $DB"
+    if [ "$1" = fresh ]; then su postgres -c "dropdb --if-exists --force telrelor"; fi
+    if ! su postgres -c "psql -qtAc \"SELECT 1 FROM pg_database WHERE datname='telrelor'\"" | grep -q 1; then
+        su postgres -c "createdb -O telrelor telrelor"
         for f in schema seed; do
-            PGPASSWORD=telrelor psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U telrelor -d "$DB" -f "$ROOT/db/$f.sql" >/dev/null
+            PGPASSWORD=telrelor psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U telrelor -d "telrelor" -f "$ROOT/db/$f.sql" >/dev/null
         done
     fi
 }
@@ -65,7 +61,7 @@ http {
     fastcgi_temp_path $RUN/fastcgi;
     client_max_body_size 50m;
     server {
-        listen 127.0.0.1:$PORT;
+        listen 127.0.0.1:8080;
         root $ROOT/src;
         index Login.aspx;
         charset utf-8;
@@ -75,7 +71,7 @@ http {
         location /TreeGrid/ { alias $ROOT/stubs/TreeGrid/; }
         location /SWC.Admin/ { rewrite ^/SWC.Admin/(.*)\$ /\$1 last; }
         location / {
-            fastcgi_pass 127.0.0.1:$FCGI_PORT;
+            fastcgi_pass 127.0.0.1:9000;
             include /etc/nginx/fastcgi_params;
             fastcgi_index Login.aspx;
             fastcgi_param PATH_INFO "";
@@ -85,16 +81,16 @@ http {
 }
 CONF
     cd "$ROOT/src"
-    setsid nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:$FCGI_PORT \
+    setsid nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 \
         > "$RUN/fastcgi.log" 2>&1 < /dev/null &
     echo $! > "$RUN/fastcgi.pid"
     cd "$ROOT"
     nginx -c "$RUN/nginx.conf" -p "$RUN"
     for i in $(seq 1 120); do
-        curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:$PORT/Login.aspx" 2>/dev/null | grep -q 200 && break
+        curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:8080/Login.aspx" 2>/dev/null | grep -q 200 && break
         sleep 1
     done
-    echo "site: http://127.0.0.1:$PORT/"
+    echo "site: http://127.0.0.1:8080/"
 }
 
 case "$1" in
@@ -102,8 +98,8 @@ case "$1" in
         install; database fresh; build
         printf '<appSettings>\n  <add key="captchacode" value="test" />\n</appSettings>\n' > "$ROOT/src/appSettings.local.config"
         start
-        SITE_URL="http://127.0.0.1:$PORT/" TELRELOR_DB="Host=127.0.0.1;Database=$DB;Username=telrelor;Password=telrelor" \
-            dotnet test "$ROOT/tests/TELRELOR.Admin.Tests.csproj" -nologo ${TEST_FILTER:+--filter "$TEST_FILTER"}
+        SITE_URL="http://127.0.0.1:8080/" TELRELOR_DB="Host=127.0.0.1;Database=telrelor;Username=telrelor;Password=telrelor" \
+            dotnet test "$ROOT/tests/TELRELOR.Admin.Tests.csproj" -nologo
         ;;
     start)
         install; database; build
