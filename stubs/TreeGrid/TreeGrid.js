@@ -5,7 +5,8 @@
  *   options.Data.Params { name: value | function () { return value; } }   (functions are read at each load)
  *   options.Upload.Field  id (or name) of a hidden input that gets the grid's data after loading and after every
  *                         change, HTML-encoded (the pages read it with HttpUtility.HtmlDecode); optional
- *   options.Cols        optional [{ Name, Caption, Type: 'Bool', CanEdit: 1 }]: the columns to show, in order
+ *   options.Cols        optional [{ Name, Caption, Type: 'Bool' | 'Enum', CanEdit: 1, Enum, EnumKeys, Range: 1 }]: the columns
+ *                       to show, in order
  * The service answers <string xmlns="TreeGrid">escaped grid XML</string> (or JSON {"d": "..."}, or the grid XML
  * itself): <Grid><Cfg/><Head><Header Col="Caption"/></Head><Cols><C Name= Type= CanEdit=/></Cols>
  *   <Body><B><I attr="..."><I .../></I></B></Body></Grid>
@@ -17,8 +18,12 @@
  * Type; a column named IsChecked is Bool unless told otherwise). Whether a cell can be edited is <col>CanEdit on
  * the row, else CanEdit on the row, else the column's CanEdit; when none is given, check boxes can be changed and
  * other cells are plain text (a text input only where that CanEdit is "1"). <col>Span="n" spans n columns.
+ * A cell of type Enum whose column gives Enum and EnumKeys (names and keys, the first character is the separator, e.g.
+ * '|Town Planning|Engineering' and '|1|2') is a choice list of the names whose values are the keys (with Range: 1 several
+ * can be chosen, their keys joined with ';'); where it can't be edited it shows the chosen names.
  * grid.getXML()  -> '<Grid><Body><B><I .../></B></Body></Grid>' with the current (edited) values
  * grid.reload()  -> fetches and shows the data again
+ * grid.render()  -> shows the grid's data again (after a page changed it in grid.doc) and writes it to the Upload field
  * Hooks, when defined: Grids.OnClick(grid, row, col) on a click in a cell (row is the row's <I> element: use
  * row.getAttribute(name)); Grids.OnLoaded(grid) after each load.
  */
@@ -113,6 +118,13 @@
         return t;
     }
 
+    // [[name, key], ...] of an Enum column's lists.
+    function enumList(col) {
+        function split(s) { return s ? s.slice(1).split(s.charAt(0)) : []; }
+        var keys = split(col.EnumKeys);
+        return split(col.Enum).map(function (name, i) { return [name, keys[i]]; });
+    }
+
     function canEdit(row, col, isBool) {
         var v = attr(row, col.Name + 'CanEdit');
         if (v === null) v = attr(row, 'CanEdit');
@@ -143,7 +155,8 @@
                 if (attr(row, col.Name + 'Class')) td.className = attr(row, col.Name + 'Class');
                 if (attr(row, col.Name + 'ToolTip')) td.title = attr(row, col.Name + 'ToolTip');
                 if (!tr.firstChild && r.depth) td.style.paddingLeft = (r.depth * 1.5) + 'em';
-                var isBool = cellType(row, col) === 'Bool';
+                var isBool = cellType(row, col) === 'Bool', list = cellType(row, col) === 'Enum' && col.Enum ? enumList(col) : null;
+                var chosen = (value || '').split(';');
                 if (isBool) {
                     var cb = d.createElement('input');
                     cb.type = 'checkbox';
@@ -151,6 +164,17 @@
                     cb.disabled = !canEdit(row, col, true);
                     cb.onchange = changer(g, row, col.Name, function (el) { return el.checked ? '1' : '0'; });
                     td.appendChild(cb);
+                } else if (list && canEdit(row, col, false)) {
+                    var sel = d.createElement('select');
+                    sel.multiple = !!col.Range;
+                    list.forEach(function (o) { sel.add(new Option(o[0], o[1], false, chosen.indexOf(o[1]) >= 0)); });
+                    if (!sel.multiple) sel.value = chosen[0];
+                    sel.onchange = changer(g, row, col.Name, function (el) {
+                        return [].filter.call(el.options, function (o) { return o.selected; }).map(function (o) { return o.value; }).join(';');
+                    });
+                    td.appendChild(sel);
+                } else if (list) {
+                    td.textContent = list.filter(function (o) { return chosen.indexOf(o[1]) >= 0; }).map(function (o) { return o[0]; }).join('; ');
                 } else if (canEdit(row, col, false)) {
                     var input = d.createElement('input');
                     input.type = 'text';
@@ -227,6 +251,7 @@
     function TreeGrid(options, tagId) {
         var g = { id: tagId, options: options || {}, doc: null };
         g.reload = function () { load(g); };
+        g.render = function () { render(g); upload(g); };
         g.getXML = function () {
             var bs = g.doc ? childElements(g.doc.getElementsByTagName('Body')[0], 'B') : [];
             var s = bs.map(function (b) { return '<B>' + childElements(b, 'I').map(serialize).join('') + '</B>'; }).join('');
