@@ -85,7 +85,7 @@ namespace TELRELOR.Admin.Tests
         }
 
         [Fact]
-        public void DNSeriesList_SavesFormatWithItsRows_ThenDeletesFlaggedRows()
+        public void DNSeriesList_SavesFormatWithItsRows_EditKeepsThem_ThenDeletesFlaggedRows()
         {
             int docType = NewDocType();
             Site site = Site.SignIn();
@@ -104,6 +104,11 @@ namespace TELRELOR.Admin.Tests
             Assert.Equal("-", site.Value("radSeparator"));
             object ward = Site.Scalar("SELECT ID FROM CnfgDocNumberAttributes WHERE DocNumConfigID = @p0 AND AttributeName = 'Ward'", id);
             object zone = Site.Scalar("SELECT ID FROM CnfgDocNumberAttributes WHERE DocNumConfigID = @p0 AND AttributeName = 'Zone'", id);
+            site.PostBack("RadAjaxManager1", "Save", "radSeparator", "-", "radDigits", "5", "cboStatus", "3", "ddlCalYearFormat", "1",
+                "ddlFinYearFormat", "0", "hdnGridXML", Grid(Row(ward, "NB", "Ward", 1, "0"), Row(zone, "ZN", "Zone", 2, "0")));
+            Assert.Equal(id, Convert.ToInt32(Format(docType, "ID")));
+            Assert.Equal("NB Ward,ZN Zone", Site.Scalar("SELECT string_agg(Prefix || ' ' || AttributeName, ',' ORDER BY SortOrder) " +
+                "FROM CnfgDocNumberAttributes WHERE DocNumConfigID = @p0", id));
             site.PostBack("RadAjaxManager1", "Delete", "radSeparator", "-", "radDigits", "5", "cboStatus", "3", "ddlCalYearFormat", "1",
                 "ddlFinYearFormat", "0", "hdnGridXML", Grid(Row(ward, "NB", "Ward", 1, "1"), Row(zone, "ZN", "Zone", 2, "0")));
             Assert.Contains("Data deleted successfully.", site.Html);

@@ -110,14 +110,18 @@ namespace TELRELOR.Admin.Tests
         }
 
         [Fact]
-        public void Definition_SavesAndDeletesProcessFlowSteps()
+        public void Definition_OpensNewRulesSteps_SavesTwo_DeletesOne()
         {
             int[] p = NewProcess();
             Site site = OpenNew(p[0]);
             int rule = FirstRule(SaveNew(site, p, 2));
+            site.PostBack(Ajax, "CheckDuplicateRules", "hidRowId", rule.ToString(), "hidRowSTP", "2", "hidRules", "");
+            Assert.Contains("ReloadProcessFlow(" + rule + ",2)", site.Html);
             SaveSteps(site, rule, Step(1, "1"), Step(2, "1", 1));
             Assert.Contains("Process Flow saved successfully.", site.Html);
             Assert.Contains("ReloadProcessFlow(" + rule + ",2);", site.Html);
+            // Add Step and Delete Steps stay enabled after the save.
+            Assert.DoesNotMatch("<button[^>]*id=\"btnProcess(Adds|Deletes)\"[^>]*disabled", site.Html);
             Assert.Equal(1, Int("SELECT CanApprove FROM BPM_TemplateFlowSteps WHERE RuleId = @p0 AND StepNo = 2 AND DesignationId = 1", rule));
 
             int step2 = Int("SELECT Id FROM BPM_TemplateFlowSteps WHERE RuleId = @p0 AND StepNo = 2", rule);

@@ -17,7 +17,6 @@
         </telerik:RadWindowManager>
         <telerik:RadCodeBlock ID="RadCodeBlock1" runat="server">
             <script>
-                function encodeXml(s) { return s.replace(/&/g, '&amp;').replace(/</g, '&lt;').replace(/>/g, '&gt;').replace(/"/g, '&quot;'); }
                 // A field clicked in the list becomes a new attribute row of the format.
                 function AddAttribute(li) {
                     var g = Grids['divSeries'], b = g && g.doc ? g.doc.getElementsByTagName('B')[0] : null;
@@ -27,7 +26,7 @@
                         NSRS: '0', ATTRID: li.getAttribute('data-value'), ABBR: '', DEL: '0' };
                     for (var k in values) row.setAttribute(k, values[k]);
                     b.appendChild(row);
-                    document.getElementById('hdnGridXML').value = encodeXml(g.getXML());
+                    g.render();
                     document.getElementById('lblSelectedAttributes').textContent += ' ' + text;
                 }
                 // After a save: the list page shows the format again.
@@ -36,6 +35,12 @@
                     if (o && o.RefreshAfterSave) o.RefreshAfterSave(document.getElementById('hidDocId').value);
                     window.close();
                 }
+                // The service flags every stored row DEL="1": a row is deleted only when the user ticks its Delete box.
+                Grids.OnLoaded = function (g) {
+                    var rows = g.doc.getElementsByTagName('I');
+                    for (var i = 0; i < rows.length; i++) rows[i].setAttribute('DEL', '0');
+                    g.render();
+                };
                 window.onload = function () {
                     TreeGrid({ Data: { Url: '../DataService/CommonService.asmx/GetDocumentSeriesList',
                         Params: { DocNmConfigID: function () { return document.getElementById('hidDocNmConfigID').value; } } },

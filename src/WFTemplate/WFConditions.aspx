@@ -14,7 +14,7 @@
             TreeGrid({ Data: { Url: '../DataService/CommonService.asmx/GetConditionsList',
                     Params: { DefinationId: function () { return el('hidDefinationId').value; }, RuleId: function () { return el('hidRuleId').value; } } },
                 Upload: { Field: 'hdnGridXML' },
-                Cols: [{ Name: 'IsChecked', Caption: '', Type: 'Bool', CanEdit: 1 }, { Name: 'DEF', Caption: 'Condition' },
+                Cols: [{ Name: 'IsChecked', Caption: '', Type: 'Bool', CanEdit: 1 }, { Name: 'ID', Caption: 'Rule (click for its steps)' }, { Name: 'DEF', Caption: 'Condition' },
                     { Name: 'STP', Caption: 'No. of Steps', CanEdit: 1 }, { Name: 'STS', Caption: 'Status' }, { Name: 'SV', Caption: '' }] }, 'gridConditions');
         }
 
@@ -121,8 +121,8 @@
         <button type="button" id="btnDeleteRules" runat="server" onclick="deleteRules();">Delete Rules</button>
         <div id="gridConditions"></div>
         <h4>Process Flow</h4>
-        <button type="button" id="btnProcessAdds" runat="server" disabled="disabled" onclick="addStep();">Add Step</button>
-        <button type="button" id="btnProcessDeletes" runat="server" disabled="disabled" onclick="deleteSteps();">Delete Steps</button>
+        <button type="button" id="btnProcessAdds" runat="server" onclick="addStep();">Add Step</button>
+        <button type="button" id="btnProcessDeletes" runat="server" onclick="deleteSteps();">Delete Steps</button>
         <button type="button" onclick="clkSaveProcess();">Save Process Flow</button>
         <div id="desigLegend"></div>
         <div id="gridProcess"></div>
