@@ -44,6 +44,13 @@ namespace TELRELOR.Admin.Tests
             return "<option[^>]*value=\"" + value + "\"[^>]*>" + text + "<";
         }
 
+        // The key of a name in the page's lists of names and keys (TreeGrid's enum form: the first character is the separator).
+        private static string Key(Site site, string names, string keys, string name)
+        {
+            string n = site.Value(names), k = site.Value(keys);
+            return k.Substring(1).Split(k[0])[Array.IndexOf(n.Substring(1).Split(n[0]), name)];
+        }
+
         [Fact]
         public void LocationCategory_AddUnderParent_RefusedWhenTypeIsTheParentsType()
         {
@@ -182,11 +189,12 @@ namespace TELRELOR.Admin.Tests
             site.PostBack(Ajax, "cboOffice", "cboOfficeCategory", "3", "cboOffice", office.ToString());
             Assert.Matches(Option("1", "System Administrator"), site.Html);
             string name = Unique("Post");
+            string depts = Key(site, "hdnUseEnums", "hdnUseEnumKeys", "Town Planning") + ";" + Key(site, "hdnUseEnums", "hdnUseEnumKeys", "Engineering");
             site.PostBack(Ajax, "SaveAll", "cboOfficeCategory", "3", "cboOffice", office.ToString(), "cboDesignation", "1",
-                "hdnGridXML", Grid("<I ID=\"0\" PNAME=\"" + name + "\" SNAME=\"S\" DEPT=\"1;2\" OFC=\"1\"/>"));
+                "hdnGridXML", Grid("<I ID=\"0\" PNAME=\"" + name + "\" SNAME=\"S\" DEPT=\"" + depts + "\" OFC=\"1\"/>"));
             Assert.Contains("Post Details Saved", site.Html);
             int post = Int("SELECT ID FROM MstPost WHERE PostName = @p0 AND OfficeId = @p1 AND DesignationId = 1", name, office);
-            Assert.Equal(2, Int("SELECT count(*) FROM MstPostDepartment WHERE PostId = @p0", post));
+            Assert.Equal("2;3", Site.Scalar("SELECT string_agg(DeptID::text, ';' ORDER BY DeptID) FROM MstPostDepartment WHERE PostId = @p0", post));
             site.PostBack(Ajax, "SaveAll", "cboOfficeCategory", "3", "cboOffice", office.ToString(), "cboDesignation", "1",
                 "hdnGridXML", Grid("<I ID=\"" + post + "\" PNAME=\"" + name + "x\" SNAME=\"S\" DEPT=\"2\" OFC=\"1;2\"/>"));
             Assert.Equal(name + "x", Site.Scalar("SELECT PostName FROM MstPost WHERE ID = @p0", post));

@@ -10,11 +10,16 @@
         window.onload = function () {
             grid = TreeGrid({ Data: { Url: '../DataService/CommonService.asmx/getFilterDocuments', Params: { sProposalID: function () { return document.getElementById('hidProposalID').value; } } },
                 Upload: { Field: 'hdnGridXML' },
-                Cols: [{ Name: 'DOCNM', Caption: 'Documents (ids, ;)', CanEdit: 1 }, { Name: 'CSTP', Caption: 'Case Type', CanEdit: 1 },
-                    { Name: 'TYP', Caption: 'Type', CanEdit: 1 }, { Name: 'SUBTYP', Caption: 'Sub Type', CanEdit: 1 },
-                    { Name: 'USE', Caption: 'Plot Use', CanEdit: 1 }, { Name: 'PAMin', Caption: 'Min Area', CanEdit: 1 },
-                    { Name: 'PAMax', Caption: 'Max Area', CanEdit: 1 }, { Name: 'DOCTP', Caption: 'Mandatory (1/0)', CanEdit: 1 }] }, 'dvGrid');
+                Cols: [enumCol('DOCNM', 'Documents', 'hdnUseEnums', 'hdnUseEnumKeys', 1), enumCol('CSTP', 'Case Type', 'hidCaseTypeEnums', 'hidCaseTypeEnumsKeys'),
+                    enumCol('TYP', 'Type', 'hidTypeEnum', 'hidTypeEnumKeys'), enumCol('SUBTYP', 'Sub Type', 'hdnSubTypeEnum', 'hdnSubTypeEnumKeys'),
+                    enumCol('PLTTP', 'Plot Type', 'hidPlotTypeEnums', 'hidPlotTypeEnumsKeys'), enumCol('USE', 'Plot Use', 'hidPlotUseEnums', 'hidPlotUseEnumsKeys'),
+                    { Name: 'PAMin', Caption: 'Min Area', CanEdit: 1 }, { Name: 'PAMax', Caption: 'Max Area', CanEdit: 1 },
+                    enumCol('DOCTP', 'Document Type', 'hidDocType', 'hidDocTypeKeys')] }, 'dvGrid');
         };
+        // A column chosen from the names and keys that the page's code fills in two hidden fields.
+        function enumCol(name, caption, names, keys, range) {
+            return { Name: name, Caption: caption, Type: 'Enum', CanEdit: 1, Range: range, Enum: document.getElementById(names).value, EnumKeys: document.getElementById(keys).value };
+        }
         function clkSave() {
             document.getElementById('hdnGridXML').value = grid.getXML().replace(/&/g, '&amp;').replace(/</g, '&lt;').replace(/>/g, '&gt;');
             ajaxRequest('saveDocInfo');

@@ -18,13 +18,6 @@
         <script>
             function byId(id) { return document.getElementById(id); }
 
-            // "|a|b" lists of names and keys as "key=name" lines.
-            function legend(names, keys) {
-                var n = byId(names).value.split('|'), k = byId(keys).value.split('|'), s = [];
-                for (var i = 1; i < n.length; i++) s.push(k[i] + '=' + n[i]);
-                return s.join(', ');
-            }
-
             // Saves the rows that have a post name; DEPT and OFC (ids separated by ';') are needed.
             function SaveAll() {
                 var g = Grids['divPosts'];
@@ -60,9 +53,10 @@
                         Params: { sOfficeID: function () { return byId('cboOffice').value; }, sDesignationID: function () { return byId('cboDesignation').value; },
                             sDeptID: function () { return byId('hidDeptID').value; } } },
                     Cols: [{ Name: 'ID', Caption: 'ID (click to delete)' }, { Name: 'PNAME', Caption: 'Post Name', CanEdit: 1 }, { Name: 'SNAME', Caption: 'Short Name', CanEdit: 1 },
-                        { Name: 'ENAME', Caption: 'Employee' }, { Name: 'DEPT', Caption: 'Departments', CanEdit: 1 }, { Name: 'OFC', Caption: 'Offices', CanEdit: 1 },
+                        { Name: 'ENAME', Caption: 'Employee' },
+                        { Name: 'DEPT', Caption: 'Departments', Type: 'Enum', Range: 1, CanEdit: 1, Enum: byId('hdnUseEnums').value, EnumKeys: byId('hdnUseEnumKeys').value },
+                        { Name: 'OFC', Caption: 'Offices', Type: 'Enum', Range: 1, CanEdit: 1, Enum: byId('hdnUseOfficeEnums').value, EnumKeys: byId('hdnUseOfficeEnumKeys').value },
                         { Name: 'ADWRD', Caption: '' }] }, 'divPosts');
-                byId('lblError').textContent = 'Departments: ' + legend('hdnUseEnums', 'hdnUseEnumKeys') + ' | Offices: ' + legend('hdnUseOfficeEnums', 'hdnUseOfficeEnumKeys');
             });
         </script>
         </telerik:RadCodeBlock>

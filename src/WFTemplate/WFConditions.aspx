@@ -18,12 +18,15 @@
                     { Name: 'STP', Caption: 'No. of Steps', CanEdit: 1 }, { Name: 'STS', Caption: 'Status' }, { Name: 'SV', Caption: '' }] }, 'gridConditions');
         }
 
-        // The steps of a rule (GetProcessFlowList), padded to the number of steps; the data goes back in hdnProcessGridXML.
+        // The steps of a rule (GetProcessFlowList), padded to the number of steps, the designation chosen from hdnDESIG; the data goes back in hdnProcessGridXML.
         function ReloadProcessFlow(ruleId, steps) {
             el('hidCondition').value = ruleId;
             el('hidTotalSteps').value = steps;
             TreeGrid({ Data: { Url: '../DataService/CommonService.asmx/GetProcessFlowList', Params: { RuleId: ruleId, StepNo: steps } },
-                Upload: { Field: 'hdnProcessGridXML' } }, 'gridProcess');
+                Upload: { Field: 'hdnProcessGridXML' },
+                Cols: [{ Name: 'IsChecked', Type: 'Bool' }, { Name: 'STPNO', CanEdit: 1 },
+                    { Name: 'DESIG', Type: 'Enum', CanEdit: 1, Enum: el('hdnDESIG').value, EnumKeys: el('hdnDESIGKeys').value }, { Name: 'CREAT', Type: 'Bool', CanEdit: 0 },
+                    { Name: 'REVW', Type: 'Bool' }, { Name: 'APRV', Type: 'Bool' }, { Name: 'RTRN', Type: 'Bool' }, { Name: 'RJCT', Type: 'Bool' }, { Name: 'ONHLD', Type: 'Bool' }] }, 'gridProcess');
         }
 
         function clkSaveProcess() { ajaxRequest('SaveProcessData'); }
@@ -88,15 +91,7 @@
             }
         };
 
-        // Designation ids for the steps' Designation column.
-        function showDesignations() {
-            var names = el('hdnDESIG').value.split('|'), keys = el('hdnDESIGKeys').value.split('|'), s = [];
-            for (var i = 2; i < names.length; i++) s.push(keys[i] + ' = ' + names[i]);
-            el('desigLegend').textContent = 'Designations: ' + s.join(', ');
-        }
-
         document.addEventListener('DOMContentLoaded', function () {
-            showDesignations();
             if (el('hidDefinationId').value !== '0' && el('hidDefinationId').value !== '') ReloadWorkFlowList();
         });
     </script>
@@ -124,7 +119,6 @@
         <button type="button" id="btnProcessAdds" runat="server" onclick="addStep();">Add Step</button>
         <button type="button" id="btnProcessDeletes" runat="server" onclick="deleteSteps();">Delete Steps</button>
         <button type="button" onclick="clkSaveProcess();">Save Process Flow</button>
-        <div id="desigLegend"></div>
         <div id="gridProcess"></div>
         <asp:HiddenField ID="hdnDESIG" runat="server" />
         <asp:HiddenField ID="hdnDESIGKeys" runat="server" />
