@@ -14,16 +14,19 @@
             TreeGrid({ Data: { Url: '../DataService/CommonService.asmx/GetConditionsList',
                     Params: { DefinationId: function () { return el('hidDefinationId').value; }, RuleId: function () { return el('hidRuleId').value; } } },
                 Upload: { Field: 'hdnGridXML' },
-                Cols: [{ Name: 'IsChecked', Caption: '', Type: 'Bool', CanEdit: 1 }, { Name: 'DEF', Caption: 'Condition' },
+                Cols: [{ Name: 'IsChecked', Caption: '', Type: 'Bool', CanEdit: 1 }, { Name: 'ID', Caption: 'Rule (click for its steps)' }, { Name: 'DEF', Caption: 'Condition' },
                     { Name: 'STP', Caption: 'No. of Steps', CanEdit: 1 }, { Name: 'STS', Caption: 'Status' }, { Name: 'SV', Caption: '' }] }, 'gridConditions');
         }
 
-        // The steps of a rule (GetProcessFlowList), padded to the number of steps; the data goes back in hdnProcessGridXML.
+        // The steps of a rule (GetProcessFlowList), padded to the number of steps, the designation chosen from hdnDESIG; the data goes back in hdnProcessGridXML.
         function ReloadProcessFlow(ruleId, steps) {
             el('hidCondition').value = ruleId;
             el('hidTotalSteps').value = steps;
             TreeGrid({ Data: { Url: '../DataService/CommonService.asmx/GetProcessFlowList', Params: { RuleId: ruleId, StepNo: steps } },
-                Upload: { Field: 'hdnProcessGridXML' } }, 'gridProcess');
+                Upload: { Field: 'hdnProcessGridXML' },
+                Cols: [{ Name: 'IsChecked', Type: 'Bool' }, { Name: 'STPNO', CanEdit: 1 },
+                    { Name: 'DESIG', Type: 'Enum', CanEdit: 1, Enum: el('hdnDESIG').value, EnumKeys: el('hdnDESIGKeys').value }, { Name: 'CREAT', Type: 'Bool', CanEdit: 0 },
+                    { Name: 'REVW', Type: 'Bool' }, { Name: 'APRV', Type: 'Bool' }, { Name: 'RTRN', Type: 'Bool' }, { Name: 'RJCT', Type: 'Bool' }, { Name: 'ONHLD', Type: 'Bool' }] }, 'gridProcess');
         }
 
         function clkSaveProcess() { ajaxRequest('SaveProcessData'); }
@@ -88,15 +91,7 @@
             }
         };
 
-        // Designation ids for the steps' Designation column.
-        function showDesignations() {
-            var names = el('hdnDESIG').value.split('|'), keys = el('hdnDESIGKeys').value.split('|'), s = [];
-            for (var i = 2; i < names.length; i++) s.push(keys[i] + ' = ' + names[i]);
-            el('desigLegend').textContent = 'Designations: ' + s.join(', ');
-        }
-
         document.addEventListener('DOMContentLoaded', function () {
-            showDesignations();
             if (el('hidDefinationId').value !== '0' && el('hidDefinationId').value !== '') ReloadWorkFlowList();
         });
     </script>
@@ -121,10 +116,9 @@
         <button type="button" id="btnDeleteRules" runat="server" onclick="deleteRules();">Delete Rules</button>
         <div id="gridConditions"></div>
         <h4>Process Flow</h4>
-        <button type="button" id="btnProcessAdds" runat="server" disabled="disabled" onclick="addStep();">Add Step</button>
-        <button type="button" id="btnProcessDeletes" runat="server" disabled="disabled" onclick="deleteSteps();">Delete Steps</button>
+        <button type="button" id="btnProcessAdds" runat="server" onclick="addStep();">Add Step</button>
+        <button type="button" id="btnProcessDeletes" runat="server" onclick="deleteSteps();">Delete Steps</button>
         <button type="button" onclick="clkSaveProcess();">Save Process Flow</button>
-        <div id="desigLegend"></div>
         <div id="gridProcess"></div>
         <asp:HiddenField ID="hdnDESIG" runat="server" />
         <asp:HiddenField ID="hdnDESIGKeys" runat="server" />
