@@ -113,6 +113,10 @@ namespace TELRELOR.Admin.Tests
                 "ddlFinYearFormat", "0", "hdnGridXML", Grid(Row(ward, "NB", "Ward", 1, "1"), Row(zone, "ZN", "Zone", 2, "0")));
             Assert.Contains("Data deleted successfully.", site.Html);
             Assert.Equal("ZN Zone", Site.Scalar("SELECT string_agg(Prefix || ' ' || AttributeName, ',') FROM CnfgDocNumberAttributes WHERE DocNumConfigID = @p0", id));
+            // With no grid value posted the series itself is still saved.
+            site.PostBack("RadAjaxManager1", "Save", "radSeparator", ".", "radDigits", "5", "cboStatus", "3", "ddlCalYearFormat", "1",
+                "ddlFinYearFormat", "0", "hdnGridXML", "");
+            Assert.Equal(".", Format(docType, "Separator"));
         }
 
         [Fact]

@@ -37,9 +37,10 @@ namespace TELRELOR.Admin.Tests
         [InlineData("GetConditionsList", "ID=\"1\" DEF=\"No Condition is available\" RULE=\"\" STP=\"2\"", "DefinationId", "1", "RuleId", "0")]
         [InlineData("GetDocumentNumberList", "DT=\"Permission Letter\" ID=\"1\" DTID=\"8111\" NUMF=\"BP-W/Z\"", "lsDoc", "811")]
         [InlineData("GetDocumentSeriesList", "PRFX=\"BP-\" ATTR=\"Ward\"", "DocNmConfigID", "1")]
-        [InlineData("DocumentsListService", "documentName=\"Building Plan Drawing\"", "LinkServiceId", "1", "sProposalID", "1")]
+        [InlineData("DocumentsListService", "documentName=\"Building Plan Drawing\"", "LinkServiceId", "1", "sProposalID", "2")]
         [InlineData("GetDocumentList", "\"documentname\":\"Building Plan Drawing\"", "LinkServiceId", "1", "sProposalID", "2")]
         [InlineData("GetUserRemarkDetails", "EngineerName=\"Asha  Kulkarni\" Designation=\"Junior Engineer\"", "MessageID", "1", "rdoSelection", "0")]
+        [InlineData("GetUserRemarkDetails", "EngineerName=\"Asha  Kulkarni\" Designation=\"(Junior Engineer)\"", "MessageID", "1", "rdoSelection", "3")]
         [InlineData("getFilterDocuments", "<B><I /></B>", "sProposalID", "1")]
         public void GridMethod_HoldsTheSavedRows(string method, string expected, params string[] nameValues)
         {
@@ -47,6 +48,8 @@ namespace TELRELOR.Admin.Tests
             Assert.Contains(expected, result);
             if (method == "GetProcessFlowList")
                 Assert.Contains("REVW='Review'", result);
+            if (method == "DocumentsListService")
+                Assert.DoesNotContain("Building Plan Drawing", Call(Admin, method, "LinkServiceId", "1", "sProposalID", "1"));
         }
 
         [Fact]

@@ -195,8 +195,8 @@ namespace TELRELOR.Admin.DNTemplate
         #region RadAjaxManager1_AjaxRequest
 
         /// <summary>
-        /// Handles the client-side Ajax call whose argument names the action; the success alert is
-        /// queued even when SaveDetails stores nothing because no grid XML was posted.
+        /// Handles the client-side Ajax call whose argument names the action, then queues the
+        /// success alert.
         /// </summary>
         protected void RadAjaxManager1_AjaxRequest(object sender, Telerik.WebControls.AjaxRequestEventArgs e)
         {
@@ -266,8 +266,8 @@ namespace TELRELOR.Admin.DNTemplate
             xmlDoc.XmlResolver = null;
             string sValues = string.Empty;
             sValues = hdnGridXML.Value;
-            // An empty, null or "0" grid value skips the whole attribute save, including
-            // SaveDocumentNumber.
+            // An empty, null or "0" grid value skips the attribute rows; the series itself is
+            // still saved below.
             if (sValues != "" && sValues != null && sValues != "0")
             {
                 // The grid XML arrives HTML-encoded and must be decoded before parsing.
@@ -347,14 +347,14 @@ namespace TELRELOR.Admin.DNTemplate
 
                         objCnfgDocNum.DocumentNumberList.Add(docAttr);
                     }
-
-                    objBLCnfgDocNum.SaveDocumentNumber(objCnfgDocNum);
-                    hdnKPStatus.Value = "0";
-                    // The value is stored as "configId,documentId", e.g. "12,5", for the client to
-                    // read after the save.
-                    hidDocId.Value = objCnfgDocNum.ID.ToString() + "," + DocumentID.ToString();
                 }
             }
+
+            objBLCnfgDocNum.SaveDocumentNumber(objCnfgDocNum);
+            hdnKPStatus.Value = "0";
+            // The value is stored as "configId,documentId", e.g. "12,5", for the client to
+            // read after the save.
+            hidDocId.Value = objCnfgDocNum.ID.ToString() + "," + DocumentID.ToString();
             objBLCnfgDocNum = null;
         }
 

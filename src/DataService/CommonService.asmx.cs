@@ -1100,7 +1100,7 @@ namespace TELRELOR.Admin.DataService
                 DateTime dt;
                 foreach (System.Data.DataRow flow_item in flow_data.Rows)
                 {
-                    if (Convert.ToInt32(rdoSelection.Trim()) > 0)
+                    if (Convert.ToInt32(rdoSelection.Trim()) > 0 && Convert.ToInt32(rdoSelection.Trim()) != 3)
                     {
                         if (Convert.ToInt32(rdoSelection.Trim()) == 2)
                         {
@@ -1999,9 +1999,6 @@ namespace TELRELOR.Admin.DataService
                 Grid.AppendChild(Head);
                 B = XmlDocument.CreateElement("B");
                 Body.AppendChild(B);
-
-                LinkServiceId = "3";
-                sProposalID = "2";
 
                 System.Data.DataTable dtFitems = null;
                 int iDCount = 0;

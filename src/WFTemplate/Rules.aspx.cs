@@ -201,10 +201,14 @@ namespace TELRELOR.Admin.WFTemplate
             ListItem oLI = new ListItem();
             try
             {
-                if (DrpField.SelectedValue != string.Empty)
+                if (DrpField.SelectedValue != string.Empty && DrpField.SelectedValue != "-1")
                 {
                     oLI.Value = DrpField.SelectedItem.Value + " " + DrpOperator.SelectedItem.Text + " " + TxtCrit.Text;
                     oLI.Text = DrpField.SelectedItem.Text + " " + DrpOperator.SelectedItem.Text + " " + TxtCrit.Text;
+                }
+                else
+                {
+                    return;
                 }
                 if (LstCritAns.Items.Count > 0)
                 {
@@ -299,9 +303,9 @@ namespace TELRELOR.Admin.WFTemplate
                         objBPMfcel.Rules = Convert.ToString(sbRule);
                         objBPMfcel.RuleText = Convert.ToString(sbRuleText);
                         objBPMfc.Save(objBPMfcel);
+                        hfConditions.Value = Convert.ToString(sbRule);
+                        RadAjaxManager1.ResponseScripts.Add("radalert('Record Saved Successfully.',230, 100, 'Alert', CloseOnReload(),null);");
                     }
-                    hfConditions.Value = Convert.ToString(sbRule);
-                    RadAjaxManager1.ResponseScripts.Add("radalert('Record Saved Successfully.',230, 100, 'Alert', CloseOnReload(),null);");
 
                 }
             }

@@ -100,10 +100,6 @@ namespace TELRELOR.Admin.WFTemplate
                 }
                 else
                 {
-                    cboProcess.Items.Insert(0, "Select");
-                    cboProcess.Items[0].Value = "-1";
-                    cboProcess.SelectedIndex = 0;
-
                     hidDefinationId.Value = "0";
                 }
 
@@ -582,7 +578,7 @@ namespace TELRELOR.Admin.WFTemplate
                 
             }
 
-            if (IsSuceess)
+            if (iTotalSteps < Convert.ToInt32(hidTotalSteps.Value))
             {
                 RadAjaxManager1.ResponseScripts.Add("ReloadProcessFlow(" + Convert.ToInt32(hidCondition.Value) + "," + iTotalSteps + ");");
                 RadAjaxManager1.ResponseScripts.Add("radalert('Flow deleted successfully.', 330, 100, 'Delete', null, null);");
