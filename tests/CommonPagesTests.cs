@@ -52,6 +52,17 @@ namespace TELRELOR.Admin.Tests
                 return site.Html = r.ReadToEnd();
         }
 
+        // Opens a page as a link on the referring page does.
+        static string GetFrom(Site site, string path, string referrer)
+        {
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(Site.BaseUrl + path);
+            req.CookieContainer = site.Cookies;
+            req.Referer = Site.BaseUrl + referrer;
+            using (WebResponse res = req.GetResponse())
+            using (StreamReader r = new StreamReader(res.GetResponseStream()))
+                return site.Html = r.ReadToEnd();
+        }
+
         // Deletes the files of the attachment rows that the condition picks.
         static void DeleteFiles(string sWhere, params object[] values)
         {
@@ -75,6 +86,9 @@ namespace TELRELOR.Admin.Tests
             Assert.Equal("%PDF plan " + iRef, File.ReadAllText(sFile));
             int iAttachID = Convert.ToInt32(Site.Scalar("SELECT AttachID FROM Record_Attachments WHERE ReferenceId = @p0", iRef));
             Assert.Equal(true, Site.Scalar("SELECT abs(extract(epoch FROM now() - AttachedOn)) < 600 FROM Record_Attachments WHERE AttachID = @p0", iAttachID));
+            // A value that is no number in the query comes from the referring page's same value.
+            GetFrom(site, "CommonPages/Attachment.aspx?iProposalID=one&iReferenceId=" + iRef + "&RecordType=1", "CommonPages/Attachment.aspx?iProposalID=1&iReferenceId=" + iRef);
+            Assert.Equal("1", site.Value("hidProposalID"));
 
             site.Get("CommonPages/Attachment.aspx?iProposalID=1&iReferenceId=" + iRef + "&RecordType=1");
             site.PostBack("lnkDownload", "", "hidPath", sPath.Replace("\\", "##"));
@@ -136,6 +150,13 @@ namespace TELRELOR.Admin.Tests
             site.PostBack("lnkSave", "", "hidRemark1", "Deed checked", "hidRemark2", "Photo is clear");
             Assert.Equal("Deed checked", Site.Scalar("SELECT string_agg(Remarks, ',') FROM B_DocumentRemarks WHERE ProposalID = @p0 AND DocumentID = 1 AND RemarkBy = 1", (long)iProposal));
             Assert.Equal("Photo is clear", Site.Scalar("SELECT string_agg(Remarks, ',') FROM B_DocumentRemarks WHERE ProposalID = @p0 AND DocumentID = 2 AND RemarkBy = 1", (long)iProposal));
+            // Remarks and file names are shown as the text they are.
+            Site.Scalar("INSERT INTO Record_Attachments (ProposalId, RecordType, DocumentID, AttachedFileName, Attachment) VALUES (@p0, 10, 2, '<b>photo</b>.pdf', 'TempFiles\\none$_$photo.pdf')", (long)iProposal);
+            site.PostBack("lnkSave", "", "hidRemark1", "Deed <b>checked</b>");
+            Assert.Contains("value='Deed &lt;b>checked&lt;/b>'", site.Html);
+            Assert.Contains("&lt;b&gt;photo&lt;/b&gt;.pdf", site.Html);
+            Assert.DoesNotContain("<b>checked</b>", site.Html);
+            Assert.DoesNotContain("<b>photo</b>", site.Html);
             DeleteFiles("ProposalId = @p0", (long)iProposal);
         }
 
@@ -153,6 +174,13 @@ namespace TELRELOR.Admin.Tests
             site.Get("CommonPages/ViewDrawings.aspx?iDocid=1");
             site.PostBack("lnkAttach", "", "hidAttachment", "..##Web.config");
             Assert.Equal("File Does not Exist!", site.Value("hidErrMsg"));
+
+            int iDoc = Convert.ToInt32(Site.Scalar("INSERT INTO Message$Document (MsgId, DocName) VALUES (@p0, 'Plan') RETURNING DocId", NewId()));
+            Site.Scalar("INSERT INTO Record_Attachments (ReferenceId, AttachedFileName, Attachment, Remarks) VALUES (@p0, '<b>plan</b>.pdf', 'TempFiles\\none$_$plan.pdf', '<b>Rear</b> view')", iDoc);
+            site.Get("CommonPages/ViewDrawings.aspx?iDocid=" + iDoc);
+            Assert.Contains("&lt;b&gt;plan&lt;/b&gt;.pdf", site.Html);
+            Assert.Contains("&lt;b&gt;Rear&lt;/b&gt; view", site.Html);
+            Assert.DoesNotContain("<b>", site.Html);
         }
 
         [Fact]
@@ -190,6 +218,22 @@ namespace TELRELOR.Admin.Tests
             Assert.Contains("1 Days 2 Hrs 30 Min", site.Html);
             Assert.Contains("/Images/Flow_Images/Icon2.png", site.Html);
 
+            // A thread of two messages: each shows its own submissions; subject and remarks as text.
+            int iThread = NewId();
+            long lFirst = Convert.ToInt64(Site.Scalar("INSERT INTO Message (ThreadId, Subject, MsgTypId) VALUES (@p0, 'Plan_<b>one</b>', 5) RETURNING MsgId", iThread));
+            long lSecond = Convert.ToInt64(Site.Scalar("INSERT INTO Message (ThreadId, Subject, MsgTypId) VALUES (@p0, 'Fire_NOC', 5) RETURNING MsgId", iThread));
+            string sStep = "WITH f AS (INSERT INTO Message_Flow (MsgId, FlowGroup, FlowStatus, InwardDate, OutwardDate, Remarks) VALUES (@p0, @p1, 1, '2026-03-02 10:00', '2026-03-03 10:00', @p2) " +
+                "RETURNING MsgId, FlowId) INSERT INTO Message_Flow_Target (MsgId, FlowId, TargetId) SELECT MsgId, FlowId, 1001 FROM f";
+            Site.Scalar(sStep, lFirst, 1, "<b>Plan</b> checked");
+            Site.Scalar(sStep, lSecond, 2, "Fire plan checked");
+            site.Get("CommonPages/ProposalFlow.aspx?MessageId=" + lFirst);
+            Assert.Contains(">Plan &lt;b&gt;one&lt;/b&gt;</span>", site.Html);
+            Assert.Contains("&amp;lt;b&amp;gt;Plan&amp;lt;/b&amp;gt; checked", site.Html);
+            Assert.DoesNotContain("<b>one</b>", site.Html);
+            Assert.DoesNotContain("<b>Plan</b>", site.Html);
+            Assert.Contains("2<sup>nd</sup> Submission", site.Html);
+            Assert.Contains("Fire plan checked", site.Html);
+
             site.Get("CommonPages/flowPage.aspx?MessageId=1");
             Assert.Contains("Submission1", site.Html);
             Assert.Contains("I/w:05-Jan-2026 10:00 AM<br />O/w:06-Jan-2026 12:30 PM", site.Html);
@@ -210,6 +254,9 @@ namespace TELRELOR.Admin.Tests
             Assert.Matches("id=\"radioYes3\"[^>]*value=\"Yes\"  checked=\"checked\"", site.Html);
             site.PostBack("RadAjaxManager2", "Save");
             Assert.Contains("clkClose();", site.Html);
+
+            site.Get("CommonPages/ApplyForNOC.aspx?iProposalID=1&itypeID=2");
+            Assert.Contains("<span>INPROCESS</span>", site.Html);
 
             site.Get("CommonPages/ApplyForNOC.aspx?iProposalID=" + NewId() + "&iDsgId=1");
             Assert.Contains("Consultant Initiate", site.Html);

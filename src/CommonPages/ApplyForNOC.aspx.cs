@@ -125,7 +125,7 @@ using DocumentMasterEL = AutoDCR.SWC.Setup.EL.NT_DocumentMaster;
             public void loadDocumentDetails()
             {
                 String sDocCheck = "";
-                String sApplyCheck = "Yes";
+                String sApplyCheck = "No";
 
                 System.Text.StringBuilder sbDoc = new System.Text.StringBuilder();
                 if (itypeID==1 || itypeID==0 || itypeID==2)
@@ -195,6 +195,7 @@ using DocumentMasterEL = AutoDCR.SWC.Setup.EL.NT_DocumentMaster;
 
                     if (ApplyNocrecordFound)
                     {
+                        iStatus = Convert.ToInt32(dtDoc.Rows[i]["Status"]);
                         if (itypeID == 0)
                         {
                             if (Convert.ToString(dtDoc.Rows[i]["isApplied"]) == "1")
@@ -335,7 +336,7 @@ using DocumentMasterEL = AutoDCR.SWC.Setup.EL.NT_DocumentMaster;
                     {
                         if (iStatus == 1)
                         {
-                            sChecked = " checked=\"checked\"disabled=\"disabled";
+                            sChecked = " checked=\"checked\"disabled=\"disabled\"";
 
                         }
                         else if (iStatus == 2)
@@ -526,6 +527,7 @@ using DocumentMasterEL = AutoDCR.SWC.Setup.EL.NT_DocumentMaster;
                 catch (Exception ex)
                 {
                     Label1.Text = ex.Message;
+                    throw;
                 }
             }
             #endregion

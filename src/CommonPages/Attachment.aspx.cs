@@ -208,9 +208,9 @@ namespace TELRELOR.Admin.CommonPages
                     Convert.ToInt64(iReferenceId), RecordType, RecordSubType, Convert.ToInt64(iFlowId), string.Empty,-1,
                     AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.UserId).ToString());
             }
-            catch 
+            catch (Exception ex)
             {
-                
+                AutoDCR.SWC.Global.clsFunctions.ErrorLog(DateTime.Now, "SWC.Admin.CommonPages", "Attachment", "loadEvent", ex.Message);
             }
 
             lblMessage.Text = "Kindly Attach the document.";
@@ -295,7 +295,7 @@ namespace TELRELOR.Admin.CommonPages
                     var tempName = sFullName.Substring(sFullName.LastIndexOf("\n") + 1);
                     iLength = tempName.Length;
                     string sNameWithoutExt = tempName.Substring(0, iLength - 4);
-                    var regexPattern = new Regex(@"(.*?)(pdf|gif|jpeg|jpg|JPEG|GIF|PDF|JPG)$", RegexOptions.IgnoreCase);
+                    var regexPattern = new Regex(@"(.*?)\.(pdf|gif|jpeg|jpg|JPEG|GIF|PDF|JPG)$", RegexOptions.IgnoreCase);
 
                     int iDotIndex = sNameWithoutExt.IndexOf(".");
 
@@ -343,10 +343,11 @@ namespace TELRELOR.Admin.CommonPages
             }
             catch (Exception)
             {
-                if (System.IO.File.Exists(sPhysicalProposalPath + "\\" + sFileName))
+                if (System.IO.File.Exists(sPhysicalProposalPath))
                 {
-                    System.IO.File.Delete(sPhysicalProposalPath + "\\" + sFileName);
+                    System.IO.File.Delete(sPhysicalProposalPath);
                 }
+                throw;
             }
         }
 
@@ -355,7 +356,7 @@ namespace TELRELOR.Admin.CommonPages
 
             AutoDCR.SWC.EL.Record_Attachments objCommonPageAttachment = new AutoDCR.SWC.EL.Record_Attachments();
             objCommonPageAttachment.AttachedFileName = sAttachedFileName;
-            objCommonPageAttachment.AttachedOn = Convert.ToDateTime(DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"));
+            objCommonPageAttachment.AttachedOn = Convert.ToDateTime(DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
             objCommonPageAttachment.Attachment = sAttachmentPath;
             objCommonPageAttachment.AttachmentSize = sAttachmentSize;
             objCommonPageAttachment.ReferenceId = iReferenceId;
@@ -393,10 +394,11 @@ namespace TELRELOR.Admin.CommonPages
             }
             catch (Exception)
             {
-                if (System.IO.File.Exists(sPhysicalProposalPath + "\\" + sFileName))
+                if (System.IO.File.Exists(sPhysicalProposalPath))
                 {
-                    System.IO.File.Delete(sPhysicalProposalPath + "\\" + sFileName);
+                    System.IO.File.Delete(sPhysicalProposalPath);
                 }
+                throw;
             }
         }
 
@@ -429,7 +431,7 @@ namespace TELRELOR.Admin.CommonPages
                 else
                 {
                     int iCheck;
-                    if (int.TryParse(HttpUtility.ParseQueryString(Request.UrlReferrer.Query)["iReferenceId"], out iCheck))
+                    if (int.TryParse(HttpUtility.ParseQueryString(Request.UrlReferrer.Query)[sValue], out iCheck))
                         return Convert.ToString(HttpUtility.ParseQueryString(Request.UrlReferrer.Query)[sValue]);
                     else
                         return "";
@@ -452,7 +454,7 @@ namespace TELRELOR.Admin.CommonPages
                     {
                         int iCheck1;
                         if (int.TryParse(HttpUtility.ParseQueryString(Request.UrlReferrer.Query)[sValue], out iCheck1))
-                            return Convert.ToString(HttpUtility.ParseQueryString(Request.UrlReferrer.Query)["iReferenceId"]);
+                            return Convert.ToString(HttpUtility.ParseQueryString(Request.UrlReferrer.Query)[sValue]);
                         else
                             return "";
                     }
@@ -482,6 +484,7 @@ namespace TELRELOR.Admin.CommonPages
                     Response.AddHeader("Content-Length", file.Length.ToString());
                     Response.ContentType = "application/octet-stream";
                     Response.WriteFile(file.FullName); // Send the file to the browser
+                    Response.End();
                 }
             }
         }

@@ -99,7 +99,7 @@ namespace TELRELOR.Admin.CommonPages
                     out_Flow += out_SubFlow;
                     out_SubFlow = "";
                     System.Data.DataTable dtFlowCount = new System.Data.DataTable();
-                    string sFlowCount = "select distinct FlowGroup  from Message_Flow where MsgId = " + iMessageId + "";
+                    string sFlowCount = "select distinct FlowGroup  from Message_Flow where MsgId = " + Convert.ToInt64(drMes["MsgId"]) + "";
                     dtFlowCount = AutoDCR.SWC.Setup.BLL.clsSetupCommon.GetCommonSql(sFlowCount);
                     int TotalFlowCount = dtFlowCount.Rows.Count;
                     int TotalCurFlowCount = 0;
@@ -198,14 +198,14 @@ namespace TELRELOR.Admin.CommonPages
                        + "<table style='width: 100%; height: 100%;'>"
                        + "<tr><td width='96%'>"
                        + "<a data-toggle='collapse' href='#widget";
-            out_Flow += sFlowname.Replace(" ", "");
-            out_Flow += "' aria-expanded='true' aria-controls='widget" + sFlowname.Replace(" ", "") + "'>"
+            out_Flow += System.Web.HttpUtility.HtmlAttributeEncode(sFlowname.Replace(" ", ""));
+            out_Flow += "' aria-expanded='true' aria-controls='widget" + System.Web.HttpUtility.HtmlAttributeEncode(sFlowname.Replace(" ", "")) + "'>"
                        + "<table style='width: 100%; height: 100%;' class='widget-title'>"
                        + "<tr><td width='15%' height='30px' style='background-color: #056271;' align='center' valign='middle'><span style='color: White;'>";
-            out_Flow += sFlowname;
+            out_Flow += System.Web.HttpUtility.HtmlEncode(sFlowname);
             out_Flow += "</span></td>"
                        + "<td width='80%' height='100%' style='background-color: #e4e4e4;'><i class='fa fa-chevron-up pull-right'></i></td></tr></table></a></td></tr></table>"
-                       + "<div class='widget-main collapse in' id='widget" + sFlowname.Replace(" ", "") + "' style='background-color: #F2F2F2'>"
+                       + "<div class='widget-main collapse in' id='widget" + System.Web.HttpUtility.HtmlAttributeEncode(sFlowname.Replace(" ", "")) + "' style='background-color: #F2F2F2'>"
                        + "<div class='row'>"
                        + "<div class='col-md-2 col-lg-2 col-sm-2 well marginSpace' id='Div1'>"
                        + "<p><img src='" + sImagePath + "/Icon1.png' />&nbsp;Proposal Forwarded</p>"
@@ -227,17 +227,17 @@ namespace TELRELOR.Admin.CommonPages
                        + "<div class='col-md-12 col-lg-12 col-sm-12'>"
                        + "<span>&nbsp;&nbsp;&nbsp;"
                        + "<b>" + Ordinal(flowCount) + " Submission</span>&nbsp;"
-                       + "<img src='" + sImagePath + "/icon5.png' id=\"Img" + "Submission" + sFlowName + flowCount + "Minus\""
+                       + "<img src='" + sImagePath + "/icon5.png' id=\"Img" + "Submission" + System.Web.HttpUtility.HtmlAttributeEncode(sFlowName) + flowCount + "Minus\""
                        + " onclick=\"showingData(this,'"
-                       + "Submission" + sFlowName + flowCount + "');\" />"
+                       + System.Web.HttpUtility.HtmlAttributeEncode(System.Web.HttpUtility.JavaScriptStringEncode("Submission" + sFlowName + flowCount)) + "');\" />"
                        + "<img src='" + sImagePath + "/icon6.png' onclick=\"hidingData(this,'"
-                       + "Submission" + sFlowName + flowCount + "');\" id=\"Img" + "Submission" + sFlowName + flowCount + "Plus\" style='display: none' />"
+                       + System.Web.HttpUtility.HtmlAttributeEncode(System.Web.HttpUtility.JavaScriptStringEncode("Submission" + sFlowName + flowCount)) + "');\" id=\"Img" + "Submission" + System.Web.HttpUtility.HtmlAttributeEncode(sFlowName) + flowCount + "Plus\" style='display: none' />"
                        + " &nbsp;&nbsp;&nbsp;&nbsp;Elapsed time since submission :</b>";
             out_Flow += sTotalsubmissionTime;
 
             out_Flow += "</div></div>";
 
-            out_Flow += "<div class='form-group' id='Div" + "Submission" + sFlowName + flowCount + "'>";
+            out_Flow += "<div class='form-group' id='Div" + "Submission" + System.Web.HttpUtility.HtmlAttributeEncode(sFlowName) + flowCount + "'>";
 
             out_Flow += "<div class='widget' style='border: 0px'>" +
                         "<div class='widget-main collapse in'>";
@@ -255,7 +255,7 @@ namespace TELRELOR.Admin.CommonPages
                        + " <table width='90%' class='HeadColor'>"
                        + " <tr><td width='80%'></td><td width='10%'></td></tr>"
                        + "<tr><td><div class='clearfix' style='padding: 0px; margin: 0px;margin-left:4px;' data-toggle='popover' data-html='true' data-title=\"<span style='font-size:13px;'><label style='font-style:italic;'>I/W :</label> &nbsp; "
-                       + sIWDate + "</span><hr><span style='font-size:13px'><label>O/W:</label>&nbsp; " + sOWDate + "</span>\" data-placement='top' data-trigger='hover' data-content=\"<div class='col-md-12'> " + sRemarks + "</div>\"> " + sName + "<br />"
+                       + sIWDate + "</span><hr><span style='font-size:13px'><label>O/W:</label>&nbsp; " + sOWDate + "</span>\" data-placement='top' data-trigger='hover' data-content=\"" + System.Web.HttpUtility.HtmlAttributeEncode("<div class='col-md-12'> " + System.Web.HttpUtility.HtmlEncode(sRemarks) + "</div>") + "\"> " + System.Web.HttpUtility.HtmlEncode(sName) + "<br />"
                        + "(" + sTotalTime + ")</div>"
                        + "</td>"
                        + "<td><div class='clearfix'><img src='" + sImagePath + "/" + GetImageName(sFlowStatus, iTotalSubCount, iCurSubCount, iTotalMainCount, iCurMainCount) + "' />"

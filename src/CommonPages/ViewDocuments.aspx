@@ -28,7 +28,7 @@
             r.style.display = '';
         };
         function clkDownload(attachId) {
-            document.getElementById('hidAttachment').value = document.getElementById('attchFile' + attachId).innerHTML;
+            document.getElementById('hidAttachment').value = document.getElementById('attchFile' + attachId).textContent;
             __doPostBack('lnkAttach', '');
         }
         function closePopupAttach() {

@@ -245,12 +245,12 @@ namespace TELRELOR.Admin.CommonPages
                 }
 
                 sbPopUps.AppendLine("<tr>");
-                sbPopUps.AppendLine("<td><i class='fa fa-user' style='padding-right: 5px'>&nbsp;&nbsp;" + sPersonName + "</i></td>");
+                sbPopUps.AppendLine("<td><i class='fa fa-user' style='padding-right: 5px'>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(sPersonName) + "</i></td>");
                 sbPopUps.AppendLine("<td><span style='padding-right: 5px'>(" + sDesignation + ")</span></td>");
                 sbPopUps.AppendLine("<td><span style='padding-right: 5px'>&nbsp;&nbsp;" + sRemarkDate + "</span></td>");
                 sbPopUps.AppendLine("<td><span id='spnRemark" + itabindex + "' class='dvRemark'>&nbsp;&nbsp;View Remarks");
                 sbPopUps.AppendLine(" <i tabindex='" + itabindex + "' class='ti-comment-alt'  style='padding-right: 5px;padding-left: 10px'></i></span>");
-                sbPopUps.AppendLine("<input type='hidden' id='hdnRemark" + itabindex + "' value='" + sRemarks + "' /></td>");
+                sbPopUps.AppendLine("<input type='hidden' id='hdnRemark" + itabindex + "' value='" + HttpUtility.HtmlAttributeEncode(sRemarks) + "' /></td>");
 
                 sbPopUps.AppendLine("<td></td>");
                 sbPopUps.AppendLine("</tr>");
@@ -258,7 +258,7 @@ namespace TELRELOR.Admin.CommonPages
                 itabindex = itabindex + 1;
             }
             sbPopUps.AppendLine("<span class='messages-item-content' style='margin-left: 2px;'>");
-            sbPopUps.AppendLine("<textarea id='txtRemarks" + liID + "' cols='120' style='display: none;' value='" + sRemarksOwn + "'>" + sRemarksOwn + "</textarea>");
+            sbPopUps.AppendLine("<textarea id='txtRemarks" + liID + "' cols='120' style='display: none;' value='" + HttpUtility.HtmlAttributeEncode(sRemarksOwn) + "'>" + HttpUtility.HtmlEncode(sRemarksOwn) + "</textarea>");
             sbPopUps.AppendLine("</span>");
             sbPopUps.AppendLine("</tbody></table>");
 
@@ -298,9 +298,9 @@ namespace TELRELOR.Admin.CommonPages
 
                 foreach (var item in oDocRemarks)
                 {
-                    sbPopUps.AppendLine("<span style='cursor: pointer; text-decoration: underline;font-family: Calibri; font-size: 15px;' onclick=\"clkDownload('" + item.AttachID + "')\">" + item.AttachedFileName + "</span><br />");
+                    sbPopUps.AppendLine("<span style='cursor: pointer; text-decoration: underline;font-family: Calibri; font-size: 15px;' onclick=\"clkDownload('" + item.AttachID + "')\">" + HttpUtility.HtmlEncode(item.AttachedFileName) + "</span><br />");
                     sFilePath = item.Attachment.Replace("\\", "##");
-                    sbPopUps.AppendLine("<div style='display: none;'><span id='attchFile" + item.AttachID + "'>" + sFilePath + "</span></div>");
+                    sbPopUps.AppendLine("<div style='display: none;'><span id='attchFile" + item.AttachID + "'>" + HttpUtility.HtmlEncode(sFilePath) + "</span></div>");
                 }
 
                 sbPopUps.AppendLine("</td><td></td></tr></table></div>");
@@ -318,7 +318,7 @@ namespace TELRELOR.Admin.CommonPages
             strPath = Config.UploadedFilePhysicalPath() + FilePath;
             strURL = Config.UploadedFilePath(true) + FilePath.Replace("\\", "/");
 
-            if (System.IO.File.Exists(strPath))
+            if (System.IO.Path.GetFullPath(strPath).StartsWith(System.IO.Path.GetFullPath(Config.UploadedFilePhysicalPath()), StringComparison.OrdinalIgnoreCase) && System.IO.File.Exists(strPath))
             {
                 System.IO.FileInfo fileInformation = new System.IO.FileInfo(strPath);
                 if (fileInformation.Exists)
@@ -329,6 +329,7 @@ namespace TELRELOR.Admin.CommonPages
                     Response.AddHeader("Content-Length", fileInformation.Length.ToString());
                     Response.ContentType = "application/octet-stream";
                     Response.WriteFile(fileInformation.FullName);
+                    Response.End();
                 }
                 else
                 {
@@ -340,7 +341,7 @@ namespace TELRELOR.Admin.CommonPages
         }
         protected void lnkSave_Click(object sender, EventArgs e)
         {
-            string[] DocID = hidDocRemarkIDs.Value.Replace(" ", "").Split(",".ToCharArray());
+            string[] DocID = hidDocRemarkIDs.Value.Replace(" ", "").Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             AutoDCR.SWC.BLL.B_DocumentRemarks oDocRemarks = null;
             AutoDCR.SWC.EL.B_DocumentRemarks oEDocRemarks = null;
             for (int i = 0; i <= DocID.Length - 1; i++)

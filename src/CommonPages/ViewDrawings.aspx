@@ -6,7 +6,7 @@
     <link id="skin_color" runat="server" rel="stylesheet" href="" />
     <script>
         function clkDownload(id) {
-            document.getElementById('hidAttachment').value = document.getElementById('attchFile' + id).innerHTML;
+            document.getElementById('hidAttachment').value = document.getElementById('attchFile' + id).textContent;
             __doPostBack('lnkAttach', '');
         }
         window.onload = function () {

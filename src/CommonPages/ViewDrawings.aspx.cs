@@ -134,7 +134,7 @@ namespace TELRELOR.Admin.CommonPages
                 itemtemplate.AppendLine("<li id='li" + id + "' class='messages-item " + rowClass + "' style='padding-right: 0px'><a style='text-decoration:none'>");
                 itemtemplate.AppendLine("<span class='messages-item-star'>");
                 itemtemplate.AppendLine("<i class='fa fa-star fa-1x' style='color:Green'></i></span>");
-                itemtemplate.AppendLine("<span class='messages-item-subject' style='margin-left: 2px;width:60%; color:Black'>" + attachFileNm);
+                itemtemplate.AppendLine("<span class='messages-item-subject' style='margin-left: 2px;width:60%; color:Black'>" + HttpUtility.HtmlEncode(attachFileNm));
                 itemtemplate.AppendLine("</span>");
                 itemtemplate.AppendLine("<div class='messages-item-time'>");
 
@@ -145,9 +145,9 @@ namespace TELRELOR.Admin.CommonPages
                 attachment = attachment.Replace(@"&", "#_#");
                      
                 itemtemplate.AppendLine(">Download</i>");
-                itemtemplate.AppendLine("<div style='display: none;'><span id='attchFile" + id + "'>" + attachment + "</span></div>");
+                itemtemplate.AppendLine("<div style='display: none;'><span id='attchFile" + id + "'>" + HttpUtility.HtmlEncode(attachment) + "</span></div>");
                 itemtemplate.AppendLine("</div>");
-                itemtemplate.AppendLine("<span class='messages-item-subject' style='margin-left: 2px'>" + remarks + "</span>");
+                itemtemplate.AppendLine("<span class='messages-item-subject' style='margin-left: 2px'>" + HttpUtility.HtmlEncode(remarks) + "</span>");
                 itemtemplate.AppendLine("</a></li>");
 
                 icnt++;
@@ -190,6 +190,7 @@ namespace TELRELOR.Admin.CommonPages
                     Response.AddHeader("Content-Length", oFile.Length.ToString());
                     Response.ContentType = "application/octet-stream";
                     Response.WriteFile(oFile.FullName);
+                    Response.End();
                 }
                 else
                 {
