@@ -235,6 +235,8 @@ namespace TELRELOR.Admin.Tests
                 site.PostBack("PlotArea", "");
                 Assert.Contains("<p>Plot area report</p>", site.Html);
                 Assert.DoesNotContain("<p>Checklist report</p>", site.Html);
+                site.Get("Master/ScrutinyReports.aspx?sFirstReportName=PlotArea");
+                Assert.Contains("<p>Plot area report</p>", site.Html);
             }
             finally
             {

@@ -83,8 +83,15 @@ namespace TELRELOR.Admin.Tests
             Assert.Contains("Department name already exists.", site.Html);
             site.PostBack(Ajax, "SaveData", "txtDepartmentName", "  ", "txtCodeNo", "X", "cboDepartmentType", "0", "hidSelectedDeptID", "0");
             Assert.Contains("Please enter the department name.", site.Html);
+            int other = NewDepartment(Unique("Dept"));
+            site.PostBack(Ajax, "SaveData", "txtDepartmentName", name, "txtCodeNo", "X", "cboDepartmentType", "0", "hidSelectedDeptID", other.ToString());
+            Assert.Contains("Department name already exists.", site.Html);
             Assert.Equal(1L, Site.Scalar("SELECT count(*) FROM Department WHERE lower(DepartmentName) = lower(@p0)", name));
             site.PostBack(Ajax, "DeActivate", "hidSelectedDeptID", "0");
+            Assert.Contains("Error Occurred while Database access ", site.Html);
+            // A department no longer there.
+            Site.Scalar("DELETE FROM Department WHERE DepartmentID = @p0", other);
+            site.PostBack(Ajax, "Activate", "hidSelectedDeptID", other.ToString());
             Assert.Contains("Error Occurred while Database access ", site.Html);
             site.PostBack(Ajax, "Activate", "hidSelectedDeptID", "");
             Assert.Contains("Please select at least one department.", site.Html);
@@ -155,11 +162,18 @@ namespace TELRELOR.Admin.Tests
             Site site = Open("Designation/Designation.aspx");
             site.PostBack(Ajax, "SaveData", "cboParentDepartment", dept.ToString(), "txtDesignationName", name.ToLower(), "hidSelectedDeptID", "0");
             Assert.Contains("Designation name already exists in this department.", site.Html);
-            site.PostBack(Ajax, "SaveData", "cboParentDepartment", other.ToString(), "txtDesignationName", name, "hidSelectedDeptID", "0");
+            site.PostBack(Ajax, "SaveData", "cboParentDepartment", other.ToString(), "cboParentDesignation", "-1", "txtDesignationName", name, "hidSelectedDeptID", "0");
             Assert.Contains("Designation has been added successfully.", site.Html);
+            Assert.Equal(2L, Site.Scalar("SELECT count(*) FROM Designation WHERE lower(DesignationName) = lower(@p0) AND ParentID = 0", name));
+            int second = NewDesignation(Unique("Clerk"), dept, 0);
+            site.PostBack(Ajax, "SaveData", "cboParentDepartment", dept.ToString(), "txtDesignationName", name, "hidSelectedDeptID", second.ToString());
+            Assert.Contains("Designation name already exists in this department.", site.Html);
             Assert.Equal(2L, Site.Scalar("SELECT count(*) FROM Designation WHERE lower(DesignationName) = lower(@p0)", name));
             site.PostBack(Ajax, "DeActivate", "hidSelectedDeptID", "");
             Assert.Contains("Please select at least one designation.", site.Html);
+            Site.Scalar("DELETE FROM Designation WHERE DesignationID = @p0", second);
+            site.PostBack(Ajax, "Activate", "hidSelectedDeptID", second.ToString());
+            Assert.Contains("Error Occurred while Database access ", site.Html);
         }
     }
 }

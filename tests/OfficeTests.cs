@@ -145,6 +145,10 @@ namespace TELRELOR.Admin.Tests
             Assert.Equal(1, Int("SELECT count(*) FROM OfficeLocationMapping WHERE OfficeID = @p0 AND LocationTypeID = 2 AND LocationID = 2", office));
             site.Get(url);
             Assert.Matches("<option selected=\"selected\" value=\"2\">Ward 1<", site.Html);
+            // A stored mapping to a location the list doesn't hold is passed over.
+            Site.Scalar("INSERT INTO OfficeLocationMapping (OfficeID, LocationTypeID, LocationID) VALUES (@p0, 2, @p1)", office, NewOffice());
+            site.Get(url);
+            Assert.Matches("<option selected=\"selected\" value=\"2\">Ward 1<", site.Html);
         }
 
         [Fact]
@@ -158,6 +162,9 @@ namespace TELRELOR.Admin.Tests
             site.PostBack(Ajax, "SaveData", "lbZone", "1");
             Assert.Contains("Mapped location(s) saved successfully.!", site.Html);
             Assert.Equal(1, Int("SELECT count(*) FROM Mst_PostOfficeMapping WHERE PostId = @p0 AND CategoryTypeID = 1 AND OfficeId = 1 AND DeptId = 1", post));
+            site.Get(url);
+            Assert.Matches("<option selected=\"selected\" value=\"1\">Zone A<", site.Html);
+            Site.Scalar("INSERT INTO Mst_PostOfficeMapping (PostId, DesignId, DeptId, OfficeId, CategoryTypeID) VALUES (@p0, 1, 1, @p1, 1)", post, NewOffice());
             site.Get(url);
             Assert.Matches("<option selected=\"selected\" value=\"1\">Zone A<", site.Html);
         }
@@ -200,6 +207,12 @@ namespace TELRELOR.Admin.Tests
             Assert.Equal(name + "x", Site.Scalar("SELECT PostName FROM MstPost WHERE ID = @p0", post));
             Assert.Equal(2, Int("SELECT DeptID FROM MstPostDepartment WHERE PostId = @p0", post));
             Assert.Equal(2, Int("SELECT count(*) FROM MstPostArea WHERE PostId = @p0", post));
+            // No departments, and an area list ending in its separator.
+            site.PostBack(Ajax, "SaveAll", "cboOfficeCategory", "3", "cboOffice", office.ToString(), "cboDesignation", "1",
+                "hdnGridXML", Grid("<I ID=\"" + post + "\" PNAME=\"" + name + "\" SNAME=\"S\" DEPT=\"\" OFC=\"1;\"/>"));
+            Assert.Contains("Post Details Saved", site.Html);
+            Assert.Equal(0, Int("SELECT count(*) FROM MstPostDepartment WHERE PostId = @p0", post));
+            Assert.Equal(1, Int("SELECT count(*) FROM MstPostArea WHERE PostId = @p0", post));
         }
 
         [Fact]
@@ -228,6 +241,10 @@ namespace TELRELOR.Admin.Tests
             site.PostBack("saveWard", "", "hdnWrdData", Grid("<I ID=\"1\" IsChecked=\"0\" WDLST=\"Zone A\"/><I ID=\"2\" IsChecked=\"1\" WDLST=\"Ward 1\"/>"));
             Assert.Equal(2, Int("SELECT sum(OfficeId) FROM Mst_PostOfficeMapping WHERE PostId = @p0 AND DesignId = 1 AND DeptId = 1", post));
             Assert.Equal(1, Int("SELECT count(*) FROM Mst_PostOfficeMapping WHERE PostId = @p0", post));
+            // A row without its ID: refused, the mapping stays as it was.
+            site.PostBack("saveWard", "", "hdnWrdData", Grid("<I ID=\"1\" IsChecked=\"1\" WDLST=\"Zone A\"/><I ID=\"\" IsChecked=\"1\" WDLST=\"Ward 1\"/>"));
+            Assert.Contains("Error occurred while saving the ward(s).", site.Html);
+            Assert.Equal(2, Int("SELECT sum(OfficeId) FROM Mst_PostOfficeMapping WHERE PostId = @p0", post));
         }
     }
 }

@@ -56,6 +56,10 @@ namespace TELRELOR.Admin.Tests
             Assert.Contains("Role Already Exits.", SaveRole(site, "5", "1", name + "x"));
             Assert.Equal(1L, Site.Scalar("SELECT count(*) FROM Role WHERE lower(RoleName) = lower(@p0)", name + "x"));
             Assert.Equal("Clerk", Site.Scalar("SELECT RoleName FROM Role WHERE RoleID = 5"));
+
+            // A failing save shows a plain message, not the exception.
+            Assert.Contains("Ooppss!! An error occured, Please try again later.", SaveRole(site, "", "1", name));
+            Assert.DoesNotContain("FormatException", site.Html);
         }
 
         [Fact]
@@ -102,6 +106,8 @@ namespace TELRELOR.Admin.Tests
             Site.Scalar("INSERT INTO Person (Initials, Name, LoginNm, Password, PasswordChanged, DepartmentID, DesignID, RoleID, OrgId, ClassID) " +
                 "VALUES ('1', 'Role$$User', @p0, @p1, true, 1, 1, @p2, 1, 3)", login, Site.Md5("pw"), roleId);
 
+            int settingId = NewEntitlement(NewEntitlement(0, Unique("Mod"), "M"), Unique("Setting"), "S");
+
             Site admin = Site.SignIn();
             admin.Get("SetRoleEntitlement/RoleEnt.aspx");
             admin.PostBack("RadAjaxManager2", "CreateRoot", "cboDepartment", "1", "hidRoleId", roleId.ToString());
@@ -112,6 +118,8 @@ namespace TELRELOR.Admin.Tests
             admin.PostBack("RadAjaxManager2", "saveModule", "cboDepartment", "1", "hidRoleId", roleId.ToString(),
                 "RadTreeACL$c" + PathOf(admin.Html, 7), "on", "RadTreeACL$c" + PathOf(admin.Html, 8), "on");
             Assert.Contains("Entitlement saved successfully.", admin.Html);
+            // An unticked setting (S) is mapped once.
+            Assert.Equal(1L, Site.Scalar("SELECT count(*) FROM RoleMapping WHERE RoleID = @p0 AND EntitlementID = @p1", roleId, settingId));
             admin.PostBack("RadAjaxManager2", "CreateRoot", "cboDepartment", "1", "hidRoleId", roleId.ToString());
             Assert.True(IsChecked(admin.Html, 7) && IsChecked(admin.Html, 8));
             Assert.False(IsChecked(admin.Html, 1) || IsChecked(admin.Html, 2) || IsChecked(admin.Html, 9));

@@ -110,7 +110,10 @@ namespace TELRELOR.Admin.Department
                 {
                     objEL.DepartmentID = Convert.ToInt32(hidSelectedDeptID.Value);
                     objBLL.UpdateDepartment(objEL);
-                    strResMsg = "Department has been updated successfully.!";
+                    if (objEL.VErr != null)
+                        strResMsg = objEL.VErr.Description;
+                    else
+                        strResMsg = "Department has been updated successfully.!";
                 }
                 this.TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + strResMsg + "\", 330, 100, \"Message\", null, null); clkReset();");
             }
@@ -173,6 +176,8 @@ namespace TELRELOR.Admin.Department
                 bResult = objBLL.SetStatus(objEL, hidSelectedDeptID.Value);
                 if (objEL.VErr!=null)
                     strResMsg = objEL.VErr.Description ;
+                else if (!bResult)
+                    strResMsg = "Error Occurred while Database access ";
                 else
                     strResMsg = "Selected department(s) are Activated successfully.!";
                 this.TelerikAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + strResMsg + "\", 330, 100, \"Message\", null, null); clkReset();");

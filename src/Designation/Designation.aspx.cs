@@ -211,7 +211,7 @@ namespace TELRELOR.Admin.Designation
             try
             {
                 objData = new AutoDCR.SWC.Setup.EL.Designation();
-                if (cboParentDesignation.Value != "0")
+                if (cboParentDesignation.Value != "0" && cboParentDesignation.Value != "-1")
                     objData.ParentID = Convert.ToInt32(cboParentDesignation.Value);
                 else
                     objData.ParentID = 0;
@@ -238,7 +238,10 @@ namespace TELRELOR.Admin.Designation
                     //Update Existing Record
                     objData.DesignationID = Convert.ToInt32(hidSelectedDeptID.Value);
                     objDesignation.UpdateDesignation(objData);
-                    retVal = "Designation has been updated successfully.";
+                    if (objData.VErr != null)
+                        retVal = objData.VErr.Description;
+                    else
+                        retVal = "Designation has been updated successfully.";
                 }
             }
             catch (Exception ex)
@@ -267,6 +270,8 @@ namespace TELRELOR.Admin.Designation
                 bool result = objDesignation.SetStatus(objData, hidSelectedDeptID.Value);
                 if (objData.VErr != null)
                     retVal = objData.VErr.Description;
+                else if (!result)
+                    retVal = "Error Occurred while Database access ";
                 else
                     retVal ="Designation(s) has been deactivated successfully.";
 
@@ -299,6 +304,8 @@ namespace TELRELOR.Admin.Designation
                  bool result = objDesignation.SetStatus(objData, hidSelectedDeptID.Value);
                 if (objData.VErr != null)
                     retVal = objData.VErr.Description;
+                else if (!result)
+                    retVal = "Error Occurred while Database access ";
                 else
                     retVal = "Designation(s) has been activated successfully.";
             }

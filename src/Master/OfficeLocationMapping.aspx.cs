@@ -106,7 +106,7 @@ namespace TELRELOR.Admin.Master
                                 lb.Items.Add(new ListItem(Convert.ToString(objdata.LocationName), Convert.ToString(objdata.LocationID)));
                             }
                         }
-                        TelerikAjaxManager1.ResponseScripts.Add(@"$(function () {$('[id*=" + lb.ID + "]').multiselect({includeSelectAllOption: true,enableCaseInsensitiveFiltering: true,buttonWidth: '350px',numberDisplayed: " + lstVRL.Count + ",disableIfEmpty:true,maxHeight: true,enableFiltering: true});});");
+                        TelerikAjaxManager1.ResponseScripts.Add(@"$(function () {$('[id*=" + lb.ID + "]').multiselect({includeSelectAllOption: true,enableCaseInsensitiveFiltering: true,buttonWidth: '350px',numberDisplayed: " + (lstVRL != null ? lstVRL.Count : 0) + ",disableIfEmpty:true,maxHeight: true,enableFiltering: true});});");
                         tc3.Controls.Add(lb);
 
                         tr.Controls.Add(tc3);
@@ -205,7 +205,8 @@ namespace TELRELOR.Admin.Master
                     {
                         lb = (ListBox)this.Page.FindControl("lb" + Convert.ToString(dr["CategoryName"]).Replace(" ", "_"));
                         foreach (DataRow drData in dtmappedrec.Select("LocationTypeID = " + Convert.ToString(dr["CategoryID"])))
-                            lb.Items.FindByValue(Convert.ToString(drData["LocationID"])).Selected = true; 
+                            if (lb.Items.FindByValue(Convert.ToString(drData["LocationID"])) != null)
+                                lb.Items.FindByValue(Convert.ToString(drData["LocationID"])).Selected = true;
                         lb = null;
                     }
 
@@ -249,7 +250,8 @@ namespace TELRELOR.Admin.Master
                     {
                         lb = (ListBox)this.Page.FindControl("lb" + Convert.ToString(dr["CategoryName"]).Replace(" ", "_"));
                         foreach (DataRow drData in dtmappedrec.Select("CategoryTypeID = " + Convert.ToString(dr["CategoryID"])))
-                            lb.Items.FindByValue(Convert.ToString(drData["OfficeId"])).Selected = true;
+                            if (lb.Items.FindByValue(Convert.ToString(drData["OfficeId"])) != null)
+                                lb.Items.FindByValue(Convert.ToString(drData["OfficeId"])).Selected = true;
                         lb = null;
                     }
 

@@ -110,6 +110,7 @@ namespace TELRELOR.Admin.Master
                                     if (secondSplit[1].ToString() == psFirstReportName)
                                     {
                                         cell.CssClass = "menuDynSelect";
+                                        fillReport(sPhysicalPath, secondSplit[1].ToString());
 
                                     }
                                     else

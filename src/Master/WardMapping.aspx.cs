@@ -81,11 +81,15 @@ namespace TELRELOR.Admin.Master
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(System.Web.HttpUtility.HtmlDecode(hdnWrdData.Value));
             XmlNodeList elemList = xmlDoc.GetElementsByTagName("B");
-            deleteWardList( iPostId);
             SWCBLL.Mst_PostOfficeMapping objPostMapping;
             SWCEL.Mst_PostOfficeMapping objPostMappingEL;
             try
             {
+                // The checked IDs are read before the earlier mapping is deleted: a bad row leaves that mapping as it was.
+                foreach (XmlElement officeNode in elemList[0].ChildNodes)
+                    if (officeNode.GetAttribute("IsChecked").Trim() == "1")
+                        Convert.ToInt32(officeNode.GetAttribute("ID").Trim());
+                deleteWardList( iPostId);
                 objPostMapping = new SWCBLL.Mst_PostOfficeMapping();
                 objPostMappingEL = new SWCEL.Mst_PostOfficeMapping();
                 foreach (XmlElement officeNode in elemList[0].ChildNodes)
@@ -106,6 +110,7 @@ namespace TELRELOR.Admin.Master
             catch (Exception ex)
             {
                 clsFunctions.ErrorLog(DateTime.Now, "TELRELOR.Admin.Master.WardMApping", "", "saveWardList", ex.Message);
+                lblError.InnerText = "Error occurred while saving the ward(s).";
             }
             finally
             {

@@ -378,7 +378,7 @@ namespace TELRELOR.Admin.Master
                         if (objPersonEL.VErr.Description != null)
                         {
                             CombineAll = objPersonEL.VErr.Description;
-                            TelerikAjaxManager1.ResponseScripts.Add("Javascripts:Refresh('" + CombineAll + "', 'false');");
+                            TelerikAjaxManager1.ResponseScripts.Add("Javascripts:Refresh('" + HttpUtility.JavaScriptStringEncode(CombineAll) + "', 'false');");
                         }
                     }
                     else

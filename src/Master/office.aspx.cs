@@ -347,7 +347,11 @@ namespace TELRELOR.Admin.Master
                 if (hidSelectedCategory.Value != "0") cboCategory.SelectedIndex = cboCategory.Items.IndexOf(cboCategory.Items.FindByValue(hidSelectedCategory.Value));
 
                 if (Flag == true) FillParentCategory(objListObjectCategoryEL);
-                else cboParentCategory.Items.Insert(0, "----");
+                else
+                {
+                    cboParentCategory.Items.Clear();
+                    cboParentCategory.Items.Insert(0, "----");
+                }
 
             }
             catch (Exception ex)

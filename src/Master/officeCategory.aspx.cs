@@ -301,7 +301,7 @@ namespace TELRELOR.Admin.Master
                 else
                     objData.DeptID = 0;
 
-                objData.CategoryType = (Enums.enObjectCategory)(Convert.ToInt16(cboParentDepartment.SelectedValue));
+                objData.CategoryType = PageFrom == enPageFrom.Office ? Enums.enObjectCategory.NONE : (Enums.enObjectCategory)(Convert.ToInt16(cboParentDepartment.SelectedValue));
                 objData.CategoryName = txtCategoryName.Value.Trim().Replace("'", "''");
                 //Added for Short Name
                 objData.CategoryShortName = txtShortName.Value.Trim().Replace("'", "''");

@@ -226,7 +226,7 @@ namespace TELRELOR.Admin.Master
                 }
 
                 AutoDCR.SWC.Setup.EL.MstPostDepartment objMstPostDept = null;
-                sPostArrray = (Convert.ToString(node.GetAttribute("DEPT")).Split(";".ToCharArray()));
+                sPostArrray = (Convert.ToString(node.GetAttribute("DEPT")).Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
                 for (int j = 0; j < sPostArrray.Length; j++)
                 {
                     objMstPostDept = new AutoDCR.SWC.Setup.EL.MstPostDepartment();
@@ -236,7 +236,7 @@ namespace TELRELOR.Admin.Master
                 }
 
                 AutoDCR.SWC.Setup.EL.MstPostArea objPostArea = null;
-                sPostArrray = (Convert.ToString(node.GetAttribute("OFC")).Split(";".ToCharArray()));
+                sPostArrray = (Convert.ToString(node.GetAttribute("OFC")).Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
                 for (int j = 0; j < sPostArrray.Length; j++)
                 {
                     objPostArea = new AutoDCR.SWC.Setup.EL.MstPostArea();

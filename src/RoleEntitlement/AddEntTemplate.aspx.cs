@@ -216,6 +216,7 @@ namespace TELRELOR.Admin.RoleEntitlement
             catch (Exception ex)
             {
                 AutoDCR.SWC.Global.clsFunctions.ErrorLog(DateTime.Now, "Delete", "Entitlement", "", ex.ToString());
+                RadAjaxManager1.Alert("Unable to delete this record please try again.");
             }
             finally
             {

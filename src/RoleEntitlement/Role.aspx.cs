@@ -122,7 +122,8 @@ namespace TELRELOR.Admin.RoleEntitlement
             }
             catch (Exception e)
             {
-                return e.ToString();
+                AutoDCR.SWC.Global.clsFunctions.ErrorLog(DateTime.Now, "SWC.Admin", "Role", "SaveRole", e.ToString());
+                return "Ooppss!! An error occured, Please try again later.";
             }
         }
 

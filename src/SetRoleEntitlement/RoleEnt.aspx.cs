@@ -405,7 +405,7 @@ namespace TELRELOR.Admin.SetRoleEntitlement
                     }
                     else
                     {
-                        if (Convert.ToInt32(oParentNode.Attributes["Id"]) > 0)
+                        if (Convert.ToInt32(oParentNode.Attributes["Id"]) > 0 && (oParentNode.Checked || oParentNode.Attributes["Type"].ToUpper() != "S"))
                         {
                             if (oParentNode.Attributes["Type"].ToUpper() == "M") i = i + 1;
                             objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();

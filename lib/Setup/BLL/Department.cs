@@ -52,10 +52,23 @@ namespace AutoDCR.SWC.Setup.BLL
             return objEL.DepartmentID;
         }
 
+        // Refused (VErr) as CreateDepartment refuses, the department's own name aside.
         public bool UpdateDepartment(EL.Department objEL)
         {
+            string sName = (objEL.DepartmentName ?? "").Trim();
+            if (sName == "")
+            {
+                objEL.VErr = new EL.ValidationError("Please enter the department name.");
+                return false;
+            }
+            if (Convert.ToInt32(DataAccess.Scalar("SELECT count(*) FROM Department WHERE OrgID IN (@p0, -1) AND lower(trim(DepartmentName)) = lower(@p1) " +
+                "AND DepartmentID <> @p2", objEL.OrgID, sName, objEL.DepartmentID)) > 0)
+            {
+                objEL.VErr = new EL.ValidationError("Department name already exists.");
+                return false;
+            }
             return DataAccess.Execute("UPDATE Department SET ParentID = @p1, DepartmentName = @p2, DepartmentCode = @p3, ModifiedOn = now(), " +
-                "ModifiedByID = @p4, ModifiedByClsID = @p5 WHERE DepartmentID = @p0", objEL.DepartmentID, objEL.ParentID, (objEL.DepartmentName ?? "").Trim(),
+                "ModifiedByID = @p4, ModifiedByClsID = @p5 WHERE DepartmentID = @p0", objEL.DepartmentID, objEL.ParentID, sName,
                 objEL.DepartmentCode, objEL.CreatedByID, (short)objEL.CreatedByClsID) > 0;
         }
 

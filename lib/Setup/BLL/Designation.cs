@@ -62,10 +62,23 @@ namespace AutoDCR.SWC.Setup.BLL
             return objEL.DesignationID;
         }
 
+        // Refused (VErr) as CreateDesignation refuses, the designation's own name aside.
         public bool UpdateDesignation(EL.Designation objEL)
         {
+            string sName = DataAccess.Unquote(objEL.DesignationName);
+            if (sName == "")
+            {
+                objEL.VErr = new EL.ValidationError("Please enter the designation name.");
+                return false;
+            }
+            if (Convert.ToInt32(DataAccess.Scalar("SELECT count(*) FROM Designation WHERE OrgID IN (@p0, -1) AND DeptID = @p1 " +
+                "AND lower(trim(DesignationName)) = lower(@p2) AND DesignationID <> @p3", objEL.OrgID, objEL.DeptID, sName, objEL.DesignationID)) > 0)
+            {
+                objEL.VErr = new EL.ValidationError("Designation name already exists in this department.");
+                return false;
+            }
             return DataAccess.Execute("UPDATE Designation SET ParentID = @p1, DesignationName = @p2, DesignationShortName = @p3, DeptID = @p4, SysCode = @p5 " +
-                "WHERE DesignationID = @p0", objEL.DesignationID, objEL.ParentID, DataAccess.Unquote(objEL.DesignationName), DataAccess.Unquote(objEL.DesignationShortName),
+                "WHERE DesignationID = @p0", objEL.DesignationID, objEL.ParentID, sName, DataAccess.Unquote(objEL.DesignationShortName),
                 objEL.DeptID, objEL.SysCode) > 0;
         }
 
