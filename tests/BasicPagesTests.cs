@@ -41,19 +41,33 @@ namespace TELRELOR.Admin.Tests
             string login = NewUserWithEmail(out email);
             Site site = new Site();
             Assert.Contains("Reset password link has been mailed to your Email Id.", ForgotPass(site, login, " " + email + " "));
+            ForgotPass(new Site(), login, email);
 
-            string mail = Assert.Single(MailsTo(email));
+            string[] mails = MailsTo(email);
+            Assert.Equal(2, mails.Length);
+            string mail = mails[0];
+            string code = Regex.Match(mail, "Verification Code = (\\w+)").Groups[1].Value;
+            Assert.NotEqual(Regex.Match(mails[1], "Verification Code = (\\w+)").Groups[1].Value, code);
             string link = Regex.Match(mail, "href=http://[^/]+/(SWC\\.Admin/SecurePages/ConfirmPassword\\.aspx\\?sO=[0-9A-F]+&iXYZ=[0-9A-F]+)").Groups[1].Value;
             Assert.NotEqual("", link);
+            // The link does not carry the stored password.
+            string sO = Regex.Match(link, "sO=([0-9A-F]+)").Groups[1].Value;
+            site.Get("SecurePages/EncryptDecrypt.aspx");
+            site.PostBack("btnDecrypt", "", "txtString", Convert.ToBase64String(Enumerable.Range(0, sO.Length / 2).Select(i => Convert.ToByte(sO.Substring(2 * i, 2), 16)).ToArray()));
+            Assert.DoesNotContain(Site.Md5("pw"), site.Value("txtAns"));
+            // Without the mailed verification code the link changes nothing.
             site.Get(link);
             site.Post("hidNewPsw", Site.Md5("reset1"), "hidCfPsw", Site.Md5("reset1"), "btnSub", "Submit");
+            Assert.Contains("Please Enter Correct Password", site.Html);
+            site.Get(link);
+            site.Post("hidOldPsw", Site.Md5(code), "hidNewPsw", Site.Md5("reset1"), "hidCfPsw", Site.Md5("reset1"), "btnSub", "Submit");
             Assert.Contains("Password changed successfully.", site.Html);
             Assert.EndsWith("Home.aspx", Site.SignIn(login, "reset1").Url);
 
-            // The link carries the password it replaced: once used, it no longer works.
+            // The link is bound to the password it replaced: once used, it no longer works.
             Site again = new Site();
             again.Get(link);
-            again.Post("hidNewPsw", Site.Md5("reset2"), "hidCfPsw", Site.Md5("reset2"), "btnSub", "Submit");
+            again.Post("hidOldPsw", Site.Md5(code), "hidNewPsw", Site.Md5("reset2"), "hidCfPsw", Site.Md5("reset2"), "btnSub", "Submit");
             Assert.Contains("Please Enter Correct Password", again.Html);
         }
 
@@ -84,6 +98,7 @@ namespace TELRELOR.Admin.Tests
         {
             Site site = Site.SignIn();
             Assert.Contains("No such person", site.Get("Person/PersonList.aspx?sErrorMsg=No+such+person"));
+            Assert.Contains(">&lt;b&gt;x&lt;/b&gt;<", site.Get("Person/PersonList.aspx?sErrorMsg=" + Uri.EscapeDataString("<b>x</b>")));
             site.Get("DashBoard/DashBoard.aspx?postID=31");
             Assert.Equal("31", site.Value("hidtargetPostID"));
             site.Get("DashBoard/DashBoardContent.aspx?postID=32");

@@ -124,8 +124,11 @@ namespace TELRELOR.Admin.Tests
                 "txtAreaAddress", "New road", "txtCity1", "Thane", "txtState", "MH", "txtCountry1", "India", "txtZip", "400601");
             Assert.Contains("radalert(\" Profile is updated successfully\")", site.Html);
             Assert.Contains(">ivy@x.in</span>", site.Html);
-            Assert.Equal("ivy@x.in|91|022-5|New road|Thane", Site.Scalar("SELECT Email || '|' || Mobile || '|' || Phone || '|' || Address || '|' || City " +
-                "FROM Person WHERE LoginNm = @p0", login));
+            Assert.Equal("ivy@x.in|91|022-5|New road|Thane|400601", Site.Scalar("SELECT Email || '|' || Mobile || '|' || Phone || '|' || Address || '|' || City " +
+                "|| '|' || Zip FROM Person WHERE LoginNm = @p0", login));
+
+            site.PostBack("RadAjaxManager1", "Save", "txtZip", "400601 400601 400601 400601");
+            Assert.Contains("value too long", site.Html);
         }
 
         [Fact]
@@ -145,6 +148,8 @@ namespace TELRELOR.Admin.Tests
                 "txtEmailId", "a@x.in", "txtMobile", "1", "txtHomePhone", "2", "txtFax", "3", "txtLine1", "L1", "txtLine2", "L2", "txtZip", "9");
             Assert.Contains("radalert(\"Information has been updated.\")", site.Html);
             Assert.Equal("3|Anna$$Cole|L1$L2", Site.Scalar("SELECT Initials || '|' || Name || '|' || Address FROM Person WHERE LoginNm = @p0", login));
+            site.PostBack("RadAjaxManager1", "Save", "cboTitle", "3", "txtFirstName", "Anna", "txtZip", "400601 400601 400601 400601");
+            Assert.Contains("value too long", site.Html);
             site.Get("Home.aspx");
             Assert.Contains("Ms. Anna  Cole", site.Html);
         }

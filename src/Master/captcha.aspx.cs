@@ -55,8 +55,9 @@ namespace TELRELOR.Admin.Master
                 objGraphics.Dispose();
                 objBMP.Dispose();
             }
-            catch
+            catch (Exception ex)
             {
+                AutoDCR.SWC.Global.clsFunctions.ErrorLog(DateTime.Now, "SWC.Admin", "captcha", "Page_Load", ex.Message);
             }
 
         }

@@ -79,11 +79,13 @@ namespace TELRELOR.Admin.Master
 
         public string Gen_Psw(int Lenght, bool Reset= false)
         {
-            Random ObjRandom = new Random(100);
-            Random ObjRandom2 = new Random(500);
-            Random ObjRandom3 = new Random(50);
+            byte[] Seeds = new byte[16];
+            using (System.Security.Cryptography.RNGCryptoServiceProvider rng = new System.Security.Cryptography.RNGCryptoServiceProvider()) rng.GetBytes(Seeds);
+            Random ObjRandom = new Random(BitConverter.ToInt32(Seeds, 0));
+            Random ObjRandom2 = new Random(BitConverter.ToInt32(Seeds, 4));
+            Random ObjRandom3 = new Random(BitConverter.ToInt32(Seeds, 8));
             string Psw = null;
-            Random Fltr = new Random(50);
+            Random Fltr = new Random(BitConverter.ToInt32(Seeds, 12));
             int Le = 0;
 
             //Get random number to choose the case of letter.
@@ -117,8 +119,8 @@ namespace TELRELOR.Admin.Master
             string strUrl = null;
             string strLogin = null;
             strLogin = BPAMS.Common.fnCommon.EnryptString(txtusername.Text.ToString());
-             strUrl = "ConfirmPassword.aspx?sO=" + fnCommon.EnryptString(oPersonDTO.Password) + "&iXYZ=" +strLogin;
             string passvrifyno = Gen_Psw(5, false);
+             strUrl = "ConfirmPassword.aspx?sO=" + fnCommon.EnryptString(AutoDCR.SWC.Setup.BLL.SWCLogin.MD5Hex(oPersonDTO.Password + AutoDCR.SWC.Setup.BLL.SWCLogin.MD5Hex(passvrifyno))) + "&iXYZ=" +strLogin;
             if (!string.IsNullOrEmpty(oPersonDTO.Email.Trim()))
             {
                 objCommonfunc.SentNotification("", "", oPersonDTO.Email, "Change Your Password.", @" <span style='font-family:Courier New;'>Please click on the given below link to reset password. <br> <br> Verification Code = " + passvrifyno + @" <br> <br> <a href=" + AutoDCR.SWC.Global.Config.ServerPath() + "/SWC.Admin/SecurePages/" + @strUrl + @"> Change Password  </a> </span> ", 2

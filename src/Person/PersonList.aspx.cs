@@ -99,7 +99,7 @@ namespace TELRELOR.Admin.Person
         {
             if (sErrorMsg.Trim() != "")
             {
-                lblMessage.Text = sErrorMsg;
+                lblMessage.Text = HttpUtility.HtmlEncode(sErrorMsg);
             }
         }
         #endregion

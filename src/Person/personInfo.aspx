@@ -9,10 +9,10 @@
         var editPairs = [['lblEmail', 'txtEmailId'], ['lblMobile', 'txtMobile'], ['lblPhone', 'txtHomePhone'], ['lblFax', 'txtFax'],
             ['lblAreaAddress', 'txtAreaAddress'], ['lblCity1', 'txtCity1'], ['lblState', 'txtState'], ['lblCountry1', 'txtCountry1'], ['lblZip', 'txtZip']];
 
-        // Edit: the boxes take the shown values, in their stored form (the address shows its '$' as "/n").
+        // Edit: the boxes take the shown values, in their stored form (the address shows its '$' as a line break).
         function clkEdit() {
             for (var i = 0; i < editPairs.length; i++)
-                document.getElementById(editPairs[i][1]).value = document.getElementById(editPairs[i][0]).textContent.trim().split('/n').join('$');
+                document.getElementById(editPairs[i][1]).value = document.getElementById(editPairs[i][0]).textContent.trim().split('\n').join('$');
             document.getElementById('hidIsEdit').value = '1';
             document.getElementById('divEdit').style.display = '';
         }
@@ -33,7 +33,7 @@
         <div>Mobile <span id="lblMobile" runat="server"></span></div>
         <div>Phone <span id="lblPhone" runat="server"></span></div>
         <div>Fax <span id="lblFax" runat="server"></span></div>
-        <div>Address <span id="lblAreaAddress" runat="server"></span></div>
+        <div>Address <span id="lblAreaAddress" runat="server" style="white-space:pre-line"></span></div>
         <div>City <span id="lblCity1" runat="server"></span></div>
         <div>State <span id="lblState" runat="server"></span></div>
         <div>Country <span id="lblCountry1" runat="server"></span></div>

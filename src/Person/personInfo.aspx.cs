@@ -94,7 +94,7 @@ namespace TELRELOR.Admin.Person
                         lblFax.InnerText = " ";
 
                     if (objDA.Address.Trim() != "" && objDA.Address.Length > 1)
-                        lblAreaAddress.InnerText = objDA.Address.Replace("$","/n") ;
+                        lblAreaAddress.InnerText = objDA.Address.Replace("$","\n") ;
                     else
                         lblAreaAddress.InnerText = " ";
 
@@ -120,8 +120,9 @@ namespace TELRELOR.Admin.Person
                      
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                RadAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
             
         }
@@ -193,7 +194,7 @@ namespace TELRELOR.Admin.Person
                     if (objDA.Nationality.Trim() != " ")
                         objDA.Nationality = txtCountry1.Value;
 
-                    if (objDA.Zip.Trim() != "")
+                    if (objDA.Zip.Trim() != " ")
                         objDA.Zip = txtZip.Value;
 
                     clsDA.UpdatePerson(objDA);
@@ -202,9 +203,9 @@ namespace TELRELOR.Admin.Person
 
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                RadAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
         }
     }

@@ -8,7 +8,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
-        <div>Old Password <input type="password" id="txtOldPSW" runat="server" /></div>
+        <div>Verification Code <input type="password" id="txtOldPSW" runat="server" /></div>
         <div>New Password <input type="password" id="txtNwPSW" runat="server" /></div>
         <div>Confirm Password <input type="password" id="txtCfPSW" runat="server" /></div>
         <asp:Button ID="btnSub" runat="server" Text="Submit" OnClick="btnSub_Click" />

@@ -65,12 +65,12 @@ namespace TELRELOR.Admin.SecurePages
                 btnSub.Attributes.Add("onClick", "return EncryptedPassword1('" + rno + "');");
                 btnClr.Attributes.Add("onClick", "return Clear_Encrypt('" + rno + "');");
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    AutoDCR.SWC.Global.clsFunctions.ErrorLog(DateTime.Now, "SWC.Admin", "ConfirmPassword", "Page_Load", ex.Message);
+                    Response.Write("Please contact to Administrator.");
                 }
             }
-                txtOldPSW.Value = fnCommon.DecryptString(OPWD);
             
         }
          private void Page_Init(object sender, EventArgs e)
@@ -101,7 +101,7 @@ namespace TELRELOR.Admin.SecurePages
                     {
                         iCheckprevPSWCount = Convert.ToInt32(strKeyiCheckprevPSWCount);
                     }
-                    strMsg = objLogin.ChangePasswordCheck(fnCommon.DecryptString(PNM), FormsAuthentication.HashPasswordForStoringInConfigFile(fnCommon.DecryptString(OPWD), "MD5"), hidNewPsw.Value, hidCfPsw.Value, iCheckprevPSWCount);
+                    strMsg = objLogin.ChangePasswordCheck(fnCommon.DecryptString(PNM), fnCommon.DecryptString(OPWD), hidOldPsw.Value, hidNewPsw.Value, hidCfPsw.Value, iCheckprevPSWCount);
                     if (strMsg != "")
                     {
                         AutoDCR.SWC.Global.Config.disp_alert(strMsg, this.Page);

@@ -66,11 +66,12 @@ namespace AutoDCR.SWC.Setup.BLL
             return ChangePassword(p, sNewPassword, sConfirmPassword, iCheckprevPSWCount);
         }
 
-        // From the reset link: the login name, and the MD5 of the stored password hash that the link carried.
-        public string ChangePasswordCheck(string sLoginNm, string sOldPasswordMd5, string sNewPassword, string sConfirmPassword, int iCheckprevPSWCount)
+        // From the reset link: the login name, the link's code (the MD5 of the stored password hash followed by the MD5 of the
+        // mailed verification code) and the MD5 of the verification code that the user typed. A used link no longer matches.
+        public string ChangePasswordCheck(string sLoginNm, string sLinkCode, string sCodeMd5, string sNewPassword, string sConfirmPassword, int iCheckprevPSWCount)
         {
             EL.Person p = new Person().GetExpertByLoginNm(sLoginNm, -1);
-            if (p.PersonID == 0 || !string.Equals(MD5Hex(p.Password ?? ""), sOldPasswordMd5, StringComparison.OrdinalIgnoreCase))
+            if (p.PersonID == 0 || !string.Equals(MD5Hex((p.Password ?? "") + sCodeMd5.ToLower()), sLinkCode, StringComparison.OrdinalIgnoreCase))
                 return "";
             return ChangePassword(p, sNewPassword, sConfirmPassword, iCheckprevPSWCount);
         }

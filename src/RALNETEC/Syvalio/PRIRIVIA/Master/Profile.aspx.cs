@@ -70,9 +70,9 @@ namespace RALNETEC.Syvalio.PRIRIVIA.Master
                     txtFax.Value = ObjInfo.Fax.ToString();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                RadAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
             finally
             {
@@ -117,8 +117,9 @@ namespace RALNETEC.Syvalio.PRIRIVIA.Master
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                RadAjaxManager1.ResponseScripts.Add("Javascript:radalert(\"" + HandleException.ShowException(ex, "") + "\", 330, 100, \"Error Message\", null, null);");
             }
             finally
             {
