@@ -318,7 +318,7 @@ namespace TELRELOR.Admin.CommonPages
             strPath = Config.UploadedFilePhysicalPath() + FilePath;
             strURL = Config.UploadedFilePath(true) + FilePath.Replace("\\", "/");
 
-            if (System.IO.Path.GetFullPath(strPath).StartsWith(System.IO.Path.GetFullPath(Config.UploadedFilePhysicalPath()), StringComparison.OrdinalIgnoreCase) && System.IO.File.Exists(strPath))
+            if (ViewDrawings.IsInsideFolder(Config.UploadedFilePhysicalPath(), strPath) && System.IO.File.Exists(strPath))
             {
                 System.IO.FileInfo fileInformation = new System.IO.FileInfo(strPath);
                 if (fileInformation.Exists)

@@ -204,7 +204,7 @@ namespace TELRELOR.Admin.CommonPages
         }
         #endregion
 
-        private static bool IsInsideFolder(string sBaseFolder, string sFullFileName)
+        internal static bool IsInsideFolder(string sBaseFolder, string sFullFileName)
         {
             try
             {
