@@ -22,7 +22,7 @@ namespace TELRELOR.Admin.CommonPages
                 fillDocumentName();
                 fillCaseType();
                 fillPlotType();
-                fillPlotUSe();
+                fillPlotUse();
                 fillDocType();
                 fillType();
                 fillSubTypeType();
@@ -102,23 +102,23 @@ namespace TELRELOR.Admin.CommonPages
             hidPlotTypeEnums.Value = PlotTypeNames;
             hidPlotTypeEnumsKeys.Value = PlotTypeKeys;
         }
-        private void fillPlotUSe()
+        private void fillPlotUse()
         {
-            string PlotUSeatTypeNames = null;
-            string PlotUSeatTypeKeys = null;
+            string PlotUseNames = null;
+            string PlotUseKeys = null;
             int iRow = 0;
             AutoDCR.SWC.Setup.BLL.BP_Misc objPlotUse = new AutoDCR.SWC.Setup.BLL.BP_Misc();
             List<AutoDCR.SWC.Setup.EL.BP_Misc> Misc = new List<AutoDCR.SWC.Setup.EL.BP_Misc>();
             Misc = objPlotUse.GetMyDetailByParentId(1);
             foreach (AutoDCR.SWC.Setup.EL.BP_Misc objBP_Misc in Misc)
             {
-                PlotUSeatTypeNames = PlotUSeatTypeNames + "|" + Convert.ToString(objBP_Misc.Description);
-                PlotUSeatTypeKeys = PlotUSeatTypeKeys + "|" + Convert.ToString(objBP_Misc.ID);
+                PlotUseNames = PlotUseNames + "|" + Convert.ToString(objBP_Misc.Description);
+                PlotUseKeys = PlotUseKeys + "|" + Convert.ToString(objBP_Misc.ID);
 
                 iRow++;
             }
-            hidPlotUseEnums.Value = PlotUSeatTypeNames;
-            hidPlotUseEnumsKeys.Value = PlotUSeatTypeKeys;
+            hidPlotUseEnums.Value = PlotUseNames;
+            hidPlotUseEnumsKeys.Value = PlotUseKeys;
         }
         private void fillDocType()
         {
