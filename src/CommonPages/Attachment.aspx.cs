@@ -432,7 +432,7 @@ namespace TELRELOR.Admin.CommonPages
                 {
                     int iCheck;
                     if (int.TryParse(HttpUtility.ParseQueryString(Request.UrlReferrer.Query)[sValue], out iCheck))
-                        return Convert.ToString(HttpUtility.ParseQueryString(Request.UrlReferrer.Query)[sValue]);
+                        return HttpUtility.ParseQueryString(Request.UrlReferrer.Query)[sValue];
                     else
                         return "";
                 }
@@ -443,7 +443,7 @@ namespace TELRELOR.Admin.CommonPages
             {
                 int iCheck;
                 if (int.TryParse(Request.QueryString[sValue], out iCheck))
-                    return Convert.ToString(Request.QueryString[sValue]);
+                    return Request.QueryString[sValue];
                 else
                 {
                     if (Request.UrlReferrer == null)
@@ -454,7 +454,7 @@ namespace TELRELOR.Admin.CommonPages
                     {
                         int iCheck1;
                         if (int.TryParse(HttpUtility.ParseQueryString(Request.UrlReferrer.Query)[sValue], out iCheck1))
-                            return Convert.ToString(HttpUtility.ParseQueryString(Request.UrlReferrer.Query)[sValue]);
+                            return HttpUtility.ParseQueryString(Request.UrlReferrer.Query)[sValue];
                         else
                             return "";
                     }

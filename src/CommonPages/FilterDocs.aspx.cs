@@ -38,7 +38,7 @@ namespace TELRELOR.Admin.CommonPages
             List<AutoDCR.SWC.Setup.EL.NT_DocumentMaster> Document = objDocument.GetDocumentList();
             foreach (AutoDCR.SWC.Setup.EL.NT_DocumentMaster objNT_DocumentMaster in Document)
             {
-                docNames = docNames + "|" + Convert.ToString(objNT_DocumentMaster.DocumentName);
+                docNames = docNames + "|" + objNT_DocumentMaster.DocumentName;
                 docKeys = docKeys + "|" + Convert.ToString(objNT_DocumentMaster.DocumentID);
 
                 iRow++;
@@ -112,7 +112,7 @@ namespace TELRELOR.Admin.CommonPages
             Misc = objPlotUse.GetMyDetailByParentId(1);
             foreach (AutoDCR.SWC.Setup.EL.BP_Misc objBP_Misc in Misc)
             {
-                PlotUseNames = PlotUseNames + "|" + Convert.ToString(objBP_Misc.Description);
+                PlotUseNames = PlotUseNames + "|" + objBP_Misc.Description;
                 PlotUseKeys = PlotUseKeys + "|" + Convert.ToString(objBP_Misc.ID);
 
                 iRow++;
@@ -157,7 +157,7 @@ namespace TELRELOR.Admin.CommonPages
             anodelist = doc.GetElementsByTagName("B");
             foreach (XmlElement bnode in anodelist[0])
             {
-                strDoc = Convert.ToString(bnode.GetAttribute("DOCNM")).Split(";".ToCharArray());
+                strDoc = bnode.GetAttribute("DOCNM").Split(";".ToCharArray());
                 for (int i = 0; i < strDoc.Length; i++)
                 {               
                     objEL_NT_DocumentProcess = new AutoDCR.SWC.Setup.EL.NT_DocumentProcess();

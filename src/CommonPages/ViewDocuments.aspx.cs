@@ -352,7 +352,7 @@ namespace TELRELOR.Admin.CommonPages
                 oEDocRemarks.DocumentID = Convert.ToInt32(DocID[i]);
                 if (Request.Form["hidRemark" + DocID[i]] != null)
                 {
-                    oEDocRemarks.Remarks = Request.Form["hidRemark" + DocID[i]].ToString();
+                    oEDocRemarks.Remarks = Request.Form["hidRemark" + DocID[i]];
                 }
                 oEDocRemarks.RemarkDate = DateTime.Now;
                 oEDocRemarks.RemarkBy = Convert.ToInt32(Config.GetSession(Config.enConfigKeys.LoginID));
