@@ -273,14 +273,14 @@ namespace TELRELOR.Admin.CommonPages
         }
         private string GetAttachment(string liID)
         {
-            AutoDCR.SWC.BLL.Record_Attachments oclsDocRemarks = new AutoDCR.SWC.BLL.Record_Attachments();
-            List<AutoDCR.SWC.EL.Record_Attachments> oDocRemarks = null;
-            oDocRemarks = oclsDocRemarks.GetRecordAttachment(-1, 10, "-1", liID, iProposalID, -1, "", "AttachID", SortDirection.Ascending);
+            AutoDCR.SWC.BLL.Record_Attachments oclsAttachments = new AutoDCR.SWC.BLL.Record_Attachments();
+            List<AutoDCR.SWC.EL.Record_Attachments> oAttachments = null;
+            oAttachments = oclsAttachments.GetRecordAttachment(-1, 10, "-1", liID, iProposalID, -1, "", "AttachID", SortDirection.Ascending);
 
             StringBuilder sbPopUps = new StringBuilder();
             string sFilePath = string.Empty;
 
-            if (oDocRemarks.Count > 0)
+            if (oAttachments.Count > 0)
             {
                 sbPopUps.AppendLine("<div id='dvPopupAttach" + liID + "' class='dvpopupAttachment' style='display: none; position: absolute;");
                 itabindex = itabindex + 1;
@@ -296,7 +296,7 @@ namespace TELRELOR.Admin.CommonPages
                 sbPopUps.AppendLine("<tr><td width='2%'></td><td width='98%'></td><td width='2%'></td></tr>");
                 sbPopUps.AppendLine("<tr><td></td><td style='color: #00005C; font-family: Calibri; font-size: 15px;'>");
 
-                foreach (var item in oDocRemarks)
+                foreach (var item in oAttachments)
                 {
                     sbPopUps.AppendLine("<span style='cursor: pointer; text-decoration: underline;font-family: Calibri; font-size: 15px;' onclick=\"clkDownload('" + item.AttachID + "')\">" + HttpUtility.HtmlEncode(item.AttachedFileName) + "</span><br />");
                     sFilePath = item.Attachment.Replace("\\", "##");
