@@ -37,7 +37,7 @@ namespace TELRELOR.Admin.CommonPages
             string lsDivHTML = null, lsTime = null, lsDays = null;
 
             // Rounds are numbered 1 to this maximum. A value of zero or less renders nothing.
-            liMaxGroupFlow = Convert.ToInt32(loMsgFlow.GetMaxFlowGroup(Convert.ToInt32(piMessageId), ""));
+            liMaxGroupFlow = loMsgFlow.GetMaxFlowGroup(piMessageId, "");
              
             for (liLoop1 = 1; liLoop1 <= liMaxGroupFlow; liLoop1++)
             {
