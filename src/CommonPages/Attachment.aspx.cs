@@ -242,7 +242,7 @@ namespace TELRELOR.Admin.CommonPages
             AjaxFileUpload11.OnClientUploadCompleteAll = "RefreshPage";
             if (iReferenceId > 0 || RecordType > 0)
             {
-                lblMessage.Text += "  Only PDF, GIF and JPEG are allowed for upload."; ;
+                lblMessage.Text += "  Only PDF, GIF and JPEG are allowed for upload.";
             }
 
             hidProposalID.Value = iProposalID.ToString();
@@ -323,7 +323,7 @@ namespace TELRELOR.Admin.CommonPages
         {
             string sPhysicalPath = AutoDCR.SWC.Global.Config.UploadedFilePhysicalPath();
             string sFileGUID = "";
-            string sPhysicalProposalPath = sPhysicalPath + sProposalPath; ;
+            string sPhysicalProposalPath = sPhysicalPath + sProposalPath;
             if (!System.IO.Directory.Exists(sPhysicalProposalPath)) System.IO.Directory.CreateDirectory(sPhysicalProposalPath);
 
             if (sFileName != null)
@@ -375,7 +375,7 @@ namespace TELRELOR.Admin.CommonPages
         {
             string sPhysicalPath = AutoDCR.SWC.Global.Config.UploadedFilePhysicalPath();
             string sFileGUID = "";
-            string sPhysicalProposalPath = sPhysicalPath + sProposalPath; ;
+            string sPhysicalProposalPath = sPhysicalPath + sProposalPath;
             if (!System.IO.Directory.Exists(sPhysicalProposalPath)) System.IO.Directory.CreateDirectory(sPhysicalProposalPath);
 
             if (sFileName != null)
