@@ -105,7 +105,7 @@ namespace TELRELOR.Admin.DataService
                 pName = objDepartment.ParentName;
                 if (objDepartment.ParentID <= 0) { pName = "Parent Department"; }
                 if (I.GetAttribute("TempPID") == "-1") { I.SetAttribute("NameClass", "TGridColumn"); } else { I.SetAttribute("NameClass", ""); }
-                I.SetAttribute("PNAME", Convert.ToString(pName));
+                I.SetAttribute("PNAME", pName);
 
                 I.SetAttribute("Update", "Update");
                 B.AppendChild(I);
@@ -158,7 +158,7 @@ namespace TELRELOR.Admin.DataService
 
                     if (Convert.ToString(objDesignation.DeptName).Equals(""))
                     {
-                        I.SetAttribute("DeptName", Convert.ToString((string)null)); //For blank values
+                        I.SetAttribute("DeptName", null); //For blank values
                     }
                     else
                     {
@@ -191,7 +191,7 @@ namespace TELRELOR.Admin.DataService
                     pName = objDesignation.pDesgName;
                     if (objDesignation.ParentID <= 0) pName = "Parent Designation";
                     if (I.GetAttribute("TempPID") == "-1") I.SetAttribute("NameClass", "TGridColumn"); else I.SetAttribute("NameClass", "");
-                    I.SetAttribute("PNAME", Convert.ToString(pName));
+                    I.SetAttribute("PNAME", pName);
 
                     I.SetAttribute("Update", "Update");
                     if (Convert.ToString(objDesignation.OrgID) == "-1") I.SetAttribute("IsCheckedCanEdit", "0"); //Hide the checkboxes for default values
@@ -242,7 +242,7 @@ namespace TELRELOR.Admin.DataService
                     if (child.GetAttribute("TempPID") == "-1") { child.SetAttribute("NameClass", "TGridColumn"); }
                     else { child.SetAttribute("NameClass", ""); }
                     if (Convert.ToString(pl.OrgID) == "-1") child.SetAttribute("IsCheckedCanEdit", "0"); //Hide the checkboxes for default values
-                    child.SetAttribute("PNAME", Convert.ToString(pName));
+                    child.SetAttribute("PNAME", pName);
 
                     child.SetAttribute("Update", "Update");
 
@@ -299,7 +299,7 @@ namespace TELRELOR.Admin.DataService
 
                     if (Convert.ToString(objCategory.DeptName).Equals(""))
                     {
-                        I.SetAttribute("DeptName", Convert.ToString((string)null)); //For blank values
+                        I.SetAttribute("DeptName", null); //For blank values
                     }
                     else
                     {
@@ -347,7 +347,7 @@ namespace TELRELOR.Admin.DataService
                     {
                         I.SetAttribute("NameClass", "");
                     }
-                    I.SetAttribute("PNAME", Convert.ToString(cateType));
+                    I.SetAttribute("PNAME", cateType);
 
                     I.SetAttribute("Update", "Update");
 
@@ -408,7 +408,7 @@ namespace TELRELOR.Admin.DataService
                     {
                         child.SetAttribute("NameClass", "");
                     }
-                    child.SetAttribute("PNAME", Convert.ToString(pName));
+                    child.SetAttribute("PNAME", pName);
 
                     child.SetAttribute("Update", "Update");
                     parent.AppendChild(child);
@@ -468,7 +468,7 @@ namespace TELRELOR.Admin.DataService
 
                     if (Convert.ToString(objRecordLocation.DeptName).Equals(""))
                     {
-                        I.SetAttribute("DeptName", Convert.ToString((string)null)); //For blank values
+                        I.SetAttribute("DeptName", null); //For blank values
                     }
                     else
                     {
@@ -532,7 +532,7 @@ namespace TELRELOR.Admin.DataService
                     {
                         I.SetAttribute("NameClass", "");
                     }
-                    I.SetAttribute("PNAME", Convert.ToString(pName));
+                    I.SetAttribute("PNAME", pName);
 
                     I.SetAttribute("Update", "Update");
 
@@ -617,7 +617,7 @@ namespace TELRELOR.Admin.DataService
                     {
                         child.SetAttribute("NameClass", "");
                     }
-                    child.SetAttribute("PNAME", Convert.ToString(pName));
+                    child.SetAttribute("PNAME", pName);
 
                     child.SetAttribute("Update", "Update");
 
@@ -836,7 +836,7 @@ namespace TELRELOR.Admin.DataService
 
             List<AutoDCR.SWC.EL.Record_Attachments> CR;
             AutoDCR.SWC.BLL.Record_Attachments oP = new AutoDCR.SWC.BLL.Record_Attachments();
-            CR = oP.GetRecordAttachment(Convert.ToInt32(sRefID), Convert.ToInt32(sRecTypID), Convert.ToString(sRecSubTypID),
+            CR = oP.GetRecordAttachment(Convert.ToInt32(sRefID), Convert.ToInt32(sRecTypID), sRecSubTypID,
                 "", Convert.ToInt32(sProposalID), -1, "", "", SortDirection.Ascending);
             XmlElement I;
             foreach (AutoDCR.SWC.EL.Record_Attachments objRecordAttachment in CR)
@@ -1596,7 +1596,7 @@ namespace TELRELOR.Admin.DataService
                 FillProcessFlowList(lstActivityFlow, ref XmlDocument, ref B, StepNo);
 
                 // Add layout to XML document before return.
-                return XmlDocument.InnerXml.ToString().Replace("<Grid>", "<Grid>" + BindLayout());
+                return XmlDocument.InnerXml.Replace("<Grid>", "<Grid>" + BindLayout());
             }
             catch (Exception)
             {
@@ -1832,7 +1832,7 @@ namespace TELRELOR.Admin.DataService
 
                 oCnfgDocNo = new AutoDCR.SWC.Setup.BLL.CnfgDocumentNumber();
                 docStringCount = new List<AutoDCR.SWC.Setup.EL.CnfgDocumentCount>();
-                docStringCount = oCnfgDocNo.GetDocumentNumberList(Convert.ToInt32(objDocumentnumber.ID));
+                docStringCount = oCnfgDocNo.GetDocumentNumberList(objDocumentnumber.ID);
                 if (docStringCount.Count > 0)
                 {
                     for (int i = 0; i <= docStringCount.Count - 1; i++)
@@ -1882,7 +1882,7 @@ namespace TELRELOR.Admin.DataService
                     I.SetAttribute("STS", objDocumentnumber.DocStatus.ToString());
                     if (objDocumentnumber.DocStatus.GetHashCode() == (int)Global.Enums.enDocStatus.DeActived)
                     {
-                        if (IsDocReadyToUpdate(Convert.ToInt32(objDocumentnumber.DocID)))
+                        if (IsDocReadyToUpdate(objDocumentnumber.DocID))
                         {
                             I.SetAttribute("CPY", "Activate");
                             I.SetAttribute("DOCSTS", objDocumentnumber.DocStatus.GetHashCode().ToString());
