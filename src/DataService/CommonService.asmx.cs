@@ -1912,13 +1912,13 @@ namespace TELRELOR.Admin.DataService
 
         private bool IsDocReadyToUpdate(int iDocId)
         {
-            bool otult = false;
+            bool isReady = false;
             AutoDCR.SWC.Setup.BLL.CnfgDocumentNumber oCnfgDocNo = new AutoDCR.SWC.Setup.BLL.CnfgDocumentNumber();
             AutoDCR.SWC.Setup.EL.CnfgDocumentNumber oDocNo = new AutoDCR.SWC.Setup.EL.CnfgDocumentNumber();
             oDocNo = oCnfgDocNo.GetDocumentSeries(iDocId, "", -1);
             if (oDocNo.ID == 0)
-                otult = true;
-            return otult;
+                isReady = true;
+            return isReady;
         }
 
         [WebMethod()]
