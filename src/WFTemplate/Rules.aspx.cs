@@ -142,14 +142,14 @@ namespace TELRELOR.Admin.WFTemplate
             {
                 foreach (XmlNode childMenu in xmlNode.ChildNodes)
                 {
-                    xmlSubMenu = (XmlNode)childMenu;
+                    xmlSubMenu = childMenu;
                     if (xmlSubMenu.Attributes != null)
                     {
                         if (xmlSubMenu.Attributes["Code"].Value == clsSetupCommon.GetProductclassificationCode(iProcessId))
                         {
                             foreach (XmlNode mainMenu in xmlSubMenu.ChildNodes)
                             {
-                                xmlMenu = (XmlNode)mainMenu;
+                                xmlMenu = mainMenu;
 
                                 if (xmlMenu.Attributes["IsFlowApplied"].Value == "1")
                                 {
@@ -164,7 +164,6 @@ namespace TELRELOR.Admin.WFTemplate
             }
             xmlNode = null;
             xmlDoc = null;
-            xmlDoc = null;
         }
 
         private void LoadConditions()
@@ -177,10 +176,10 @@ namespace TELRELOR.Admin.WFTemplate
                 objFCEL = objFC.GetDetailByRuleId(iRuleId);
                 if (objFCEL != null)
                 {
-                    if (Convert.ToString(objFCEL.Rules) != string.Empty)
+                    if (objFCEL.Rules != string.Empty)
                     {
-                        string[] arrAttributeValue = System.Text.RegularExpressions.Regex.Split(Convert.ToString(objFCEL.Rules), " And ");
-                        string[] arrAttributeText = System.Text.RegularExpressions.Regex.Split(Convert.ToString(objFCEL.RuleText), " And ");
+                        string[] arrAttributeValue = System.Text.RegularExpressions.Regex.Split(objFCEL.Rules, " And ");
+                        string[] arrAttributeText = System.Text.RegularExpressions.Regex.Split(objFCEL.RuleText, " And ");
                         if (arrAttributeValue.Length > 0)
                         {
                             for (int j = 0; j <= arrAttributeValue.Length - 1; j++)
@@ -274,10 +273,10 @@ namespace TELRELOR.Admin.WFTemplate
                     {
                         objBPMFCQEL = new AutoDCR.SWC.Setup.EL.BPM_FlowConditionQualifiers();
                         objBPMFCQEL.RuleId = iRuleId;
-                        objBPMFCQEL.AttributeValue = Convert.ToString(LstCritAns.Items[i].Value);
+                        objBPMFCQEL.AttributeValue = LstCritAns.Items[i].Value;
                         BPM_FlowConditionQualifiersELList.Add(objBPMFCQEL);
-                        sbRule.Append(Convert.ToString(LstCritAns.Items[i].Value));
-                        sbRuleText.Append(Convert.ToString(LstCritAns.Items[i].Text));
+                        sbRule.Append(LstCritAns.Items[i].Value);
+                        sbRuleText.Append(LstCritAns.Items[i].Text);
                         if (i != LstCritAns.Items.Count - 1)
                         {
                             sbRule.Append(" And ");
@@ -337,7 +336,7 @@ namespace TELRELOR.Admin.WFTemplate
                             {
                                 for (int i = 0; i <= LstCritAns.Items.Count - 1; i++)
                                 {
-                                    sbRule.Append(Convert.ToString(LstCritAns.Items[i].Value));
+                                    sbRule.Append(LstCritAns.Items[i].Value);
                                     if (i != LstCritAns.Items.Count - 1)
                                     {
                                         sbRule.Append(" And ");
