@@ -264,8 +264,8 @@ namespace TELRELOR.Admin.WFTemplate
 
                 if (oBPM_FlowDefinitionEL.Id > 0)
                 {
-                    hidProcessId.Value = cboProcess.Value.ToString();
-                    hidModuleId.Value = cboModule.Value.ToString();
+                    hidProcessId.Value = cboProcess.Value;
+                    hidModuleId.Value = cboModule.Value;
                     hidDefinationId.Value = oBPM_FlowDefinitionEL.Id.ToString();
                     cboModule.Disabled = true;
                     cboProcess.Disabled = true;
@@ -332,9 +332,9 @@ namespace TELRELOR.Admin.WFTemplate
                                 }
                                 oBPM_FlowConditionsEL.TemplateId = Convert.ToInt32(hidDefinationId.Value);
                                 oBPM_FlowConditionsEL.Status = Convert.ToInt32(cond_upd.GetAttribute("HSTS"));
-                                oBPM_FlowConditionsEL.Rules = Convert.ToString(cond_upd.GetAttribute("RULE"));
+                                oBPM_FlowConditionsEL.Rules = cond_upd.GetAttribute("RULE");
                                 oBPM_FlowConditionsEL.NoOfSteps = Convert.ToInt32(cond_upd.GetAttribute("STP"));
-                                oBPM_FlowConditionsEL.RuleText = Convert.ToString(cond_upd.GetAttribute("DEF"));
+                                oBPM_FlowConditionsEL.RuleText = cond_upd.GetAttribute("DEF");
                                 oBPM_FlowConditionsEL.IsActive = Convert.ToByte(cond_upd.GetAttribute("ISActive"));
                                 oBPM_FlowConditionsEL.Id = oBPM_FlowConditions.Save(oBPM_FlowConditionsEL);
                                 isSuccess = true;                                
@@ -538,8 +538,8 @@ namespace TELRELOR.Admin.WFTemplate
                         {
                             if (Convert.ToInt32(cond_upd.GetAttribute("ID")) == iRuleId)
                             {
-                                oBPM_FlowConditionsEL.Rules = Convert.ToString(cond_upd.GetAttribute("RULE"));
-                                oBPM_FlowConditionsEL.RuleText = Convert.ToString(cond_upd.GetAttribute("DEF"));
+                                oBPM_FlowConditionsEL.Rules = cond_upd.GetAttribute("RULE");
+                                oBPM_FlowConditionsEL.RuleText = cond_upd.GetAttribute("DEF");
                                 oBPM_FlowConditionsEL.NoOfSteps = iNewNoofSteps;
                                 oBPM_FlowConditionsEL.Id = iRuleId;
                                 oBPM_FlowConditionsEL.TemplateId = Convert.ToInt32(hidDefinationId.Value);
