@@ -96,7 +96,7 @@ namespace TELRELOR.Admin.DNTemplate
             {
                 AutoDCR.SWC.Setup.BLL.ProductClassification objbpa = new AutoDCR.SWC.Setup.BLL.ProductClassification();
                 System.Collections.Generic.List<AutoDCR.SWC.Setup.EL.ProductClassification> lst = new System.Collections.Generic.List<AutoDCR.SWC.Setup.EL.ProductClassification>();
-                Int32 intBPAClassID = Convert.ToInt32(ProductClassificationEnums.enPClassification.BPA.GetHashCode());
+                Int32 intBPAClassID = ProductClassificationEnums.enPClassification.BPA.GetHashCode();
                 lst = objbpa.GetNodesByParentId(DocumentID, true, false, false, intBPAClassID);
                 if (lst.Count > 0)
                 {

@@ -151,7 +151,6 @@ namespace TELRELOR.Admin.DNTemplate
                 nodeTree = null;
                 rtNod = null;
                 xmlDoc = null;
-                xmlDoc = null;
                 // Defaults of "/" and 4 digits are set before FillDetails so that an existing
                 // series overwrites them and a new one keeps them.
                 radSeparator.Text = "/";

@@ -130,7 +130,7 @@ namespace TELRELOR.Admin.DNTemplate
             items = text.Split(',');
             if (items.Length > 1)
             {
-                RadTreeACL.SelectedNode.Value = items[1].ToString();
+                RadTreeACL.SelectedNode.Value = items[1];
             }
             if (!string.IsNullOrEmpty(RadTreeACL.SelectedValue))
             {
