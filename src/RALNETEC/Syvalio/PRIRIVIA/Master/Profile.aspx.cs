@@ -42,32 +42,31 @@ namespace RALNETEC.Syvalio.PRIRIVIA.Master
                 if (ObjInfo.PersonID > 0)
                 {
                     string[] strarry = null;
-                    strarry = ObjInfo.Name.Split('$');
                     //1st Name- $2nd Name - 3rd Name
 
                     strarry = ObjInfo.Name.Split('$');
-                    txtFirstName.Value = strarry[0].ToString();
+                    txtFirstName.Value = strarry[0];
                     if (strarry.GetUpperBound(0) > 0)
                     {
-                        txtMiddleName.Value = strarry[1].ToString();
+                        txtMiddleName.Value = strarry[1];
                         if (strarry.GetUpperBound(0) > 1)
                         {
-                            txtLastName.Value = strarry[2].ToString();
+                            txtLastName.Value = strarry[2];
                         }
                     }
-                    cboTitle.Value = ObjInfo.Initials.ToString();
+                    cboTitle.Value = ObjInfo.Initials;
                     if (ObjInfo.Address.Split('$').GetUpperBound(0) > 0)
                     {
                         txtLine2.Value = ObjInfo.Address.Split('$')[1];
                     }
-                    txtLine1.Value = ObjInfo.Address.Split('$')[0].ToString();
-                    txtZip.Value = ObjInfo.Zip.ToString();
+                    txtLine1.Value = ObjInfo.Address.Split('$')[0];
+                    txtZip.Value = ObjInfo.Zip;
                     txtEmailId.Value = ObjInfo.Email.Trim();
                     lblUsername.InnerText = ObjInfo.LoginNm.Trim();
 
-                    txtMobile.Value = ObjInfo.Mobile.ToString();
-                    txtHomePhone.Value = ObjInfo.Phone.ToString();
-                    txtFax.Value = ObjInfo.Fax.ToString();
+                    txtMobile.Value = ObjInfo.Mobile;
+                    txtHomePhone.Value = ObjInfo.Phone;
+                    txtFax.Value = ObjInfo.Fax;
                 }
             }
             catch (Exception ex)
@@ -91,10 +90,6 @@ namespace RALNETEC.Syvalio.PRIRIVIA.Master
                 ObjInfo = obj.GetExpertByID(LoginID, -1);
                 if (ObjInfo.PersonID > 0)
                 {
-                    string[] strarry = null;
-                    strarry = ObjInfo.Name.Split('$');
-
-                    strarry = ObjInfo.Name.Split('$');
                     ObjInfo.Name = txtFirstName.Value + "$" + txtMiddleName.Value + "$" + txtLastName.Value;
 
 
@@ -113,7 +108,7 @@ namespace RALNETEC.Syvalio.PRIRIVIA.Master
 
 
                     obj.UpdatePerson(ObjInfo);
-                    ((Telerik.WebControls.RadAjaxUtils.RadAJAXControl)RadAjaxManager1).Alert("Information has been updated.");
+                    RadAjaxManager1.Alert("Information has been updated.");
                 }
 
             }
