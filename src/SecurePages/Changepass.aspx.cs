@@ -50,7 +50,7 @@ using System.Runtime.InteropServices;
                             Response.Cookies.Add(new HttpCookie("SWCAS", Guid.NewGuid().ToString() + Session.SessionID + Guid.NewGuid().ToString()));
 
                             //Store the new Cookie value in the session
-                            Session["SWCAS"] = Response.Cookies["SWCAS"].Value.ToString();
+                            Session["SWCAS"] = Response.Cookies["SWCAS"].Value;
 
 
 
@@ -150,7 +150,7 @@ using System.Runtime.InteropServices;
                     {
                         iCheckprevPSWCount = Convert.ToInt32(spwcCount);
                     }
-                    Msg = _objMembers.ChangePasswordCheck(hidOldPsw.Value.ToString(), hidNewPsw.Value.ToString(), hidCfPsw.Value.ToString(), iCheckprevPSWCount);
+                    Msg = _objMembers.ChangePasswordCheck(hidOldPsw.Value, hidNewPsw.Value, hidCfPsw.Value, iCheckprevPSWCount);
                     if (Msg != "")
                     {
                         Config.disp_alert(Msg, this.Page);

@@ -16,7 +16,6 @@ namespace TELRELOR.Admin.SecurePages
     public partial class ConfirmPassword : System.Web.UI.Page
     {
         string rno;
-        string value;
         bool isRefresh = false;
         bool refreshState;
         public string OPWD
@@ -45,10 +44,9 @@ namespace TELRELOR.Admin.SecurePages
                 }
                 Response.Cache.SetNoStore();
                 Response.Cache.AppendCacheExtension("must-revalidate, proxy-revalidate");
-                string skey = "";
                 Request.Cookies.Clear();
                 Response.Cookies.Add(new HttpCookie("SWCAS",Guid.NewGuid()+Session.SessionID+Guid.NewGuid()));
-                Session["SWCAS"] = Response.Cookies["SWCAS"].Value.ToString();
+                Session["SWCAS"] = Response.Cookies["SWCAS"].Value;
                 byte[] randomBytes = new byte[4];
                 using (System.Security.Cryptography.RNGCryptoServiceProvider rng = new System.Security.Cryptography.RNGCryptoServiceProvider())
                 {
