@@ -32,14 +32,14 @@ namespace TELRELOR.Admin.Master
                 int x;
                 for (x = 0; x < 3; x++)
                 {
-                    int i = System.Convert.ToInt32(NextSecureIndex(36));
-                    randomStr += (myIntArray[i].ToString());
+                    int i = NextSecureIndex(36);
+                    randomStr += (myIntArray[i]);
                 }
                 if (AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode") != null)
                 {
-                    if (AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode").ToString().ToLower() != "")
+                    if (AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode").ToLower() != "")
                     {
-                        randomStr = AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode").ToString().ToLower();
+                        randomStr = AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode").ToLower();
                     }
                 }
 
