@@ -26,14 +26,14 @@ namespace TELRELOR.Admin.Master
                 Font objFont = new Font("Blue", 13, FontStyle.Bold);
 
                 string randomStr = "";
-                string[] myIntArray;
-                myIntArray = new string[] { "0", "1", "2", "3", "4", "5", "a", "b", "c", "d", "e", "f", "g", "h", "i", "j", "k", "l", "m", "n", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z", "6", "7", "8", "9", "o", "p", "q", "r", "s", "t", "u", "v", "w", "x", "y", "z", "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N" };
+                string[] codeChars;
+                codeChars = new string[] { "0", "1", "2", "3", "4", "5", "a", "b", "c", "d", "e", "f", "g", "h", "i", "j", "k", "l", "m", "n", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z", "6", "7", "8", "9", "o", "p", "q", "r", "s", "t", "u", "v", "w", "x", "y", "z", "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N" };
                 // Form random Number
                 int x;
                 for (x = 0; x < 3; x++)
                 {
                     int i = NextSecureIndex(36);
-                    randomStr += (myIntArray[i]);
+                    randomStr += (codeChars[i]);
                 }
                 if (AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode") != null)
                 {
