@@ -57,7 +57,6 @@ namespace TELRELOR.Admin.Master
         protected void btnSavelink_Click()
         {
             btnSubmit.Disabled = true;
-            DataTable oDt = new DataTable();
             AutoDCR.SWC.Setup.EL.Person oPerson = new AutoDCR.SWC.Setup.EL.Person();
             AutoDCR.SWC.Setup.BLL.Person oPersonBLL = new AutoDCR.SWC.Setup.BLL.Person();
             string sLoginName = null;
@@ -118,7 +117,7 @@ namespace TELRELOR.Admin.Master
             BPAMS.Common.fnCommon objCommonfunc = new BPAMS.Common.fnCommon();
             string strUrl = null;
             string strLogin = null;
-            strLogin = BPAMS.Common.fnCommon.EnryptString(txtusername.Text.ToString());
+            strLogin = BPAMS.Common.fnCommon.EnryptString(txtusername.Text);
             string passvrifyno = Gen_Psw(5, false);
              strUrl = "ConfirmPassword.aspx?sO=" + fnCommon.EnryptString(AutoDCR.SWC.Setup.BLL.SWCLogin.MD5Hex(oPersonDTO.Password + AutoDCR.SWC.Setup.BLL.SWCLogin.MD5Hex(passvrifyno))) + "&iXYZ=" +strLogin;
             if (!string.IsNullOrEmpty(oPersonDTO.Email.Trim()))
