@@ -34,9 +34,9 @@ namespace TELRELOR.Admin
 
                 }
                 else
-                    if (url.ToString().Trim() != "")
+                    if (url.Trim() != "")
                     {
-                        ifrmListing.Attributes.Add("src", url.ToString());
+                        ifrmListing.Attributes.Add("src", url);
                     }
                 if (Session["clsID"].ToString() == "4")
                 {

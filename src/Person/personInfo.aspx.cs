@@ -53,8 +53,8 @@ namespace TELRELOR.Admin.Person
 
                     lblFirstname.InnerText = objDA.Name.Replace('$', ' ');
 
-                    if (objDA.DepartmentName.ToString() != "")
-                        lblDepartment.InnerText = objDA.DepartmentName.ToString();
+                    if (objDA.DepartmentName != "")
+                        lblDepartment.InnerText = objDA.DepartmentName;
                     else
                         lblDepartment.InnerText = " ";
 
