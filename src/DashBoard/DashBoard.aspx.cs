@@ -25,7 +25,7 @@ namespace TELRELOR.Admin.DashBoard
             {
                 try
                 {
-                    this.hidtargetPostID.Value = Convert.ToString(postID);
+                    this.hidtargetPostID.Value = postID;
 
                     
                 }

@@ -25,7 +25,7 @@ namespace TELRELOR.Admin.DashBoard
             {
                 try
                 {
-                    hidtargetPostID.Value = Convert.ToString(postID);
+                    hidtargetPostID.Value = postID;
 
                 }
                 catch (Exception ex)
