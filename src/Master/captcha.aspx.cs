@@ -26,20 +26,20 @@ namespace TELRELOR.Admin.Master
                 Font objFont = new Font("Blue", 13, FontStyle.Bold);
 
                 string randomStr = "";
-                string[] myIntArray;
-                myIntArray = new string[] { "0", "1", "2", "3", "4", "5", "a", "b", "c", "d", "e", "f", "g", "h", "i", "j", "k", "l", "m", "n", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z", "6", "7", "8", "9", "o", "p", "q", "r", "s", "t", "u", "v", "w", "x", "y", "z", "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N" };
+                string[] codeChars;
+                codeChars = new string[] { "0", "1", "2", "3", "4", "5", "a", "b", "c", "d", "e", "f", "g", "h", "i", "j", "k", "l", "m", "n", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z", "6", "7", "8", "9", "o", "p", "q", "r", "s", "t", "u", "v", "w", "x", "y", "z", "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N" };
                 // Form random Number
                 int x;
                 for (x = 0; x < 3; x++)
                 {
-                    int i = System.Convert.ToInt32(NextSecureIndex(36));
-                    randomStr += (myIntArray[i].ToString());
+                    int i = NextSecureIndex(36);
+                    randomStr += (codeChars[i]);
                 }
                 if (AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode") != null)
                 {
-                    if (AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode").ToString().ToLower() != "")
+                    if (AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode").ToLower() != "")
                     {
-                        randomStr = AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode").ToString().ToLower();
+                        randomStr = AutoDCR.SWC.Global.Config.GetConfigAPPValue("captchacode").ToLower();
                     }
                 }
 
