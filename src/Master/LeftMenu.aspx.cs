@@ -30,8 +30,8 @@ namespace TELRELOR.Admin.Master
                 int iDepartmentId = 1;
                 try
                 {
-                    iRoleId = Convert.ToInt32(Config.GetSession(Config.enConfigKeys.iXYZ));
-                    iDepartmentId = Convert.ToInt32(Config.GetSession(Config.enConfigKeys.iABC));
+                    iRoleId = Convert.ToInt32(Config.GetSession(Config.enConfigKeys.RoleId));
+                    iDepartmentId = Convert.ToInt32(Config.GetSession(Config.enConfigKeys.DepartmentID));
                 }
                 catch
                 {
