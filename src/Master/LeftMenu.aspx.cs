@@ -48,7 +48,7 @@ namespace TELRELOR.Admin.Master
                     }
                     else if (iRoleId > 0 && iDepartmentId > 0)
                     {                        
-                        if (Config.GetConfigAPPValue("LoadAllOption").ToString().ToLower() != "yes")
+                        if (Config.GetConfigAPPValue("LoadAllOption").ToLower() != "yes")
                         {
                             LoadMenu(iRoleId, iDepartmentId);                            
                         }
@@ -89,7 +89,7 @@ namespace TELRELOR.Admin.Master
                     if(item.ParentId == 0)
                         sHref = "<a style='cursor:pointer'><i class='" + item.ImagePath + "'></i>" + item.Name.ToString() + "<span class='fa arrow'></span></a>"; 
                     else
-                        sHref = "<a style='cursor:pointer' title='" + sURl.ToString() + "' onclick='clkURL(this)'>" + item.Name.ToString() + "</a>"; 
+                        sHref = "<a style='cursor:pointer' title='" + sURl + "' onclick='clkURL(this)'>" + item.Name.ToString() + "</a>"; 
                     sb.Append(sHref); 
                     int ParentId=item.Id;
                     List<AutoDCR.SWC.Setup.EL.RoleMapping> RoleMappingListl2 = _RoleMapping.GetRoleMappingHirarchy("P,SP",iRoleId, iDepartmentId, ParentId);
@@ -148,11 +148,11 @@ namespace TELRELOR.Admin.Master
             string sURl = DRp["URL"].ToString().Trim();
            if(Convert.ToInt32(DRp["ParentId"])==0)
                if(sURl!="")
-                s = "<a style='cursor:pointer' title='" + sURl.ToString() + "' onclick='clkURL(this)'><i class='" + DRp["ImagePath"].ToString() + "'></i>" + DRp["Name"].ToString() + "<span class='fa arrow'></span></a>";
+                s = "<a style='cursor:pointer' title='" + sURl + "' onclick='clkURL(this)'><i class='" + DRp["ImagePath"].ToString() + "'></i>" + DRp["Name"].ToString() + "<span class='fa arrow'></span></a>";
                else
                s = "<a style='cursor:pointer'><i class='" + DRp["ImagePath"].ToString() + "'></i>" + DRp["Name"].ToString() + "<span class='fa arrow'></span></a>";
            else
-               s = "<a style='cursor:pointer' title='" + sURl.ToString() + "' onclick='clkURL(this)'>" + DRp["Name"].ToString() + "</a>";
+               s = "<a style='cursor:pointer' title='" + sURl + "' onclick='clkURL(this)'>" + DRp["Name"].ToString() + "</a>";
 
             sb.Append(s);
             

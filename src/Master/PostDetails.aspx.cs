@@ -17,7 +17,7 @@ namespace TELRELOR.Admin.Master
         {
             get
             {
-                return Convert.ToString(Request.QueryString["sDeptID"]);
+                return Request.QueryString["sDeptID"];
             }
         }
         protected void Page_Load(object sender, EventArgs e)
@@ -52,17 +52,17 @@ namespace TELRELOR.Admin.Master
 
                 foreach (XmlElement xml in group[iloop])
                 {
-                    if (Convert.ToInt32(xml.GetAttribute("IsChecked").ToString()) > 0)
+                    if (Convert.ToInt32(xml.GetAttribute("IsChecked")) > 0)
                     {
 
                         _objPosts = new AutoDCR.SWC.Setup.BLL.Office_SanctionPosts();
-                        objPosts = _objPosts.GetOfficeSanctionPostByID(Convert.ToInt32(xml.GetAttribute("SanctionID").ToString()));
+                        objPosts = _objPosts.GetOfficeSanctionPostByID(Convert.ToInt32(xml.GetAttribute("SanctionID")));
                         objPosts.OrgId = Convert.ToInt32(Session["OrgID"].ToString());
-                        objPosts.DesignationId = Convert.ToInt32(xml.GetAttribute("DesignationID").ToString());
-                        objPosts.NoofPosts = Convert.ToInt32(xml.GetAttribute("NoofPosts").ToString());
+                        objPosts.DesignationId = Convert.ToInt32(xml.GetAttribute("DesignationID"));
+                        objPosts.NoofPosts = Convert.ToInt32(xml.GetAttribute("NoofPosts"));
                         objPosts.ModifiedOn = DateTime.Now;
                         objPosts.OfficeId = Convert.ToInt32(hidLocationID.Value); 
-                        if (Convert.ToInt32(xml.GetAttribute("SanctionID").ToString()) > 0)
+                        if (Convert.ToInt32(xml.GetAttribute("SanctionID")) > 0)
                         {
                             _objPosts.UpdateOfficeSanctionPost(objPosts);
                         }
@@ -77,10 +77,10 @@ namespace TELRELOR.Admin.Master
                     }
                     else 
                     {
-                        if (Convert.ToInt32(xml.GetAttribute("SanctionID").ToString()) > 0)
+                        if (Convert.ToInt32(xml.GetAttribute("SanctionID")) > 0)
                         {
                             _objPosts = new AutoDCR.SWC.Setup.BLL.Office_SanctionPosts();  
-                            _objPosts.DeleteOfficeSanctionPost(Convert.ToInt32(xml.GetAttribute("SanctionID").ToString())); 
+                            _objPosts.DeleteOfficeSanctionPost(Convert.ToInt32(xml.GetAttribute("SanctionID"))); 
                             _objPosts = null;
                         }
                     }

@@ -59,7 +59,7 @@ namespace TELRELOR.Admin.Master
                 }
                 else
                 {
-                    return Convert.ToString(Request.QueryString["sFirstReportName"]);
+                    return Request.QueryString["sFirstReportName"];
                 }
             }
         }
@@ -99,7 +99,7 @@ namespace TELRELOR.Admin.Master
                         secondSplit = firstSplit[j].Split('$');
                         if (secondSplit.Length > 1)
                         {
-                            if (CheckPath(sPhysicalPath, secondSplit[1].ToString()))
+                            if (CheckPath(sPhysicalPath, secondSplit[1]))
                             {
                                 cell = new TableCell();
                                 cell.Attributes.Add("bgcolor", "#eeeeee");
@@ -107,10 +107,10 @@ namespace TELRELOR.Admin.Master
                                 if (!string.IsNullOrEmpty(psFirstReportName))
                                 {
                                     sFirstLanguage = psFirstReportName;
-                                    if (secondSplit[1].ToString() == psFirstReportName)
+                                    if (secondSplit[1] == psFirstReportName)
                                     {
                                         cell.CssClass = "menuDynSelect";
-                                        fillReport(sPhysicalPath, secondSplit[1].ToString());
+                                        fillReport(sPhysicalPath, secondSplit[1]);
 
                                     }
                                     else
@@ -121,9 +121,9 @@ namespace TELRELOR.Admin.Master
                                 }
                                 else if (string.IsNullOrEmpty(sFirstLanguage))
                                 {
-                                    sFirstLanguage = secondSplit[1].ToString();
+                                    sFirstLanguage = secondSplit[1];
                                     cell.CssClass = "menuDynSelect";
-                                    fillReport(sPhysicalPath, secondSplit[1].ToString());
+                                    fillReport(sPhysicalPath, secondSplit[1]);
 
                                 }
                                 else
@@ -132,8 +132,8 @@ namespace TELRELOR.Admin.Master
                                 }
 
 
-                                lnkTab.Text = secondSplit[0].ToString();
-                                lnkTab.ID = secondSplit[1].ToString();
+                                lnkTab.Text = secondSplit[0];
+                                lnkTab.ID = secondSplit[1];
                                 lnkTab.Click += new EventHandler(lnkTab_Click);
 
                                 cell.Controls.Add(lnkTab);
@@ -218,13 +218,13 @@ namespace TELRELOR.Admin.Master
                     {
                         filecontents = "";
                         filecontents = System.IO.File.ReadAllText(sFilePath + ".html").Replace("\uFFFD", " ");
-                        dvReport.InnerHtml = filecontents.ToString();
+                        dvReport.InnerHtml = filecontents;
                     }
                     else if (System.IO.File.Exists(sFilePath + ".htm"))
                     {
                         filecontents = "";
                         filecontents = System.IO.File.ReadAllText(sFilePath + ".htm").Replace("\uFFFD", " ");
-                        dvReport.InnerHtml = filecontents.ToString();
+                        dvReport.InnerHtml = filecontents;
                     }
                     else
                     {

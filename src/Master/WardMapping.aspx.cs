@@ -94,9 +94,9 @@ namespace TELRELOR.Admin.Master
                 objPostMappingEL = new SWCEL.Mst_PostOfficeMapping();
                 foreach (XmlElement officeNode in elemList[0].ChildNodes)
                 {
-                    if(!string.IsNullOrEmpty(officeNode.GetAttribute("IsChecked").ToString().Trim()))
+                    if(!string.IsNullOrEmpty(officeNode.GetAttribute("IsChecked").Trim()))
                     {
-                        if(officeNode.GetAttribute("IsChecked").ToString().Trim() == "1")
+                        if(officeNode.GetAttribute("IsChecked").Trim() == "1")
                         {
                             objPostMappingEL.DeptId = iDeptId;
                             objPostMappingEL.OfficeId = Convert.ToInt32(officeNode.GetAttribute("ID").Trim());

@@ -50,7 +50,7 @@ namespace TELRELOR.Admin.Master
 
                 for (int i = 0; i <= arrInitialsName.Length - 1; i++)
                 {
-                    ListItem lstInitials = new ListItem(Convert.ToString(arrInitialsName[i]), Convert.ToInt32(arrInitials.GetValue(i)).ToString());
+                    ListItem lstInitials = new ListItem(arrInitialsName[i], Convert.ToInt32(arrInitials.GetValue(i)).ToString());
                     cboTitle.Items.Add(lstInitials);
                 }
 
@@ -183,14 +183,14 @@ namespace TELRELOR.Admin.Master
             string[] arrName = null;
             string[] arrAddress = null;
             arrName = objPersonEL.Name.Split(new char[] { '$' });
-            txtFirstName.Value = arrName[0].ToString();
+            txtFirstName.Value = arrName[0];
 
             if (arrName.GetUpperBound(0) > 0)
             {
-                txtMiddleName.Value = arrName[1].ToString();
+                txtMiddleName.Value = arrName[1];
                 if (arrName.GetUpperBound(0) > 1)
                 {
-                    txtLastName.Value = arrName[2].ToString();
+                    txtLastName.Value = arrName[2];
                 }
             }
 
@@ -203,8 +203,8 @@ namespace TELRELOR.Admin.Master
                 SaveLoginInfo.Disabled = false;
             }
 
-            cboTitle.SelectedValue = objPersonEL.Initials.ToString();
-            txtSName.Value = objPersonEL.ShortName.ToString();
+            cboTitle.SelectedValue = objPersonEL.Initials;
+            txtSName.Value = objPersonEL.ShortName;
             cboParentDepartment.Value = Convert.ToString(objPersonEL.DepartmentID);
             fillDesignation();
             cboParentDesignation.Value = Convert.ToString(objPersonEL.DesignationID);
@@ -215,18 +215,18 @@ namespace TELRELOR.Admin.Master
             cboPost.Items[cboPost.SelectedIndex].Attributes["style"] = "color:Green";
             cboConsole.Value = Convert.ToString(objPersonEL.RoleID);
             arrAddress = objPersonEL.Address.Split(new char[] { '$' });
-            txtAddress1.Value = arrAddress[0].ToString();
+            txtAddress1.Value = arrAddress[0];
             if (arrAddress.GetUpperBound(0) > 0)
             {
-                txtAddress2.Value = arrAddress[1].ToString();
+                txtAddress2.Value = arrAddress[1];
             }
 
-            txtCity.Value = objPersonEL.City.ToString();
-            txtZip.Value = objPersonEL.Zip.ToString().Trim();
-            txtMobNo.Value = objPersonEL.Mobile.ToString().Trim();
-            txtEmail.Value = objPersonEL.Email.ToString().Trim();
-            txtUserID.Value = objPersonEL.LoginNm.ToString();
-            lblLoginNm.InnerText = objPersonEL.LoginNm.ToString();
+            txtCity.Value = objPersonEL.City;
+            txtZip.Value = objPersonEL.Zip.Trim();
+            txtMobNo.Value = objPersonEL.Mobile.Trim();
+            txtEmail.Value = objPersonEL.Email.Trim();
+            txtUserID.Value = objPersonEL.LoginNm;
+            lblLoginNm.InnerText = objPersonEL.LoginNm;
         }
 
         private void fillOffices()
@@ -264,7 +264,7 @@ namespace TELRELOR.Admin.Master
                     for (int j = 0; j < lstPost.Tables["Tbl1"].Rows.Count; j++)
                     {
                         cboPost.Items.Add(Convert.ToString(lstPost.Tables[0].Rows[j]["PostName"]));
-                        cboPost.Items[i + 1].Value = Convert.ToString(Convert.ToString(lstPost.Tables[0].Rows[j]["ID"]));
+                        cboPost.Items[i + 1].Value = Convert.ToString(lstPost.Tables[0].Rows[j]["ID"]);
                         if (Convert.IsDBNull(lstPost.Tables[0].Rows[j]["PersonID"]) || lstPost.Tables[0].Rows[j]["PersonID"] == null)
                         {
                             cboPost.Items[i + 1].Attributes["style"] = "color:Green";
@@ -301,11 +301,11 @@ namespace TELRELOR.Admin.Master
             {
                 bool isValidUser = true;
                 AutoDCR.SWC.Global.Security objSecurity = new AutoDCR.SWC.Global.Security();
-                string mUID = objSecurity.sqlinjection(Convert.ToString(txtUserID.Value));
+                string mUID = objSecurity.sqlinjection(txtUserID.Value);
                 bool UIDcheck = objSecurity.UID(mUID);
-                string mPWD = objSecurity.sqlinjection(Convert.ToString(hidPassword.Value));
+                string mPWD = objSecurity.sqlinjection(hidPassword.Value);
                 bool PWDcheck = objSecurity.PWD(mPWD);
-                string mCPWD = objSecurity.sqlinjection(Convert.ToString(hidCnfPassword.Value));
+                string mCPWD = objSecurity.sqlinjection(hidCnfPassword.Value);
                 bool CPWDcheck = objSecurity.PWD(mCPWD);
 
                 if (!PWDcheck || !UIDcheck || !CPWDcheck)
@@ -314,7 +314,7 @@ namespace TELRELOR.Admin.Master
                     isValidUser = false;
                 }
                 else
-                    if (mPWD.ToString() != mCPWD.ToString())
+                    if (mPWD != mCPWD)
                     {
                         CombineAll = "New Password and Confirm Password are not equal";
                         isValidUser = false;

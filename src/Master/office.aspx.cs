@@ -274,7 +274,7 @@ namespace TELRELOR.Admin.Master
 
                 dsLoc = bllVRecordLocation.GetLocationsOfMappingID(objVRecordLocation.LocationMappingID);
                 cboCategory.Value = Convert.ToString(objVRecordLocation.LocationType);
-                cboParentCategory.Value = Convert.ToString(Request.QueryString["ival"]);
+                cboParentCategory.Value = Request.QueryString["ival"];
                 objObjectCategory = bllObjectCategory.GetObjectCategoryByID(objVRecordLocation.LocationType);
                 if (objObjectCategory.ParentID > 0) cboParentCategory.Value = Convert.ToString(objObjectCategory.ParentID);
                 FillParentOffice();
@@ -435,7 +435,7 @@ namespace TELRELOR.Admin.Master
 
                 if (hidSelectedPOffice.Value != "0")
                 {
-                    cboParentOffice.Value = Convert.ToString(hidSelectedPOffice.Value);
+                    cboParentOffice.Value = hidSelectedPOffice.Value;
                 }
             }
             catch (Exception ex)
@@ -468,7 +468,7 @@ namespace TELRELOR.Admin.Master
                 objVRecordLocation = bllVRecordLocation.GetLocationById(Convert.ToInt32(hidSelectedID.Value), "");
                 objVRecordLocation.LocationName = txtName.Value.Trim(' ');
 
-                if (!string.IsNullOrEmpty(Convert.ToString(cboParentOffice.Value).Trim(' ')))
+                if (!string.IsNullOrEmpty(cboParentOffice.Value.Trim(' ')))
                     objVRecordLocation.ParentLocationID = Convert.ToInt32(cboParentOffice.Value);
 
                 objVRecordLocation.OfficeCode = txtOfficeCode.Value;
@@ -483,7 +483,7 @@ namespace TELRELOR.Admin.Master
                 if (cboParentDepartment.Value != "")
                     objVRecordLocation.DeptID = Convert.ToInt32(cboParentDepartment.Value);
                 else
-                    objVRecordLocation.DeptID = Convert.ToInt32(0);
+                    objVRecordLocation.DeptID = 0;
 
 
 

@@ -205,10 +205,10 @@ namespace TELRELOR.Admin.Master
             XmlNodeList xmlnodelist = xmldoc.GetElementsByTagName("B");
             foreach (XmlElement node in xmlnodelist[0])
             {
-                objMstPostEL = objMstPost.GetmyDetails(Convert.ToInt64(node.GetAttribute("ID").ToString()));
+                objMstPostEL = objMstPost.GetmyDetails(Convert.ToInt64(node.GetAttribute("ID")));
 
-                objMstPostEL.PostName = Convert.ToString(node.GetAttribute("PNAME"));
-                objMstPostEL.PostShortName = Convert.ToString(node.GetAttribute("SNAME"));
+                objMstPostEL.PostName = node.GetAttribute("PNAME");
+                objMstPostEL.PostShortName = node.GetAttribute("SNAME");
                 objMstPostEL.OfficeId = Convert.ToInt32(cboOffice.Value);
                 objMstPostEL.DesignationId = Convert.ToInt32(cboDesignation.Value);
                 objMstPostEL.ModifiedOn = System.DateTime.Now;
@@ -226,7 +226,7 @@ namespace TELRELOR.Admin.Master
                 }
 
                 AutoDCR.SWC.Setup.EL.MstPostDepartment objMstPostDept = null;
-                sPostArrray = (Convert.ToString(node.GetAttribute("DEPT")).Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
+                sPostArrray = (node.GetAttribute("DEPT").Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
                 for (int j = 0; j < sPostArrray.Length; j++)
                 {
                     objMstPostDept = new AutoDCR.SWC.Setup.EL.MstPostDepartment();
@@ -236,7 +236,7 @@ namespace TELRELOR.Admin.Master
                 }
 
                 AutoDCR.SWC.Setup.EL.MstPostArea objPostArea = null;
-                sPostArrray = (Convert.ToString(node.GetAttribute("OFC")).Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
+                sPostArrray = (node.GetAttribute("OFC").Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
                 for (int j = 0; j < sPostArrray.Length; j++)
                 {
                     objPostArea = new AutoDCR.SWC.Setup.EL.MstPostArea();

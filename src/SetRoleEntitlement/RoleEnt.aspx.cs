@@ -75,8 +75,8 @@ namespace TELRELOR.Admin.SetRoleEntitlement
             iOrgID = Convert.ToInt32(Session["OrgID"].ToString());
             if (!Page.IsPostBack)
             {
-                RoleID = Request.QueryString["rId"] == null ? 0 : Convert.ToInt32(Request.QueryString["rId"].ToString());
-                PageID = Request.QueryString["pId"] == null ? 0 : Convert.ToInt32(Request.QueryString["pId"].ToString());
+                RoleID = Request.QueryString["rId"] == null ? 0 : Convert.ToInt32(Request.QueryString["rId"]);
+                PageID = Request.QueryString["pId"] == null ? 0 : Convert.ToInt32(Request.QueryString["pId"]);
                 fillDepartment();
                 CreateRoot();
                 hidURL.Value = "RoleWiseUsers.aspx";
