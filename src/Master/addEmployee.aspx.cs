@@ -344,7 +344,7 @@ namespace TELRELOR.Admin.Master
 
                     if (objPersonEL.PersonID > 0)
                     {
-                        objPersonEL.Status = 2;
+                        objPersonEL.Status = (byte)AutoDCR.SWC.Setup.EL.Lookup.PersonStatus.Existing;
 
                         objPersonEL.ModifiedByClsID = Convert.ToByte(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.USER_CLASS_ID));
                         objPersonEL.ModifiedByID = Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.PERSON_ID));
@@ -357,7 +357,7 @@ namespace TELRELOR.Admin.Master
                     {
                         objPersonEL.LoginNm = txtUserID.Value.Trim(); ;
 
-                        objPersonEL.Status = 1;
+                        objPersonEL.Status = (byte)AutoDCR.SWC.Setup.EL.Lookup.PersonStatus.New;
 
                         objPersonEL.CreatedByClsID = Convert.ToByte(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.USER_CLASS_ID));
                         objPersonEL.CreatedByID = Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.PERSON_ID));

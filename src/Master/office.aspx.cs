@@ -478,7 +478,7 @@ namespace TELRELOR.Admin.Master
                 objVRecordLocation.GroupType = Convert.ToByte(hidCategoryType.Value);
                 objVRecordLocation.OrgID = iOrgID;
                 objVRecordLocation.CreatedOfficeId = Convert.ToInt32(AutoDCR.SWC.Global.Config.GetSession(AutoDCR.SWC.Global.Config.enConfigKeys.LoginOfficeID));
-                objVRecordLocation.Status = 1;
+                objVRecordLocation.Status = (byte)AutoDCR.SWC.Setup.EL.VRecordLocation.RECORD_STATUS.New;
 
                 if (cboParentDepartment.Value != "")
                     objVRecordLocation.DeptID = Convert.ToInt32(cboParentDepartment.Value);

@@ -208,12 +208,12 @@ namespace TELRELOR.Admin.Master
                     //Retrieve Office Category (Class ID = 6; Sub Class ID = 9; TypeID = 8; Sub Type ID = 1)
                     if (DeptID < 0) DeptID = -1;
                     
-                    objGetObjectCategory = objGetObject.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 6, 9, 8, 1, "", "", DeptID, Enums.enObjectCategory.All);
+                    objGetObjectCategory = objGetObject.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.SHOW_IN.Document, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_TYPE.Organization, "", "", DeptID, Enums.enObjectCategory.All);
                 }
                 else
                     //When page is redirected from location category 
                     //Retrieve Location Category (Class ID = 6; Sub Class ID = 9; TypeID = 8; Sub Type ID = 2)
-                    objGetObjectCategory = objGetObject.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 6, 9, 8, 2, "", "", 0, Enums.enObjectCategory.All);
+                    objGetObjectCategory = objGetObject.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.SHOW_IN.Document, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_TYPE.Location, "", "", 0, Enums.enObjectCategory.All);
                 
                 foreach (AutoDCR.SWC.Setup.EL.ObjectCategory objCategory in objGetObjectCategory)
                 {
@@ -253,12 +253,12 @@ namespace TELRELOR.Admin.Master
                     int DeptID = Convert.ToInt32(cboParentDepartment.SelectedValue);
                     //Retrieve Office Category (Class ID = 6; Sub Class ID = 9; TypeID = 8; Sub Type ID = 1)
                     if (DeptID < 0) DeptID = -1;
-                    objGetObjectCategory = objGetObject.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 6, 9, 8, 1, "", "", DeptID, Enums.enObjectCategory.All);
+                    objGetObjectCategory = objGetObject.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.SHOW_IN.Document, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_TYPE.Organization, "", "", DeptID, Enums.enObjectCategory.All);
                 }
                 else
                     //When page is redirected from location category 
                     //Retrieve Location Category (Class ID = 6; Sub Class ID = 9; TypeID = 8; Sub Type ID = 2)
-                    objGetObjectCategory = objGetObject.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, 6, 9, 8, 2, "", "", -1, Enums.enObjectCategory.All);
+                    objGetObjectCategory = objGetObject.GetObjectCategory(iOrgID, "", "", "", "", "ObjCat.CategoryID", true, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.SHOW_IN.Document, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_TYPE.Location, "", "", -1, Enums.enObjectCategory.All);
                 
                 foreach (AutoDCR.SWC.Setup.EL.ObjectCategory objCategory in objGetObjectCategory)
                 {
@@ -315,17 +315,17 @@ namespace TELRELOR.Admin.Master
                 switch (PageFrom)
                 {
                     case enPageFrom.Office:
-                         objData.ClassID = 6;
-                         objData.SubClassID = 9;
-                         objData.TypeID = 8;
-                         objData.SubTypeID = 1;
+                         objData.ClassID = (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity;
+                         objData.SubClassID = (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical;
+                         objData.TypeID = (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.SHOW_IN.Document;
+                         objData.SubTypeID = (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_TYPE.Organization;
                          break;
 
                     case enPageFrom.Location:
-                         objData.ClassID = 6;
-                         objData.SubClassID = 9;
-                         objData.TypeID = 8;
-                         objData.SubTypeID = 2;
+                         objData.ClassID = (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity;
+                         objData.SubClassID = (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical;
+                         objData.TypeID = (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.SHOW_IN.Document;
+                         objData.SubTypeID = (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_TYPE.Location;
                          break;
 
                 }

@@ -98,7 +98,7 @@ namespace TELRELOR.Admin.Master
             List<AutoDCR.SWC.Setup.EL.ObjectCategory> objCategory;
             AutoDCR.SWC.Setup.BLL.ObjectCategory objCategory1 = new AutoDCR.SWC.Setup.BLL.ObjectCategory();
             objCategory = objCategory1.GetObjectCategory(iOrgID, "", "", "",
-                                                                         "", "ObjCat.CategoryID", true, 6, 9, 8, 1, "", "", deptid, AutoDCR.SWC.Global.Enums.enObjectCategory.None);
+                                                                         "", "ObjCat.CategoryID", true, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.OBJECT_TYPE.Entity, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_FORMAT.Local_Operational_GeoGraphical, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.SHOW_IN.Document, (byte)AutoDCR.SWC.Setup.EL.ObjectCategory.CATEGORY_TYPE.Organization, "", "", deptid, AutoDCR.SWC.Global.Enums.enObjectCategory.None);
             foreach (AutoDCR.SWC.Setup.EL.ObjectCategory objArea in objCategory)
             {
                 cboOfficeCategory.Items.Add(objArea.CategoryName);
