@@ -166,7 +166,7 @@ namespace TELRELOR.Admin.SetRoleEntitlement
 
         private bool saveAccessTree()
         {
-            int riMode;
+            int riRoleID;
             int riItemID;
             bool result = true;
             string sURL = "";
@@ -175,11 +175,11 @@ namespace TELRELOR.Admin.SetRoleEntitlement
 
             try
             {
-                riMode = Convert.ToInt32(hidRoleId.Value);
+                riRoleID = Convert.ToInt32(hidRoleId.Value);
                 AutoDCR.SWC.Setup.BLL.RoleMapping objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
                 AutoDCR.SWC.Setup.EL.RoleMapping objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
                 int i = 0;
-                objEntitlement1.DeleteRoleMapping(riMode, 0);
+                objEntitlement1.DeleteRoleMapping(riRoleID, 0);
 
                 foreach (RadTreeNode oParentNode in RadTreeACL.GetAllNodes())
                 {
@@ -189,13 +189,13 @@ namespace TELRELOR.Admin.SetRoleEntitlement
 
                     }
 
-                    if (objEntitlement1.CheckIsDefaultViewSelected(Convert.ToInt32(oParentNode.Attributes["ParentId"]), "F", riMode))
+                    if (objEntitlement1.CheckIsDefaultViewSelected(Convert.ToInt32(oParentNode.Attributes["ParentId"]), "F", riRoleID))
                     {
                         if (oParentNode.Checked && Convert.ToInt32(oParentNode.Attributes["Id"]) > 0 && (oParentNode.Attributes["Type"].ToUpper() == "F"))
                         {
                             objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
                             objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
-                            objEntitlement.RoleId = riMode;
+                            objEntitlement.RoleId = riRoleID;
                             objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                             objEntitlement.Name = oParentNode.Attributes["Name"];
                             objEntitlement.ParentId = iParentID;
@@ -241,7 +241,7 @@ namespace TELRELOR.Admin.SetRoleEntitlement
                         {
                             objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
                             objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
-                            objEntitlement.RoleId = riMode;
+                            objEntitlement.RoleId = riRoleID;
                             objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                             objEntitlement.Name = oParentNode.Attributes["Name"];
                             objEntitlement.ParentId = iParentID;
@@ -285,7 +285,7 @@ namespace TELRELOR.Admin.SetRoleEntitlement
                     {
                         objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
                         objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
-                        objEntitlement.RoleId = riMode;
+                        objEntitlement.RoleId = riRoleID;
                         objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                         objEntitlement.Name = oParentNode.Attributes["Name"];
                         objEntitlement.ParentId = iParentID;
@@ -328,7 +328,7 @@ namespace TELRELOR.Admin.SetRoleEntitlement
                     {
                         objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
                         objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
-                        objEntitlement.RoleId = riMode;
+                        objEntitlement.RoleId = riRoleID;
                         objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                         objEntitlement.Name = oParentNode.Attributes["Name"];
                         objEntitlement.ParentId = iParentID;
@@ -375,7 +375,7 @@ namespace TELRELOR.Admin.SetRoleEntitlement
                         {
                             objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
                             objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
-                            objEntitlement.RoleId = riMode;
+                            objEntitlement.RoleId = riRoleID;
                             objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                             objEntitlement.Name = oParentNode.Attributes["Name"];
                             objEntitlement.ParentId = iParentID;
@@ -410,7 +410,7 @@ namespace TELRELOR.Admin.SetRoleEntitlement
                             if (oParentNode.Attributes["Type"].ToUpper() == "M") i = i + 1;
                             objEntitlement1 = new AutoDCR.SWC.Setup.BLL.RoleMapping();
                             objEntitlement = new AutoDCR.SWC.Setup.EL.RoleMapping();
-                            objEntitlement.RoleId = riMode;
+                            objEntitlement.RoleId = riRoleID;
                             objEntitlement.ImagePath = oParentNode.Attributes["ImagePath"];
                             objEntitlement.Name = oParentNode.Attributes["Name"];
                             objEntitlement.ParentId = iParentID;
@@ -452,12 +452,12 @@ namespace TELRELOR.Admin.SetRoleEntitlement
                         }
                     }
                 }
-                objEntitlement1.UpdateEntParentId(riMode);
+                objEntitlement1.UpdateEntParentId(riRoleID);
 
                 if (sURL != "")
                 {
                     AutoDCR.SWC.Setup.BLL.Role objRole = new AutoDCR.SWC.Setup.BLL.Role();
-                    objRole.UpdateDefaultURL(riMode, sURL, sName);
+                    objRole.UpdateDefaultURL(riRoleID, sURL, sName);
                 }
             }
             catch (Exception ex)
@@ -472,15 +472,15 @@ namespace TELRELOR.Admin.SetRoleEntitlement
         {
             int i;
             int iRolesID = -1;
-            int riMode = Convert.ToInt32(hidRoleId.Value);
+            int riRoleID = Convert.ToInt32(hidRoleId.Value);
             try
             {
                 AutoDCR.SWC.Setup.BLL.RoleMapping objDataBinding = new AutoDCR.SWC.Setup.BLL.RoleMapping();
                 List<AutoDCR.SWC.Setup.EL.RoleMapping> rList = new List<AutoDCR.SWC.Setup.EL.RoleMapping>();
                 sMPFTemplateId = ""; sSOTemplateId = ""; sMPFId = ""; sSOId = "";
 
-                if (riMode > 0)
-                    rList = objDataBinding.GetEntitlementRoleMapping(riMode, Convert.ToInt32(cboDepartment.Value));
+                if (riRoleID > 0)
+                    rList = objDataBinding.GetEntitlementRoleMapping(riRoleID, Convert.ToInt32(cboDepartment.Value));
 
                 if (rList.Count == 0)
                     return false;
@@ -621,15 +621,15 @@ namespace TELRELOR.Admin.SetRoleEntitlement
 
         private void CreateRoot()
         {
-            string psRoleMode = "";
-            psRoleMode = "Modules";
+            string strRoot = "";
+            strRoot = "Modules";
 
             RadTreeNode RootNode = null;
             string sType = string.Empty;
             RadTreeACL.Nodes.Clear();
 
-            RootNode = new RadTreeNode() { Value = "0", Text = psRoleMode, ExpandMode = TreeNodeExpandMode.ClientSide };
-            RootNode.Attributes.Add("Name", psRoleMode);
+            RootNode = new RadTreeNode() { Value = "0", Text = strRoot, ExpandMode = TreeNodeExpandMode.ClientSide };
+            RootNode.Attributes.Add("Name", strRoot);
             RootNode.Attributes.Add("Type", "M");
             RootNode.Attributes.Add("ID", "0");
             hidParent.Value = "0";
