@@ -74,7 +74,7 @@ namespace TELRELOR.Admin.Master
 
         private string setTab()
         {
-            string sFirstLanguage = "";
+            string sFirstReport = "";
 
             TableRow tblRow = new TableRow();
             bool IsDataPresent = false;
@@ -106,7 +106,7 @@ namespace TELRELOR.Admin.Master
                                 lnkTab = new LinkButton();
                                 if (!string.IsNullOrEmpty(psFirstReportName))
                                 {
-                                    sFirstLanguage = psFirstReportName;
+                                    sFirstReport = psFirstReportName;
                                     if (secondSplit[1] == psFirstReportName)
                                     {
                                         cell.CssClass = "menuDynSelect";
@@ -119,9 +119,9 @@ namespace TELRELOR.Admin.Master
                                     }
 
                                 }
-                                else if (string.IsNullOrEmpty(sFirstLanguage))
+                                else if (string.IsNullOrEmpty(sFirstReport))
                                 {
-                                    sFirstLanguage = secondSplit[1];
+                                    sFirstReport = secondSplit[1];
                                     cell.CssClass = "menuDynSelect";
                                     fillReport(sPhysicalPath, secondSplit[1]);
 
@@ -165,7 +165,7 @@ namespace TELRELOR.Admin.Master
                 lblError.Text = "Contact to Administrator.";
             }
 
-            return sFirstLanguage;
+            return sFirstReport;
         }
 
 
