@@ -117,7 +117,7 @@ namespace TELRELOR.Admin.Designation
 
         private void FillDesignation()
         {
-            List<AutoDCR.SWC.Setup.EL.Designation> objGetManageDep;
+            List<AutoDCR.SWC.Setup.EL.Designation> objGetManageDesig;
             AutoDCR.SWC.Setup.BLL.Designation objGetManage;
             string DeptID = "";
 
@@ -132,13 +132,13 @@ namespace TELRELOR.Admin.Designation
 
                 cboParentDesignation.Items.Clear();
                 objGetManage = new AutoDCR.SWC.Setup.BLL.Designation();
-                objGetManageDep = objGetManage.GetDesignations(Convert.ToInt32(Session["OrgID"].ToString()), DeptID, "", "", "", "", "", "", "", "", "Des.DesignationName", true, 0, -1);
-                foreach (AutoDCR.SWC.Setup.EL.Designation objDept in objGetManageDep)
+                objGetManageDesig = objGetManage.GetDesignations(Convert.ToInt32(Session["OrgID"].ToString()), DeptID, "", "", "", "", "", "", "", "", "Des.DesignationName", true, 0, -1);
+                foreach (AutoDCR.SWC.Setup.EL.Designation objDesig in objGetManageDesig)
                 {
-                    if ((cboParentDepartment.Value.Equals(Convert.ToString(objDept.DeptID))))
+                    if ((cboParentDepartment.Value.Equals(Convert.ToString(objDesig.DeptID))))
                     {
-                        cboParentDesignation.Items.Add(objDept.DesignationName);
-                        cboParentDesignation.Items[result].Value = Convert.ToString(objDept.DesignationID);
+                        cboParentDesignation.Items.Add(objDesig.DesignationName);
+                        cboParentDesignation.Items[result].Value = Convert.ToString(objDesig.DesignationID);
                         result = result + 1;
                     }
                 }
@@ -157,13 +157,13 @@ namespace TELRELOR.Admin.Designation
             finally
             {
                 objGetManage = null;
-                objGetManageDep = null;
+                objGetManageDesig = null;
             }
         }
 
         private void FillDesignationByID()
         {
-            List<AutoDCR.SWC.Setup.EL.Designation> objGetManageDep;
+            List<AutoDCR.SWC.Setup.EL.Designation> objGetManageDesig;
             AutoDCR.SWC.Setup.BLL.Designation objGetManage;
             string DeptID = "";
 
@@ -180,11 +180,11 @@ namespace TELRELOR.Admin.Designation
 
                 cboParentDesignation.Items.Clear();
                 objGetManage = new AutoDCR.SWC.Setup.BLL.Designation();
-                objGetManageDep = objGetManage.GetDesignations(Convert.ToInt32(Session["OrgID"].ToString()), DeptID, "", "", "", "", "", "", "", "", "Des.DesignationName", true, 0, -1);
-                foreach (AutoDCR.SWC.Setup.EL.Designation objDept in objGetManageDep)
+                objGetManageDesig = objGetManage.GetDesignations(Convert.ToInt32(Session["OrgID"].ToString()), DeptID, "", "", "", "", "", "", "", "", "Des.DesignationName", true, 0, -1);
+                foreach (AutoDCR.SWC.Setup.EL.Designation objDesig in objGetManageDesig)
                 {
-                    cboParentDesignation.Items.Add(objDept.DesignationName);
-                    cboParentDesignation.Items[result].Value = Convert.ToString(objDept.DesignationID);
+                    cboParentDesignation.Items.Add(objDesig.DesignationName);
+                    cboParentDesignation.Items[result].Value = Convert.ToString(objDesig.DesignationID);
                     result = result + 1;
                 }
                 cboParentDesignation.Items.Insert(0, "---Parent Designation---");
@@ -198,7 +198,7 @@ namespace TELRELOR.Admin.Designation
             finally
             {
                 objGetManage = null;
-                objGetManageDep = null;
+                objGetManageDesig = null;
             }
         }
 
