@@ -169,8 +169,6 @@ namespace TELRELOR.Admin.Designation
 
             int result = 0;
 
-            string strTest = HiddenFieldParentID.Value;
-
             try
             {
                 //Retrieve the Session Variables

@@ -31,7 +31,6 @@ namespace TELRELOR.Admin.RoleEntitlement
         }
         private void CreateTree()
         {
-            AutoDCR.SWC.Setup.BLL.Entitlement rep = new AutoDCR.SWC.Setup.BLL.Entitlement();
             this.RadTreeEntitlement.Nodes.Clear();
             string strRoot = "";
 

@@ -471,7 +471,6 @@ namespace TELRELOR.Admin.SetRoleEntitlement
         private bool IsAccessCreated()
         {
             int i;
-            int iRolesID = -1;
             int riRoleID = Convert.ToInt32(hidRoleId.Value);
             try
             {
