@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="WFDefinition.aspx.cs" Inherits="TELRELOR.Admin.WFTemplate.WFConditions" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="WFConditions.aspx.cs" Inherits="TELRELOR.Admin.WFTemplate.WFConditions" %>
 <%@ Register Assembly="Telerik.Web.UI" Namespace="Telerik.Web.UI" TagPrefix="telerik" %>
 <%@ Register Assembly="Telerik.Web.UI" Namespace="Telerik.WebControls" TagPrefix="radA" %>
 <!DOCTYPE html>
