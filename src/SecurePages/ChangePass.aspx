@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Changepass.aspx.cs" Inherits="TELRELOR.Admin.SecurePages.ChangePass" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ChangePass.aspx.cs" Inherits="TELRELOR.Admin.SecurePages.ChangePass" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
