@@ -82,7 +82,7 @@ namespace TELRELOR.Admin.Master
                         string strName = Convert.ToString(dr["CategoryName"]).Replace(" ", "_");
 
                         lbl.ID = "lbl" + strName;
-                        lbl.Text = Convert.ToString(dr["CategoryName"]); ;
+                        lbl.Text = Convert.ToString(dr["CategoryName"]);
                         lbl.Attributes.Add("style", "padding-left: 10px;");
                         
                         tc1.Controls.Add(lbl);

@@ -355,7 +355,7 @@ namespace TELRELOR.Admin.Master
                     }
                     else
                     {
-                        objPersonEL.LoginNm = txtUserID.Value.Trim(); ;
+                        objPersonEL.LoginNm = txtUserID.Value.Trim();
 
                         objPersonEL.Status = (byte)AutoDCR.SWC.Setup.EL.Lookup.PersonStatus.New;
 
