@@ -1078,7 +1078,7 @@ namespace TELRELOR.Admin.DataService
             {
                 DCRCellID = Convert.ToInt32(Global.Config.GetConfigValue("DCRCellID"));
             }
-            string sHier1 = '-'.ToString();
+            string sHier1 = "-";
 
             System.Data.DataTable flow_data = new System.Data.DataTable();
             flow_data = AutoDCR.SWC.BLL.MsgFlow.GetFlowOfMessage(Convert.ToInt64(MessageID));

@@ -344,7 +344,7 @@ namespace TELRELOR.Admin.WFTemplate
                                 }
                             }
                             // Validate duplicate rules, also when the condition is empty
-                            if (objBPMfc.CheckDuplicateRules(iTemplateId, sbRule.ToString(), sbRule.ToString() == "" ? true : false))
+                            if (objBPMfc.CheckDuplicateRules(iTemplateId, sbRule.ToString(), sbRule.ToString() == ""))
                             {
                                 RadAjaxManager1.ResponseScripts.Add("radalert('Rules Already Exists!',230,100,'Alert',null,null);");
                             }
