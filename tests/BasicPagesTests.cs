@@ -88,8 +88,9 @@ namespace TELRELOR.Admin.Tests
         public void Documents_SaveAllAndAttach_Alert()
         {
             Site site = Site.SignIn();
-            site.Get("Master/Documents.aspx");
-            Assert.Contains("Saved with ProposalID 4711", site.PostBack("RadAjaxManager1", "SaveAll", "hidProposalID", "4711"));
+            site.Get("Master/Documents.aspx?iProposalID=2&iLinkServiceId=1");
+            Assert.Equal("2", site.Value("hidProposalID"));
+            Assert.Contains("Saved with ProposalID 2", site.PostBack("RadAjaxManager1", "SaveAll"));
             Assert.Contains("Not saved successfully", site.PostBack("RadAjaxManager1", "Attach"));
         }
 

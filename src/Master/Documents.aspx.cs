@@ -12,7 +12,11 @@ namespace TELRELOR.Admin.Master
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-
+            if (!IsPostBack)
+            {
+                hidProposalID.Value = Request.QueryString["iProposalID"];
+                hidLinkServiceId.Value = Request.QueryString["iLinkServiceId"];
+            }
         }
 
         protected void RadAjaxManager1_AjaxRequest(object sender, AjaxRequestEventArgs e)
